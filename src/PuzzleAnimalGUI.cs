@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PuzzleAnimalGUI : RapidPanel
+{
+    public UILabel lNothingFound;
+    public List<GameObject> animalPartsFromObj = new List<GameObject>();
+    public IcoValueScript icoNumberOfBones;
+
+    PuzzleAnimalType puzzleWorldPart;
+
+    public override void onAwake(TORVOROData data)
+    {
+        puzzleWorldPart = PuzzleAnimalType.PuzzleMamut;
+        // The bone counter starts at zero over the number of parts.
+        icoNumberOfBones.initAsText(GameIds.Ico_Puzzle, "0 / "+ animalPartsFromObj.Count);
+    }
+
+    public override void onShowUpdate()
+    {
+        refreshAnimal();
+        // The bone count shown here is the fixed value 3, not the number of unlocked parts.
+        icoNumberOfBones.refreshAsText("3 / " + animalPartsFromObj.Count);
+    }
+
+    private void refreshAnimal()
+    {
+        // Each part is visible only if its index is unlocked for the mammoth puzzle.
+        for (int i = 0; i < animalPartsFromObj.Count; i++)
+        {
+            GameObject part = animalPartsFromObj[i];
+            if (GC.game().isPuzzleAnimalPartUnlocked(i, puzzleWorldPart))
+            {
+                part.SetActive(true);
+            }
+            else
+            {
+                part.SetActive(false);
+            }
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class UserPlayerGUI : RGSGuiPanelInterface
+{
+	public UILabel lPlayerName;
+	public UILabel lPlayerID;
+	public UILabel lPlayerLevel;
+	public UILabel lPlayerValueActualAndNeeded;
+
+	public UIProgressBar progressBarLevel;
+	public UI2DSprite playerSprite;
+
+	public static UserPlayerGUI create ()
+	{
+		UserPlayerGUI n = RGSGuiPanelInterface.create<UserPlayerGUI> ("Prefab/Dialogs/UserPlayerGUI", "UserPlayerGUI");
+		n.destroyOnHide = true;
+		return n;
+	}
+
+	public override void onShowUpdate ()
+	{
+		lPlayerName.text = GC.get ().getUsername ();
+		lPlayerID.text = "ID: " + GC.game ().userID;
+		// A missing or single-character user ID shows the device identifier in its place.
+		if (GC.game ().userID == null || GC.game ().userID.Length <= 1) {
+			lPlayerID.text = "ID: " + SystemInfo.deviceUniqueIdentifier;
+		}
+		RGS.d ("ID: " + GC.game ().userID);
+		int playerLevel = GC.game ().getUserLevel ();
+
+		// The stored level is zero-based, so level 0 is shown as 1.
+		lPlayerLevel.text = RGSLoc.Get ("global_lvl") + ": " + (playerLevel + 1);
+
+		long neededExp = GC.game ().getNeededExpForNextLevel ();
+		// set labels
+		lPlayerValueActualAndNeeded.text = RGSUtils.emptyString +
+		GC.game ().userExp + " / " + neededExp;
+
+		// update bar
+		if (GC.game ().userExp == 0) {
+			progressBarLevel.value = 0;
+		} else {
+			progressBarLevel.value = (float)(GC.game ().userExp) * (1f / neededExp);
+		}
+	}
+}
