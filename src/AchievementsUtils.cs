@@ -77,7 +77,7 @@ public class AchievementsUtils : MonoBehaviour {
 			return false;
 		}
 
-		RGS.i ("Unlocking achievement checking for: " + mineralID + " ID: " + correctId);
+		TORVORO.i ("Unlocking achievement checking for: " + mineralID + " ID: " + correctId);
 
 		GC.game ().achievementList [correctId] = (byte)IS_UNLOCKED;
 

@@ -22,7 +22,7 @@ public class AdvertiseUtils {
 
 	public static bool canShowSaveLifeAds () {
 		// Non-release builds skip the limit entirely.
-		if (!RGSConst.isRelease) {
+		if (!TORVOROConst.isRelease) {
 			return true;
 		}
 		string[] saveSplited = PlayerPrefs.GetString ("resquLife", "0|0").Split ('|');
@@ -34,7 +34,7 @@ public class AdvertiseUtils {
 		if (!isTheSameHour (savedHour)) {
 			savedHour = rightNowHour ();
 			deadPerHour = 0;
-			PlayerPrefs.SetString ("resquLife", RGSUtils.emptyString + savedHour + "|" + deadPerHour);  
+			PlayerPrefs.SetString ("resquLife", TORVOROUtils.emptyString + savedHour + "|" + deadPerHour);  
 			PlayerPrefs.Save ();
 			return true;
 		}
@@ -58,7 +58,7 @@ public class AdvertiseUtils {
 			deadPerHour ++;
 		}
 
-		PlayerPrefs.SetString ("resquLife", RGSUtils.emptyString + savedHour + "|" + deadPerHour);  
+		PlayerPrefs.SetString ("resquLife", TORVOROUtils.emptyString + savedHour + "|" + deadPerHour);  
 		PlayerPrefs.Save ();
 	}
 
@@ -85,7 +85,7 @@ public class AdvertiseUtils {
 		if (!isToday (savedDay)) {
 			savedDay = todayDay ();
 			showedADDay = 0;
-			PlayerPrefs.SetString ("rewardsDaily", RGSUtils.emptyString + savedDay + "|" + showedADDay);  
+			PlayerPrefs.SetString ("rewardsDaily", TORVOROUtils.emptyString + savedDay + "|" + showedADDay);  
 			PlayerPrefs.Save ();
 			return true;
 		}
@@ -108,7 +108,7 @@ public class AdvertiseUtils {
 			showedADDay ++;
 		}
 
-		PlayerPrefs.SetString ("rewardsDaily", RGSUtils.emptyString + savedDay + "|" + showedADDay);  
+		PlayerPrefs.SetString ("rewardsDaily", TORVOROUtils.emptyString + savedDay + "|" + showedADDay);  
 		PlayerPrefs.Save ();
 	}
 }

@@ -40,7 +40,7 @@ public class BaseControllerScript : MonoBehaviour {
 		baseToBuild.transform.position = Vector3.zero;
 		baseToBuild.transform.SetParent(gameObject.transform);
 		// Kept hidden until updateBaseData finds a slot within range.
-		RGSUtils.disable(baseToBuild.gameObject);
+		TORVOROUtils.disable(baseToBuild.gameObject);
 	}
 	
 	void Awake () {
@@ -145,7 +145,7 @@ public class BaseControllerScript : MonoBehaviour {
 		}
 		UIController.getUI().pauseGame();
 		UIController.getUI().openBuildBase().setDelegate((dialogId, dialog) => {
-			if (dialog == RGSDialogButtonType.Left) {
+			if (dialog == TORVORODialogButtonType.Left) {
 				buildBase(baseID);
 				PlayerController.get().callUpdateBuildBasesGoal();
 

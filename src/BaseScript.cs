@@ -136,7 +136,7 @@ public class BaseScript : MonoBehaviour {
         if (hash == playerTag) {
             InGameController.getPlayer().updateIfIsInsideBase(isBuild);
             // A built base offers the shop button; an unbuilt one offers the build button.
-            UIController.updateVisibilityForBaseButtons(isBuild, !isBuild);
+            UIController.updateVisibilityForBaseButtons(!isBuild, isBuild);
             playInsideAnimation();
         }
     }

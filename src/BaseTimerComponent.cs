@@ -9,8 +9,8 @@ using System.Collections;
 public abstract class BaseTimerComponent : BaseFieldComponent {
     public volatile bool isActivated = false;
     public volatile bool isFalling = false;
-    protected RGSSyncThread fallingThread;
-    protected RGSSyncThread shakeThread;
+    protected TORVOROSyncThread fallingThread;
+    protected TORVOROSyncThread shakeThread;
     protected bool wasFinished = false;
 
     protected abstract void createFirst();
@@ -92,10 +92,10 @@ public abstract class BaseTimerComponent : BaseFieldComponent {
 
     protected void startFallingPost(int timeToFallMin, int timeToFallMax) {
         // Random.Range with ints excludes the maximum, so the delay is in [min, max-1] ms.
-        shakeThread = RGSSyncThread.onPostStart(UnityEngine.Random.Range(timeToFallMin, timeToFallMax), delegate () {
+        shakeThread = TORVOROSyncThread.onPostStart(UnityEngine.Random.Range(timeToFallMin, timeToFallMax), delegate () {
             // Unity's overloaded == also catches a destroyed component here, not only a real null.
             if (this == null) {
-                RGS.e("startFallingPost - obj is null - destroy?");
+                TORVORO.e("startFallingPost - obj is null - destroy?");
                 return;
             }
             // The block was reset while it waited, so it is rebuilt instead of falling.
@@ -117,7 +117,7 @@ public abstract class BaseTimerComponent : BaseFieldComponent {
             fallingThread = null;
         }
         // The fall animation gets 250 ms before the world is updated.
-        fallingThread = RGSSyncThread.onPostStart(250, delegate () {
+        fallingThread = TORVOROSyncThread.onPostStart(250, delegate () {
             if (this == null) {
                 return;
             }
@@ -134,7 +134,7 @@ public abstract class BaseTimerComponent : BaseFieldComponent {
             fallingThread = null;
         }
         FactorySound.factory().playStoneFalling();
-        fallingThread = RGSSyncThread.onPostStart(50, delegate () {
+        fallingThread = TORVOROSyncThread.onPostStart(50, delegate () {
             if (this == null) {
                 return;
             }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using I2.Loc;
 
-public class BtnBuyActionScript : RGSButtonBaseScript {
+public class BtnBuyActionScript : TORVOROButtonBaseScript {
     public UILabel lName;
     public UI2DSprite icoMineral;
     public ValueScript icoValueCost;
@@ -53,7 +53,7 @@ public class BtnBuyActionScript : RGSButtonBaseScript {
     /// </summary>
     long recountTotalCost() {
         long totalCost = GameData.getActionFor(btnID).actions_cost_in_game;
-        if (btnID == (int)GameIds.ActionGrind) {
+        if (btnID + 200 == (int)GameIds.ActionGrind) {
             totalCost = GameData.getActionFor(btnID).getTeleportCost();
         }
         totalCost = GUtils.getRecountedUpdatePrice(totalCost);
@@ -66,9 +66,9 @@ public class BtnBuyActionScript : RGSButtonBaseScript {
     public override void onClickedButton() {
         // A full action inventory stops the purchase with an info dialog.
         if (PlayerController.get().getCurrentActionCapacity() >= PlayerController.get().getMaxActionsCapacity()) {
-            DialogUtils.showDialogYes((delegate (int dialogId, RGSDialogButtonType dialog) {
+            DialogUtils.showDialogYes((delegate (int dialogId, TORVORODialogButtonType dialog) {
                 return;
-            }), RGSLoc.Get("dialog_no_more_place_for_item"));
+            }), TORVOROLoc.Get("dialog_no_more_place_for_item"));
             return;
         }
         // A false return means the purchase is pending and the callback grants the item on

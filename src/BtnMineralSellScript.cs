@@ -1,7 +1,7 @@
 using UnityEngine;
 using I2.Loc;
 
-public class BtnMineralSellScript : RGSButtonBaseScript {
+public class BtnMineralSellScript : TORVOROButtonBaseScript {
     public UILabel lCount;
     public UILabel lPrice;
     public UI2DSprite icoMineral;

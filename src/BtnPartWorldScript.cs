@@ -5,7 +5,7 @@ using UnityEngine;
 /// Button for one mission of a world. It shows locked, unlocked, finished or in-progress state,
 /// based on passed levels and the player's level.
 /// </summary>
-public class BtnPartWorldScript : RGSButtonBaseScript {
+public class BtnPartWorldScript : TORVOROButtonBaseScript {
 
 	private UISprite backgroundSprite;
 	private DiggerButton buttonClicable;
@@ -51,8 +51,8 @@ public class BtnPartWorldScript : RGSButtonBaseScript {
 		if (data == null) {
 			return;
 		}
-		lName.text = RGSLoc.Get ("chooseworldpartui_mission_title") + " " + (data.getFixedID () + 1);
-		lDeep.text = RGSUtils.emptyString + data.deepData;
+		lName.text = TORVOROLoc.Get ("chooseworldpartui_mission_title") + " " + (data.getFixedID () + 1);
+		lDeep.text = TORVOROUtils.emptyString + data.deepData;
 
 		objAlreadyPlaying.gameObject.SetActive (false);
 		// A mission unlocks once the mission before it is passed. Mission 0 has no predecessor, so
@@ -86,8 +86,8 @@ public class BtnPartWorldScript : RGSButtonBaseScript {
 				objAlreadyPlaying.gameObject.SetActive (false);
 			}
 
-			numberOfGoals.text = RGSUtils.emptyString + data.availableGoals.Length;
-			numberOfMinerals.text = RGSUtils.emptyString + data.getNonRepeatedAvailableMinerals ().Count;
+			numberOfGoals.text = TORVOROUtils.emptyString + data.availableGoals.Length;
+			numberOfMinerals.text = TORVOROUtils.emptyString + data.getNonRepeatedAvailableMinerals ().Count;
 		} else {
 			objAlreadyPlaying.gameObject.SetActive (false);
 			objLocked.SetActive (true);

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Button for a whole world. World 0 is always open, world 1 unlocks after 5 won missions in world
 /// 0, and higher worlds show "soon".
 /// </summary>
-public class BtnWorldScript : RGSButtonBaseScript {
+public class BtnWorldScript : TORVOROButtonBaseScript {
 
 	//UI
 	public UILabel lName;
@@ -18,35 +18,35 @@ public class BtnWorldScript : RGSButtonBaseScript {
 	public UILabel lMissions;
 
 	protected override void initButton () {
-		lName.text = RGSLoc.Get ("worldsui_world_"+btnID);
+		lName.text = TORVOROLoc.Get ("worldsui_world_"+btnID);
 		refresh ();
 	}
 
 	public override void refresh () {
 		killedBoss.SetActive (false);
 		if (btnID > 1) {
-			RGSUtils.disable (objToUnlock);
-			RGSUtils.disable (objUnlocked);
-			RGSUtils.enable (objSoon);
+			TORVOROUtils.disable (objToUnlock);
+			TORVOROUtils.disable (objUnlocked);
+			TORVOROUtils.enable (objSoon);
 		} else if (btnID > 0) {
 			int wonMissions = recheckWonMissions (btnID-1);
 			// More than 4 means at least 5 missions won in the previous world, matching the
 			// requirement text below.
 			if (wonMissions > 4) {
-				RGSUtils.disable (objToUnlock);
-				RGSUtils.enable (objUnlocked);
-				RGSUtils.disable (objSoon);
+				TORVOROUtils.disable (objToUnlock);
+				TORVOROUtils.enable (objUnlocked);
+				TORVOROUtils.disable (objSoon);
 			} else {
-				RGSUtils.enable (objToUnlock);
-				RGSUtils.disable (objUnlocked);
-				RGSUtils.disable (objSoon);
-				lRequirements.text = "Finish 5 missions in "+RGSLoc.Get("worldsui_world_"+(btnID-1));
+				TORVOROUtils.enable (objToUnlock);
+				TORVOROUtils.disable (objUnlocked);
+				TORVOROUtils.disable (objSoon);
+				lRequirements.text = "Finish 5 missions in "+TORVOROLoc.Get("worldsui_world_"+(btnID-1));
 			}
 		} else if (btnID == 0) {
 			objToUnlock.SetActive (false);
 			objUnlocked.SetActive (true);
 			objSoon.SetActive (false);
-			lMissions.text = RGSUtils.emptyString + recheckWonMissions (btnID)+ " / 11";
+			lMissions.text = TORVOROUtils.emptyString + recheckWonMissions (btnID)+ " / 11";
 		}
 	}
 

@@ -14,11 +14,11 @@ public class CSVDataLoader {
 	protected static string checkAndLoadFileFromLocal(string fileName, byte[] vector) {
 		// The bundled Resources/Data copy is the fallback when the saved file is missing, empty or
 		// fails to decrypt.
-		if (!RGSFilesUtils.ExistSave (fileName, "data/")) {
+		if (!TORVOROFilesUtils.ExistSave (fileName, "data/")) {
 			TextAsset originalAsset = Resources.Load<TextAsset>("Data/"+fileName);
 			return originalAsset.text;
 		}
-		byte[] rawJsonData = RGSFilesUtils.LoadFastBinary (fileName, "data/");
+		byte[] rawJsonData = TORVOROFilesUtils.LoadFastBinary (fileName, "data/");
 		// if file exist but empty load from local
 		if (rawJsonData == null) {
 			TextAsset originalAsset = Resources.Load<TextAsset>("Data/"+fileName);
@@ -43,6 +43,7 @@ public class CSVDataLoader {
 
 	public static void loadCSVData(byte[] vector) {
 		CSVDataLoader loaderMain = new CSVDataLoader ();
+		GameData.clearLoadedData ();
 		string loadingString = checkAndLoadFileFromLocal ("Digger2 - Diggers", vector);
 		loaderMain.loadData (loadingString);
 		int world = 0;
@@ -66,7 +67,7 @@ public class CSVDataLoader {
 		if (loadedAsset == null) {
 			return;
 		}
-		long startTime = RGSUtils.getTimeInMiliseconds();
+		long startTime = TORVOROUtils.getTimeInMiliseconds();
 		CSVData data = CSVData.None;
 		// The text is split on CRLF first. If that leaves a single line or an empty first line, it
 		// is split on LF instead.
@@ -124,8 +125,8 @@ public class CSVDataLoader {
 				continue;
 			}
 		}
-		long endTime = RGSUtils.getTimeInMiliseconds();
-		RGS.i ("Digger parsing time: " + (endTime - startTime));
+		long endTime = TORVOROUtils.getTimeInMiliseconds();
+		TORVORO.i ("Digger parsing time: " + (endTime - startTime));
 	}
 		 
 	private void parseRewards() {
@@ -211,10 +212,10 @@ public class CSVDataLoader {
 		tempData.Clear ();
 	}
 
-	private void addFromCSV(string key, string value, string type, RGSInterfaceData whereAdd) {
+	private void addFromCSV(string key, string value, string type, TORVOROInterfaceData whereAdd) {
 		// Empty cells are skipped, so the field is left unset on the item.
 		if (value.Length == 0) {
-			RGS.w ("Skiping specyfic: " + key + " is empty");
+			TORVORO.w ("Skiping specyfic: " + key + " is empty");
 			return;
 		}
 		// Type codes: a/ai are int arrays, af float arrays, i int, f float, s string. Parsing uses
@@ -230,31 +231,31 @@ public class CSVDataLoader {
 		} else if (type == "s") {
 			whereAdd.addString (key, value);
 		} else {
-			RGS.e ("Unsuported type: "+type + " withKey " + key);
+			TORVORO.e ("Unsuported type: "+type + " withKey " + key);
 		}
 	}
 
 	private void parseGlobalData(string key, string value, string type) {
 		if (value.Length == 0) {
-			RGS.w ("Skiping global: " + key + " is empty");
+			TORVORO.w ("Skiping global: " + key + " is empty");
 			return;
 		}
 		if (type == "a" || type == "ai") {
-			RGS.data().addIArray (key, toInt(value));
+			TORVORO.data().addIArray (key, toInt(value));
 		} else if (type == "i") {
-			RGS.data().addInt (key, Int32.Parse (value));
+			TORVORO.data().addInt (key, Int32.Parse (value));
 		} else if (type == "f") {
-			RGS.data().addFloat (key, float.Parse (value));
+			TORVORO.data().addFloat (key, float.Parse (value));
 		} else if (type == "af") {
-			RGS.data().addFArray (key, toFloat(value));
+			TORVORO.data().addFArray (key, toFloat(value));
 		} else if (type == "s") {
-			RGS.data().addString (key, value);
+			TORVORO.data().addString (key, value);
 		} else if(type == "c1") {
 			// c1 rows hold "id,weight|id,weight" pairs, going into the global table or the in-game
 			// random reward table.
 			addRewardsRandomTable (key, value); 
 		} else {
-			RGS.e ("Unsuported global type: "+type + " withKey " + key);
+			TORVORO.e ("Unsuported global type: "+type + " withKey " + key);
 		}
 	}
 
@@ -301,7 +302,7 @@ public class CSVDataLoader {
 		}
 		// The world list is replaced on every load, so only one world's parts are held at a time.
 		GameData.worldPartArray = new List<WorldData> ();
-		long startTime = RGSUtils.getTimeInMiliseconds();
+		long startTime = TORVOROUtils.getTimeInMiliseconds();
 		CSVData data = CSVData.None;
 		string[] lines = loadedAsset.Split (new string[] { "\r\n" }, StringSplitOptions.None);
 		// if there is only one line try other delimetr
@@ -336,8 +337,8 @@ public class CSVDataLoader {
 				}
 			}
 		}
-		long endTime = RGSUtils.getTimeInMiliseconds();
-		RGS.i ("World time: " + (endTime - startTime));
+		long endTime = TORVOROUtils.getTimeInMiliseconds();
+		TORVORO.i ("World time: " + (endTime - startTime));
 	}
 
 	private int[] toInt(string dataInput) {
@@ -376,7 +377,7 @@ public class CSVDataLoader {
 		float[] result = new float[splitedString.Length];
 		for (int i = 0; i < splitedString.Length; i++) {
 			// A trailing "f" suffix, as in "1.5f", is removed before parsing.
-			result [i] = float.Parse (splitedString[i].Replace("f", RGSUtils.emptyString));
+			result [i] = float.Parse (splitedString[i].Replace("f", TORVOROUtils.emptyString));
 		}
 		return result;
 	}

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class ChoosePlayerAndMapGUI : RGSGridGuiPanelInterface
+public class ChoosePlayerAndMapGUI : TORVOROGridGuiPanelInterface
 {
     private int worldPart = -1;
     private MapWorldType mapType;
@@ -49,7 +49,7 @@ public class ChoosePlayerAndMapGUI : RGSGridGuiPanelInterface
 
     public static ChoosePlayerAndMapGUI create()
     {
-        ChoosePlayerAndMapGUI gui = RGSGuiPanelInterface.create<ChoosePlayerAndMapGUI>("Panels/City/ChooseWorldPartUI", "ChooseWorldPartUI");
+        ChoosePlayerAndMapGUI gui = TORVOROGuiPanelInterface.create<ChoosePlayerAndMapGUI>("Panels/City/ChooseWorldPartUI", "ChooseWorldPartUI");
         gui.removeDelegatesOnHide = false;
         return gui;
     }
@@ -237,10 +237,10 @@ public class ChoosePlayerAndMapGUI : RGSGridGuiPanelInterface
 
         availableMinerals = currentWorld.getNonRepeatedAvailableMinerals();
 
-        RGSGridGuiPanelInterface.createGridWith(this.goalGridPanel, this.oneGoalObj.gameObject, ref this.listOfGoals, currentWorld.availableGoals.Length);
-        RGSGridGuiPanelInterface.createGridWith(this.mineralGridPanel, this.oneMineralObj.gameObject, ref this.listOfMinerals, availableMinerals.Count);
+        TORVOROGridGuiPanelInterface.createGridWith(this.goalGridPanel, this.oneGoalObj.gameObject, ref this.listOfGoals, currentWorld.availableGoals.Length);
+        TORVOROGridGuiPanelInterface.createGridWith(this.mineralGridPanel, this.oneMineralObj.gameObject, ref this.listOfMinerals, availableMinerals.Count);
 
-        RGSGridGuiPanelInterface.updateGridToCount(goalGridPanel, ref listOfGoals, currentWorld.availableGoals.Length,
+        TORVOROGridGuiPanelInterface.updateGridToCount(goalGridPanel, ref listOfGoals, currentWorld.availableGoals.Length,
          delegate (GameObject updateButton, int position)
          {
              if (currentWorld.availableGoals.Length <= position)
@@ -291,7 +291,7 @@ public class ChoosePlayerAndMapGUI : RGSGridGuiPanelInterface
 
          });
 
-        RGSGridGuiPanelInterface.updateGridToCount(mineralGridPanel, ref listOfMinerals, availableMinerals.Count,
+        TORVOROGridGuiPanelInterface.updateGridToCount(mineralGridPanel, ref listOfMinerals, availableMinerals.Count,
        delegate (GameObject updateButton, int position)
        {
            if (availableMinerals.Count <= position)
@@ -314,7 +314,7 @@ public class ChoosePlayerAndMapGUI : RGSGridGuiPanelInterface
     private void updatePlayerData()
     {
         selectedDiggerPanel.showLevel(playerID);
-        tvTitle.text = RGSLoc.Get("worldsui_world_" + GC.get().worldID);
+        tvTitle.text = TORVOROLoc.Get("worldsui_world_" + GC.get().worldID);
     }
 
     public void onClickedLetsPlay()
@@ -323,15 +323,15 @@ public class ChoosePlayerAndMapGUI : RGSGridGuiPanelInterface
         HeightData.useNewHeightData = true;
 #endif
 
-        if (!RGSFilesUtils.ExistSave("gameSave", "saves/"))
+        if (!TORVOROFilesUtils.ExistSave("gameSave", "saves/"))
         {
             GC.get().startNewGame((World)(byte)GC.get().worldID, worldPart, mapType, playerID);
             return;
         }
 
-        DialogUtils.showDialogYesNo(RGSLoc.Get("dialog_start_new_game_when_we_have_old"), RGSLoc.Get("global_warning"), (dialogId, dialog) =>
+        DialogUtils.showDialogYesNo(TORVOROLoc.Get("dialog_start_new_game_when_we_have_old"), TORVOROLoc.Get("global_warning"), (dialogId, dialog) =>
         {
-            if (dialog == RGSDialogButtonType.Yes)
+            if (dialog == TORVORODialogButtonType.Yes)
             {
                 GC.get().startNewGame((World)(byte)GC.get().worldID, worldPart, mapType, playerID);
             }
@@ -340,15 +340,15 @@ public class ChoosePlayerAndMapGUI : RGSGridGuiPanelInterface
 
     public void onClickedRestartGame()
     {
-        DialogUtils.showDialogYesNo(RGSLoc.Get("dialog_start_new_game_when_we_have_old"), RGSLoc.Get("global_warning"), (dialogId, dialog) =>
+        DialogUtils.showDialogYesNo(TORVOROLoc.Get("dialog_start_new_game_when_we_have_old"), TORVOROLoc.Get("global_warning"), (dialogId, dialog) =>
         {
-            if (dialog == RGSDialogButtonType.Yes)
+            if (dialog == TORVORODialogButtonType.Yes)
             {
                 #if UNITY_IPHONE
                 HeightData.useNewHeightData = true;
                 #endif
                 
-                RGSFilesUtils.DeleteSave("gameSave", "saves/");
+                TORVOROFilesUtils.DeleteSave("gameSave", "saves/");
                 PlayerController.get().clearWorld();
                 activePlayingPart = -1;
 
@@ -375,7 +375,7 @@ public class ChoosePlayerAndMapGUI : RGSGridGuiPanelInterface
         panel.setAsWithReturn(playerID);
         panel.setDelegateWithReturn((dialogId, dialog, returnObj) =>
         {
-            if(dialog == RGSDialogButtonType.Yes)
+            if(dialog == TORVORODialogButtonType.Yes)
             {
                 playerID = (int)returnObj;
             }
@@ -388,12 +388,12 @@ public class ChoosePlayerAndMapGUI : RGSGridGuiPanelInterface
         this.mainScroll.ResetPosition();
         this.onHide();
         WorldGUI.create().onShow().setDelegateWithReturn(
-            delegate (int dialogId, RGSDialogButtonType dialogReturnType, object returnObj) { if (dialogReturnType == RGSDialogButtonType.Yes) { int worldID = (int)returnObj; if (worldID != GC.get().worldID) { GC.get().worldID = worldID; updateActiveWorld(); RGSSyncThread.onPostStart(100, delegate { this.mineralScroll.ResetPosition(); }); } } this.onShow(); this.mainScroll.ResetPosition(); });
+            delegate (int dialogId, TORVORODialogButtonType dialogReturnType, object returnObj) { if (dialogReturnType == TORVORODialogButtonType.Yes) { int worldID = (int)returnObj; if (worldID != GC.get().worldID) { GC.get().worldID = worldID; updateActiveWorld(); TORVOROSyncThread.onPostStart(100, delegate { this.mineralScroll.ResetPosition(); }); } } this.onShow(); this.mainScroll.ResetPosition(); });
     }
 
     private void updateActiveWorld()
     {
-        tvTitle.text = RGSLoc.Get("worldsui_world_" + GC.get().worldID);
+        tvTitle.text = TORVOROLoc.Get("worldsui_world_" + GC.get().worldID);
 
         GC.get().reloadDataForNewWorld(GC.get().worldID);
         this.updateGridToCount(GUtils.getWorldDataSize());

@@ -20,7 +20,7 @@ public class CityGUI : RGSShareInterface
 
     public static CityGUI create()
     {
-        return RGSGuiPanelInterface.create<CityGUI>("Panels/City/CityUI", "CityUI");
+        return TORVOROGuiPanelInterface.create<CityGUI>("Panels/City/CityUI", "CityUI");
     }
 
     public override void onShowUpdate()
@@ -32,7 +32,7 @@ public class CityGUI : RGSShareInterface
 
         Time.timeScale = 1f;
 
-        RGS.d("Checking badges...");
+        TORVORO.d("Checking badges...");
         //Check badges states
         for (int i = 0; i < badges.Length; ++i)
         {
@@ -60,7 +60,7 @@ public class CityGUI : RGSShareInterface
             btnGameAds.SetActive(false);
         }
 
-        if (RGSFilesUtils.ExistSave("gameSave", "saves/"))
+        if (TORVOROFilesUtils.ExistSave("gameSave", "saves/"))
         {
             btnLoadGame.SetActive(true);
         }
@@ -71,13 +71,13 @@ public class CityGUI : RGSShareInterface
 
         if (PlayerPrefs.GetInt("facebook_added", 100) > 0)
         {
-            RGSUtils.enable(this.btnFacebook);
-            RGSUtils.disable(this.btnOurGames);
+            TORVOROUtils.enable(this.btnFacebook);
+            TORVOROUtils.disable(this.btnOurGames);
         }
         else
         {
-            RGSUtils.disable(this.btnFacebook);
-            RGSUtils.enable(this.btnOurGames);
+            TORVOROUtils.disable(this.btnFacebook);
+            TORVOROUtils.enable(this.btnOurGames);
         }
     }
 
@@ -87,7 +87,7 @@ public class CityGUI : RGSShareInterface
         gui.showNextMapAsActive();
         gui.onShow();
         gui.setDelegateWithReturn(
-           delegate (int dialogId, RGSDialogButtonType dialog, object returnObj) { 
+           delegate (int dialogId, TORVORODialogButtonType dialog, object returnObj) { 
                this.onShow(); 
        });
     }
@@ -102,7 +102,7 @@ public class CityGUI : RGSShareInterface
 
     public void onClickFacebook()
     {
-        RGSAnalytics.onEvent("like on facebook");
+        TORVOROAnalytics.onEvent("like on facebook");
         if (PlayerPrefs.GetInt("facebook_added", 100) > 0)
         {
             PlayerPrefs.SetInt("facebook_added", 0);
@@ -131,12 +131,12 @@ public class CityGUI : RGSShareInterface
         this.onHide();
 
         DailyTaskUI.create().onShow().setDelegate(
-                delegate (int dialogId, RGSDialogButtonType dialogReturnType) { this.onShow(); });
+                delegate (int dialogId, TORVORODialogButtonType dialogReturnType) { this.onShow(); });
     }
 
     public void onClickSettings()
     {
-        SettingsUI panel = CitySC.get().openSettings();
+        SettingsGUI panel = CitySC.get().openSettings();
         panel.setDelegate((dialogId, dialog) => { this.onShow(); });
     }
 
@@ -144,7 +144,7 @@ public class CityGUI : RGSShareInterface
     {
         this.onHide();
         badges[0].selectedBadge();
-        DiamondsUI panel = CitySC.get().openDiamonds();
+        GemsGUI panel = CitySC.get().openDiamonds();
         panel.setDelegate((dialogId, dialog) => { this.onShow(); });
     }
 
@@ -157,14 +157,14 @@ public class CityGUI : RGSShareInterface
             badges[1].selectedBadge();
         }
 
-        MoneyUI panel = CitySC.get().openMoney();
+        DiamondsGUI panel = CitySC.get().openMoney();
         panel.setDelegate((dialogId, dialog) => { this.onShow(); });
     }
 
     public void onClickPills()
     {
         this.onHide();
-        PillsUI panel = CitySC.get().openPills();
+        GemsGUI panel = CitySC.get().openPills();
         panel.setDelegate((dialogId, dialog) => { this.onShow(); });
     }
 
@@ -186,7 +186,7 @@ public class CityGUI : RGSShareInterface
 
     public void onClickRewards()
     {
-        RewardsUI panel = CitySC.get().openRewards();
+        RewardGUI panel = CitySC.get().openRewards();
         panel.setDelegate((dialogId, dialog) => { this.onShow(); });
     }
 
@@ -213,9 +213,9 @@ public class CityGUI : RGSShareInterface
             return;
         }
 
-        DiggersListUI panel = CitySC.get().openDiggers();
+        PlayerListGUI panel = CitySC.get().openDiggers();
         panel.setDelegateWithReturn((dialogId, dialog, returnObj) => {
-            if (dialog == RGSDialogButtonType.Yes)
+            if (dialog == TORVORODialogButtonType.Yes)
             {
                 this.onClickPlayerCard((int)returnObj);
             }
@@ -235,7 +235,7 @@ public class CityGUI : RGSShareInterface
         ForgeBuildingUI panel = CitySC.get().openForge();
         panel.openTab(0);
         panel.setDelegateWithReturn((dialogId, dialog, returnObj) => {
-            if (dialog == RGSDialogButtonType.Yes)
+            if (dialog == TORVORODialogButtonType.Yes)
             {
                 this.onClickPlayerCard((int)returnObj);
             }
@@ -248,7 +248,7 @@ public class CityGUI : RGSShareInterface
 
     public void onClickRewardsAds()
     {
-        RGSAnalytics.onEvent("open reward ads");
+        TORVOROAnalytics.onEvent("open reward ads");
         btnGameAds.SetActive(false);
         bool wasTaken = false;
         CitySC.get().hideAllUI();
@@ -289,9 +289,9 @@ public class CityGUI : RGSShareInterface
 		Application.OpenURL("https://play.google.com/store/apps/dev?id=0000000000000000000");
 	}
 
-    public override RGSGuiPanelInterface onShow()
+    public override TORVOROGuiPanelInterface onShow()
     {
-        RGS.clearUI();
+        TORVORO.clearUI();
         Time.timeScale = 1;
         CitySC.get().updateHudsVisibility(true);
         return base.onShow();

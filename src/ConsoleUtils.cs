@@ -70,7 +70,7 @@ public class ConsoleUtils {
 			return;
 		}
 		FactorySound.factory ().playArrivedToDestination ();
-		UIController.getUI ().getInGameAnimatioController().playTextAnim (RGSLoc.Get("console_arrived_to_destination"), Color.green);
+		UIController.getUI ().getInGameAnimatioController().playTextAnim (TORVOROLoc.Get("console_arrived_to_destination"), Color.green);
 	}
 
 	public static void onPlayNavigationCantFind() {
@@ -78,7 +78,7 @@ public class ConsoleUtils {
 			return;
 		}
 		FactorySound.factory ().playCantFindItem ();
-		UIController.getUI ().getInGameAnimatioController().playTextAnim (RGSLoc.Get("console_cant_find_item"), Color.red);
+		UIController.getUI ().getInGameAnimatioController().playTextAnim (TORVOROLoc.Get("console_cant_find_item"), Color.red);
 	}
 
 	public static void onPlayNavigationSearching() {
@@ -86,6 +86,6 @@ public class ConsoleUtils {
 			return;
 		}
 		
-		UIController.getUI ().getInGameAnimatioController().playTextAnim (RGSLoc.Get("console_searching"), Color.blue);
+		UIController.getUI ().getInGameAnimatioController().playTextAnim (TORVOROLoc.Get("console_searching"), Color.blue);
 	}
 }

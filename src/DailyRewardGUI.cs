@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class DailyRewardGUI : RGSGuiPanelInterface
+public class DailyRewardGUI : TORVOROGuiPanelInterface
 {
     protected RandomRewardsData[] rewardsTypes;
     public DailyRewardButton[] btnRewards;
@@ -18,7 +18,7 @@ public class DailyRewardGUI : RGSGuiPanelInterface
 
     public static DailyRewardGUI create()
     {
-        return RGSGuiPanelInterface.create<DailyRewardGUI>("Panels/DailyRewardGUI", "DailyRewardGUI");
+        return TORVOROGuiPanelInterface.create<DailyRewardGUI>("Panels/DailyRewardGUI", "DailyRewardGUI");
     }
 
     public static void show3RandomRewards(bool playConfettiVar, OnEndParticleSystemDelegate endDelegate = null)
@@ -49,7 +49,7 @@ public class DailyRewardGUI : RGSGuiPanelInterface
 
     public static bool checkIfWeCanOpen()
     {
-        return RGS.conf().canShowDailyRewardDialog();
+        return TORVORO.conf().canShowDailyRewardDialog();
     }
 
     /// <summary>
@@ -119,7 +119,7 @@ public class DailyRewardGUI : RGSGuiPanelInterface
         });
 
         //finish open
-        RGSThread.onPostStart(GC.get(), 1000, delegate{ onClickClose(); });
+        TORVOROThread.onPostStart(GC.get(), 1000, delegate{ onClickClose(); });
     }
 
     protected RandomRewardsData getRandommedRewards(List<RandomRewardsData> list, int rewardRandomValue)
@@ -140,7 +140,7 @@ public class DailyRewardGUI : RGSGuiPanelInterface
                 // diamond.
                 if((int)data.gameID >= 200 && !GC.game().isUnlockedAction((GameIds)((int)data.gameID - 200)))
                 {
-                    RGS.i("Randomizing data - action is not unlocked! - "+data.gameID);
+                    TORVORO.i("Randomizing data - action is not unlocked! - "+data.gameID);
                     return new RandomRewardsData(GameIds.Ico_Diamonds, 1);
                 }
 

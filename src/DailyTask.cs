@@ -16,13 +16,13 @@ public class DailyTask {
 	public void updateValue(string arrayValue, string wasClaimedNew) {
 		taskCurrentValue = int.Parse(arrayValue);
 		wasClaimed = int.Parse(wasClaimedNew)==1?true:false;
-		RGS.d ("Update Daily Task Value: " + taskID + " curr: " + taskCurrentValue + " wasClaimed: " + wasClaimed);
+		TORVORO.d ("Update Daily Task Value: " + taskID + " curr: " + taskCurrentValue + " wasClaimed: " + wasClaimed);
 	}
 
 	public string saveTask() {
 		// Saved as "id,current,claimed|". Claimed is stored as 1 or 0, and updateValue reads the
 		// same form back.
-		return RGSUtils.emptyString + taskID + "," + taskCurrentValue + "," + (wasClaimed?1:0)+"|";
+		return TORVOROUtils.emptyString + taskID + "," + taskCurrentValue + "," + (wasClaimed?1:0)+"|";
 	}
 
 	public bool isFinished() {
@@ -42,7 +42,7 @@ public class DailyTask {
 			// Meters are stored scaled by 10000. For example, 25000 displays as "2.50".
 			return string.Format ("{0:0.00}",(float)taskCurrentValue/10000f);
 		}
-		return RGSUtils.emptyString + taskCurrentValue;
+		return TORVOROUtils.emptyString + taskCurrentValue;
 	}
 
 	public string getNeededValue() {
@@ -50,6 +50,6 @@ public class DailyTask {
 			return string.Format ("{0:0.00}",(float)taskNeedValue/10000f);
 
 		}
-		return RGSUtils.emptyString + taskNeedValue;
+		return TORVOROUtils.emptyString + taskNeedValue;
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 
-public class DailyTaskUI : RapidVerticalGridPanel
+public class DailyTaskUI : TORVOROVerticalGridGuiPanelInterface
 {
 	public UIScrollView mainScrollView;
 

@@ -14,7 +14,7 @@ public class OneUpdateDataScript : MonoBehaviour
     }
 }
 
-public class DialogShowUpdatesDataGUI : RGSGuiPanelInterface
+public class DialogShowUpdatesDataGUI : TORVOROGuiPanelInterface
 {
 
     public UI2DSprite icoDigger;
@@ -28,28 +28,28 @@ public class DialogShowUpdatesDataGUI : RGSGuiPanelInterface
 
     public static DialogShowUpdatesDataGUI create()
     {
-        return RGSGuiPanelInterface.create<DialogShowUpdatesDataGUI>("Panels/DialogShowUpdatesDataGUI", "DialogShowUpdatesDataGUI");
+        return TORVOROGuiPanelInterface.create<DialogShowUpdatesDataGUI>("Panels/DialogShowUpdatesDataGUI", "DialogShowUpdatesDataGUI");
     }
 
     public void showFor(int diggerID)
     {
-        RGS.d("DIGGER ID: " + diggerID);
+        TORVORO.d("DIGGER ID: " + diggerID);
         lName.text = TextsUtils.getDiggerName(diggerID);
         icoDigger.sprite2D = FactorySprite.factory().getDigger(diggerID);
 
         PlayerDiggerSettings digger = GC.digger(diggerID);
 
         // The first row compares the current level with the next one.
-        string diggerLvl = RGSLoc.Get("global_lvl") + " " + digger.getCurrentLevel();
-        string newDiggerLvl = RGSLoc.Get("global_lvl") + " " +(digger.getCurrentLevel() + 1);
+        string diggerLvl = TORVOROLoc.Get("global_lvl") + " " + digger.getCurrentLevel();
+        string newDiggerLvl = TORVOROLoc.Get("global_lvl") + " " +(digger.getCurrentLevel() + 1);
 
-        updatesObjects[0].initAs(RGSLoc.Get("dialogshowupdatesdataui_text_obj0"), diggerLvl, newDiggerLvl);
+        updatesObjects[0].initAs(TORVOROLoc.Get("dialogshowupdatesdataui_text_obj0"), diggerLvl, newDiggerLvl);
 
         // The second row shows current upgrades against the maximum upgrades.
         diggerLvl = "" + digger.getCurrentUpgrades();
         newDiggerLvl = "" + digger.getCurrentMaxUpgrades();
 
-        updatesObjects[1].initAs(RGSLoc.Get("dialogshowupdatesdataui_text_obj1"), diggerLvl, newDiggerLvl);
+        updatesObjects[1].initAs(TORVOROLoc.Get("dialogshowupdatesdataui_text_obj1"), diggerLvl, newDiggerLvl);
 
         // A missing table entry defaults to 99. The +1 makes the value 1-based, so an entry of 4
         // shows as 5. The start column uses the previous level's entry and the new column uses the
@@ -60,7 +60,7 @@ public class DialogShowUpdatesDataGUI : RGSGuiPanelInterface
         diggerLvl = "" + maxCurrentUpdateLvlDown;
         newDiggerLvl = "" + maxCurrentUpdateLvl;
 
-        updatesObjects[2].initAs(RGSLoc.Get("dialogshowupdatesdataui_text_obj2"), diggerLvl, newDiggerLvl);
+        updatesObjects[2].initAs(TORVOROLoc.Get("dialogshowupdatesdataui_text_obj2"), diggerLvl, newDiggerLvl);
         // Each showing builds a fresh panel that is destroyed on hide, while the delegates are
         // kept.
         destroyOnHide = true;

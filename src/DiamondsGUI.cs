@@ -1,9 +1,9 @@
 using UnityEngine;
 
-public class DiamondsGUI : RGSGuiPanelInterface
+public class DiamondsGUI : TORVOROGuiPanelInterface
 {
 
-    public RGSButtonBaseScript[] buttonsBuying;
+    public TORVOROButtonBaseScript[] buttonsBuying;
     /// <summary>
     /// Holds one flag per buying button, in the same order. True means the slot can still be taken.
     /// </summary>
@@ -17,6 +17,14 @@ public class DiamondsGUI : RGSGuiPanelInterface
     public DiamondsGUI() : base()
     {
 
+    }
+
+    /// <summary>
+    /// The coins shop, which the game and the city also call MoneyGUI and MoneyUI.
+    /// </summary>
+    public static DiamondsGUI create()
+    {
+        return TORVOROGuiPanelInterface.create<DiamondsGUI>("Panels/MoneyUI", "MoneyUI");
     }
 
     private void scrollToMoney()

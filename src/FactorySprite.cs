@@ -13,7 +13,7 @@ using UnityEngine;
 //
 // UI SPRITE FACTORY
 
-public class FactorySprite : RGSFactorySprites
+public class FactorySprite : TORVOROFactorySprites
 {
 	public Sprite[] gameUpgrades;
 	public Sprite[] gameDiggers;
@@ -89,7 +89,7 @@ public class FactorySprite : RGSFactorySprites
 		//SET INSTANCE
 		if (FactorySprite.fac == null) {
 			FactorySprite.fac = this;
-			RGS.d ("====== Creating " + this.GetType ().Name + " instance =====");
+			TORVORO.d ("====== Creating " + this.GetType ().Name + " instance =====");
 			
 		} else if (FactorySprite.fac != this) {
 			Destroy (this.gameObject);

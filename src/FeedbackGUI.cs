@@ -2,7 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
-public class FeedbackGUI : RGSGuiPanelInterface
+public class FeedbackGUI : TORVOROGuiPanelInterface
 {
 	private RGSFeedback feedbackScript;
 
@@ -15,13 +15,13 @@ public class FeedbackGUI : RGSGuiPanelInterface
 	{
 		// The saved draft is loaded into the labels; an empty string is the default when nothing
 		// was stored.
-		tvFeedback.text = PlayerPrefs.GetString ("latest_feedback", RGSUtils.emptyString);
-		tvEmail.text = PlayerPrefs.GetString ("latest_email", RGSUtils.emptyString);
+		tvFeedback.text = PlayerPrefs.GetString ("latest_feedback", TORVOROUtils.emptyString);
+		tvEmail.text = PlayerPrefs.GetString ("latest_email", TORVOROUtils.emptyString);
 		// Only an empty feedback draft brings back both localized hints, so a stored e-mail with
 		// no feedback is overwritten by its hint.
 		if (tvFeedback.text.Length <= 0) {
-			tvFeedback.text = RGSLoc.Get ("settingsui_your_feedback");
-			tvEmail.text = RGSLoc.Get ("settingsui_your_email");
+			tvFeedback.text = TORVOROLoc.Get ("settingsui_your_feedback");
+			tvEmail.text = TORVOROLoc.Get ("settingsui_your_email");
 		}
 	}
 
@@ -61,7 +61,7 @@ public class FeedbackGUI : RGSGuiPanelInterface
 	{
 		// The cached connection flag is checked before anything else, so no input is validated
 		// while offline.
-		if (!RGSConst.isInternetConnection) {
+		if (!TORVOROConst.isInternetConnection) {
 			GC.get ().showNoInternetDialog ();
 			return;
 		}
@@ -71,7 +71,7 @@ public class FeedbackGUI : RGSGuiPanelInterface
 		}
 
 		if (feedbackScript == null) {
-			RGS.w ("Miss feedback script");
+			TORVORO.w ("Miss feedback script");
 			return;
 		}
 
@@ -81,7 +81,7 @@ public class FeedbackGUI : RGSGuiPanelInterface
 		if (!isValidEmail (email)) {
 			DialogUtils.showDialogYes (
 			(dialogId, dialog) => {
-			}, RGSLoc.Get ("settingsui_wrong_email_format"));
+			}, TORVOROLoc.Get ("settingsui_wrong_email_format"));
 			return;
 		}
 
@@ -89,10 +89,10 @@ public class FeedbackGUI : RGSGuiPanelInterface
 		// Text shorter than five characters, or still equal to the localized hint, counts as no
 		// feedback.
 		if (feedbackText == null || feedbackText.Length < 5
-		    || feedbackText == RGSLoc.Get ("settingsui_your_feedback")) {
+		    || feedbackText == TORVOROLoc.Get ("settingsui_your_feedback")) {
 			DialogUtils.showDialogYes (
 			(dialogId, dialog) => {
-			}, RGSLoc.Get ("settingsui_add_your_feedback"));
+			}, TORVOROLoc.Get ("settingsui_add_your_feedback"));
 			return;
 		}
 
@@ -108,22 +108,22 @@ public class FeedbackGUI : RGSGuiPanelInterface
 				GC.get ().stopLoadingIAP ();
 				// error while sending email
 				if (!wasSuccess) {
-					RGS.e ("Send feedback failed");
-					DialogUtils.showDialogYes (null, RGSLoc.Get ("dialog_send_feedback_failed"));
+					TORVORO.e ("Send feedback failed");
+					DialogUtils.showDialogYes (null, TORVOROLoc.Get ("dialog_send_feedback_failed"));
 					return;
 				}
 				// successfully send email
-				PlayerPrefs.SetString ("latest_feedback", RGSUtils.emptyString);
+				PlayerPrefs.SetString ("latest_feedback", TORVOROUtils.emptyString);
 				// The saved draft is cleared only after a successful send; on failure the typed
 				// text is kept for another try.
-				PlayerPrefs.SetString ("latest_email", RGSUtils.emptyString);
+				PlayerPrefs.SetString ("latest_email", TORVOROUtils.emptyString);
 				PlayerPrefs.Save ();
-				inputFeedback.value = RGSUtils.emptyString;
-				inputEmail.value = RGSUtils.emptyString;
+				inputFeedback.value = TORVOROUtils.emptyString;
+				inputEmail.value = TORVOROUtils.emptyString;
 				onShowUpdate ();
 		
-				RGS.i ("Send feedback - " + wasSuccess);
-				DialogUtils.showDialogYes (null, RGSLoc.Get ("dialog_send_feedback_success"));
+				TORVORO.i ("Send feedback - " + wasSuccess);
+				DialogUtils.showDialogYes (null, TORVOROLoc.Get ("dialog_send_feedback_success"));
 			}
 		);
 	}

@@ -229,6 +229,7 @@ public class GC : TORVORO {
     }
 
     public void loadOurGame() {
+        reloadDataForNewWorld(PlayerController.world().world);
         onLoadScene ((int)SceneType.City, true);
     }
 

@@ -287,3 +287,214 @@ public class TypeValueData {
 	}
 
 }
+
+/// <summary>
+/// The game's tables, filled by CSVDataLoader, and the lookups over them; also the fixed sizes and
+/// the store's product ids.
+/// </summary>
+public static class GameData {
+
+	public static System.Collections.Generic.List<DiggerData> diggersArray = new System.Collections.Generic.List<DiggerData>();
+	public static System.Collections.Generic.List<ActionData> actionsArray = new System.Collections.Generic.List<ActionData>();
+	public static System.Collections.Generic.List<System.Collections.Generic.List<RewardData>> rewardsArray = new System.Collections.Generic.List<System.Collections.Generic.List<RewardData>>();
+	public static System.Collections.Generic.List<WorldData> worldPartArray = new System.Collections.Generic.List<WorldData>();
+	public static System.Collections.Generic.List<RandomRewardsData> randomGlobalData = new System.Collections.Generic.List<RandomRewardsData>();
+	public static System.Collections.Generic.List<RandomRewardsData> randomGameData = new System.Collections.Generic.List<RandomRewardsData>();
+	public static System.Collections.Generic.List<DailyTask> dailyTasks = new System.Collections.Generic.List<DailyTask>();
+	private static bool globalDailyTaskTaken = false;
+
+	/// <summary>
+	/// Upgrade ids Ico_Digging_Power..Ico_GPS_Range.
+	/// </summary>
+	public static int NumberOfDiggersUpdates = 22;
+	public static int NumberOfWorlds = 4;
+	/// <summary>
+	/// Parts of each puzzle animal; the mammoth (0) has 16.
+	/// </summary>
+	public static int[] NumberOfAnimalParts = new int[] { 16, 20, 20 };
+
+	#region Store product ids
+	public static string[] skiDiamondsPacks = new string[] { "diamonds_pack_0", "diamonds_pack_1", "diamonds_pack_2", "diamonds_pack_3" };
+	public static string skiDiamondsMegaPack = "diamonds_mega_pack";
+	public static string[] skiMultiSpecialPacks = new string[] { "special_pack_0", "special_pack_1", "special_pack_2" };
+	public static string skiRemoveAds = "remove_ads";
+	#endregion
+
+	/// <summary>
+	/// Which FieldActionsScript component a special tile gets.
+	/// </summary>
+	public static System.Collections.Generic.Dictionary<MineralType, FieldComponentsPositions> FieldClassComponentsIds = new System.Collections.Generic.Dictionary<MineralType, FieldComponentsPositions>() {
+		{ MineralType.MineralImmortal_Base, FieldComponentsPositions.POS_IMMORTAL },
+		{ MineralType.MineralImmortal2, FieldComponentsPositions.POS_IMMORTAL },
+		{ MineralType.MineralGas_0, FieldComponentsPositions.POS_GAS },
+		{ MineralType.MineralGas_1, FieldComponentsPositions.POS_GAS },
+		{ MineralType.MineralLawa_0, FieldComponentsPositions.POS_LAWA },
+		{ MineralType.MineralLawa_1, FieldComponentsPositions.POS_LAWA },
+		{ MineralType.MineralWater_0, FieldComponentsPositions.POS_WATER },
+		{ MineralType.MineralStone_0, FieldComponentsPositions.POS_STONE },
+		{ MineralType.MineralExplosionStone_0, FieldComponentsPositions.POS_DYNAMITE_STONE },
+		{ MineralType.MineralExplosionStone_1, FieldComponentsPositions.POS_DYNAMITE_STONE },
+		{ MineralType.MineralDeath, FieldComponentsPositions.POS_DEATH },
+		{ MineralType.MineralMine_0, FieldComponentsPositions.POS_MINE },
+		{ MineralType.MineralMine_1, FieldComponentsPositions.POS_MINE },
+		{ MineralType.MineralTeleport, FieldComponentsPositions.POS_TELEPORT },
+		{ MineralType.MineralWoodenHolder, FieldComponentsPositions.POS_WOOD_HOLDER },
+		{ MineralType.MineralMetalHolder, FieldComponentsPositions.POS_WOOD_HOLDER },
+		{ MineralType.MineralExplosion, FieldComponentsPositions.POS_EXPLOSION },
+		{ MineralType.MineralExplosion2, FieldComponentsPositions.POS_SMALL_EXPLOSION },
+		{ MineralType.MineralHardToDestroy_1, FieldComponentsPositions.POS_HARD_TO_DESTROY },
+		{ MineralType.MineralHardToDestroy_2, FieldComponentsPositions.POS_HARD_TO_DESTROY },
+		{ MineralType.MineralHardToDestroy_AlmostDestroyed_1, FieldComponentsPositions.POS_ALMOST_DESTROYED },
+		{ MineralType.MineralHardToDestroy_AlmostDestroyed_2, FieldComponentsPositions.POS_ALMOST_DESTROYED },
+		{ MineralType.WootMutation1, FieldComponentsPositions.POS_TREE },
+		{ MineralType.WootMutation2, FieldComponentsPositions.POS_TREE },
+		{ MineralType.WootMutation3, FieldComponentsPositions.POS_TREE },
+		{ MineralType.MineralThunder, FieldComponentsPositions.POS_THUNDER }
+	};
+
+	/// <summary>
+	/// Empties the tables the loader appends to, so a second load does not repeat them.
+	/// </summary>
+	public static void clearLoadedData() {
+		diggersArray.Clear();
+		actionsArray.Clear();
+		rewardsArray.Clear();
+		randomGlobalData.Clear();
+		randomGameData.Clear();
+	}
+
+	#region Diggers and actions
+	/// <summary>
+	/// Null when no digger has that digger_id.
+	/// </summary>
+	public static DiggerData getDiggerFor(int diggerId) {
+		for(int i = 0; i < diggersArray.Count; i++) {
+			if(diggersArray[i].ID == diggerId) {
+				return diggersArray[i];
+			}
+		}
+		return null;
+	}
+
+	public static int getAllDiggersCount() {
+		return diggersArray.Count;
+	}
+
+	/// <summary>
+	/// Takes the 0-based action id or the GameIds form (200 + id); null when absent.
+	/// </summary>
+	public static ActionData getActionFor(int actionId) {
+		if(actionId >= 200) {
+			actionId -= 200;
+		}
+		for(int i = 0; i < actionsArray.Count; i++) {
+			if(actionsArray[i].ID == actionId) {
+				return actionsArray[i];
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Upgrade ids the game offers, from the GLOBAL flags "availableDiggerUpgrades" (1 = offered).
+	/// </summary>
+	public static bool isDiggerUpgradeAvailableFor(int upgradeId) {
+		return GC.Data.getIArrayValue("availableDiggerUpgrades", upgradeId, 0) == 1;
+	}
+	#endregion
+
+	#region Rewards and achievements
+	/// <summary>
+	/// The reward of the 0-based calendar day, from the first reward set; null without data.
+	/// </summary>
+	public static RewardData getActiveRewardFor(int dayIndex) {
+		if(rewardsArray.Count == 0 || dayIndex < 0 || dayIndex >= rewardsArray[0].Count) {
+			return null;
+		}
+		return rewardsArray[0][dayIndex];
+	}
+
+	/// <summary>
+	/// GLOBAL "achievementExp": [0] for a mineral, [1] for a treasure, times the world number (1..).
+	/// </summary>
+	public static long getAchievementExpFor(int world, int mineralId) {
+		return (long)GC.Data.getIArrayValue("achievementExp", mineralId < 31 ? 0 : 1, 0) * (world + 1);
+	}
+
+	/// <summary>
+	/// Diamonds for an achievement, GLOBAL "achievementDiamonds" in the same layout.
+	/// </summary>
+	public static long getAchievementRewardFor(int world, int mineralId) {
+		return (long)GC.Data.getIArrayValue("achievementDiamonds", mineralId < 31 ? 0 : 1, 0) * (world + 1);
+	}
+	#endregion
+
+	#region World parts
+	/// <summary>
+	/// The part (mission) of the loaded world, by its index in the world; null when out of range.
+	/// </summary>
+	public static WorldData getWorldPartFor(int part) {
+		if(worldPartArray == null || part < 0 || part >= worldPartArray.Count) {
+			return null;
+		}
+		return worldPartArray[part];
+	}
+	#endregion
+
+	#region Safe array reads
+	/// <summary>
+	/// 0 for a null table or an index out of range.
+	/// </summary>
+	public static int getInt(int[] array, int index) {
+		if(array == null || index < 0 || index >= array.Length) return 0;
+		return array[index];
+	}
+
+	public static float getFloat(float[] array, int index) {
+		if(array == null || index < 0 || index >= array.Length) return 0f;
+		return array[index];
+	}
+
+	public static long getLong(long[] array, int index) {
+		if(array == null || index < 0 || index >= array.Length) return 0L;
+		return array[index];
+	}
+	#endregion
+
+	#region Daily tasks
+	/// <summary>
+	/// The list always ends with a (-1, 0) placeholder task, which is not counted.
+	/// </summary>
+	public static int getDailyTaskCount() {
+		if(dailyTasks == null) return 0;
+		int count = dailyTasks.Count;
+		if(count > 0 && dailyTasks[count - 1].taskID == -1) {
+			count--;
+		}
+		return count;
+	}
+
+	public static DailyTask getDailyTaskFor(int index) {
+		if(index < 0 || index >= getDailyTaskCount()) return null;
+		return dailyTasks[index];
+	}
+
+	public static DailyTask getDailyTaskForID(int taskId) {
+		int count = getDailyTaskCount();
+		for(int i = 0; i < count; i++) {
+			if(dailyTasks[i].taskID == taskId) {
+				return dailyTasks[i];
+			}
+		}
+		return null;
+	}
+
+	public static void updateGlobalDailyTaskTaken(bool wasTaken) {
+		globalDailyTaskTaken = wasTaken;
+	}
+
+	public static bool wasGlobalDailyTaskTaken() {
+		return globalDailyTaskTaken;
+	}
+	#endregion
+}

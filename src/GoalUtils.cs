@@ -24,11 +24,10 @@ public class GoalUtils {
     
     public static void setGoalWorldValueIfBiggerThanBeforeFor(SaveWorld activeWorld, int ID, long newValue) {
         long oldValue=activeWorld.getGoalValueFor(ID);
-        // Only a strictly larger value is passed on, and it is given to upgradeGoalFor rather than
-        // setGoalFor.
+        // Only a strictly larger value is stored.
         if(oldValue>=newValue)
             return;
-        activeWorld.upgradeGoalFor((uint)newValue,ID);
+        activeWorld.setGoalFor((uint)newValue,ID);
     }
 
     public static void setNewGoalWorldValueFor(SaveWorld activeWorld, int ID, long newValue) {

@@ -8,7 +8,7 @@ using UnityEngine;
 public class IcoRewardScript : MonoBehaviour {
     public bool allowShowTooltip = false;
     public GameIds icoValueType = GameIds.ActionBomb;
-    public string tooltipTextID = RGSUtils.emptyString;
+    public string tooltipTextID = TORVOROUtils.emptyString;
     UI2DSprite icoSprite;
     public UILabel lValue;
 
@@ -76,7 +76,7 @@ public class IcoRewardScript : MonoBehaviour {
         if (!allowShowTooltip) {
             return;
         }
-        RGSToolTipInterface tooltip = RGSDialog.CreateViewAsTooltip<RGSToolTipInterface>("Prefab/tooltipWithText");
-        tooltip.onShowAsTooltipStatic(RGSLocalization.Get(tooltipTextID));        
+        TORVOROToolTipInterface tooltip = TORVORODialog.CreateViewAsTooltip<TORVOROToolTipInterface>("Prefab/tooltipWithText");
+        tooltip.onShowAsTooltipStatic(TORVOROLoc.Get(tooltipTextID));        
     }
 }

@@ -9,13 +9,13 @@ public class IcoValueScript : ValueScript {
         if (!allowShowTooltip) {
             return;
         }
-        RGSToolTipInterface tooltip = RGSDialog.CreateViewAsTooltip<RGSToolTipInterface>("Prefab/tooltipWithText");
-        string text = RGSUtils.emptyString;
+        TORVOROToolTipInterface tooltip = TORVORODialog.CreateViewAsTooltip<TORVOROToolTipInterface>("Prefab/tooltipWithText");
+        string text = TORVOROUtils.emptyString;
         if (tooltipTextID == null || tooltipTextID.Length == 0) {
             text = TextsUtils.showIcoValueScriptText(icoValueType);
         }
         else {
-            text = RGSLocalization.Get(tooltipTextID);
+            text = TORVOROLoc.Get(tooltipTextID);
         }
 
         tooltip.onShowAsTooltipStatic(text);

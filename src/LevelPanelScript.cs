@@ -19,7 +19,7 @@ public class LevelPanelScript : MonoBehaviour {
 
 		if (levelIco != null) {
 			// Levels are stored zero-based, so level 0 is shown as 1.
-			levelIco.initAsText(GameIds.Ico_Digger, RGSLoc.Get("global_lvl") + " " + (currLevel+1));
+			levelIco.initAsText(GameIds.Ico_Digger, TORVOROLoc.Get("global_lvl") + " " + (currLevel+1));
 		}
 		if (updatesIco != null) {
 			updatesIco.initAsText(GameIds.Ico_Upgrades, digger.getCurrentUpgrades() + "/"

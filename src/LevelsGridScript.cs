@@ -16,16 +16,16 @@ public class LevelsGridScript : MonoBehaviour {
         }
 
         // lLevel is used without a null check, unlike gridLvl.
-        lLevel.text = RGSLoc.Get("global_lvl") + " " + (currentLvlId + 1);
+        lLevel.text = TORVOROLoc.Get("global_lvl") + " " + (currentLvlId + 1);
 
-        RGSGridGuiPanelInterface.createGridWith(gridLvl, oneItem, ref lvlList, levelNumbers,
+        TORVOROGridGuiPanelInterface.createGridWith(gridLvl, oneItem, ref lvlList, levelNumbers,
             false, delegate (GameObject newButton, int position) {
             IcoOneLvlScript ionelvl = newButton.GetComponent<IcoOneLvlScript>();
             ionelvl.initAs(position, null);          
             newButton.SetActive(true);            
         });
 
-        RGSGridGuiPanelInterface.updateGridToCount(gridLvl, ref lvlList,
+        TORVOROGridGuiPanelInterface.updateGridToCount(gridLvl, ref lvlList,
                                                    currentLvlId, delegate (GameObject updateButton, int position) {
             IcoOneLvlScript ionelvl = updateButton.GetComponent<IcoOneLvlScript>();
             // Cells strictly before the current level are selected; the current one is not.

@@ -39,7 +39,7 @@ public class LightningsScript : MonoBehaviour {
 
         // The lifetime is converted to ms and truncated. A negative value would be passed straight
         // to the timer.
-        RGSSyncThread.onPostStart((int)(boldScript.AutomaticModeSeconds * 1000), delegate () {
+        TORVOROSyncThread.onPostStart((int)(boldScript.AutomaticModeSeconds * 1000), delegate () {
             if (this == null) {
                 return;
             }

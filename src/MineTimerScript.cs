@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Countdown bar shown at 30 updates per second. The bar value is the time left divided by maxTime.
 /// </summary>
-public class MineTimerScript : RGSCustomTimeRefreshScript {
+public class MineTimerScript : TORVOROCustomTimeRefreshScript {
     private float startTimeInSeconds = 10;
     private float timerMax = 10;
     private float onePercent = 1;
@@ -39,7 +39,7 @@ public class MineTimerScript : RGSCustomTimeRefreshScript {
         onePercent = (1.0f / timerMax);
 
         lProgressBar.value = (startTimeInSeconds * onePercent);
-        RGS.i("Start Timer: " + timeInSeconds);
+        TORVORO.i("Start Timer: " + timeInSeconds);
     }
 
 

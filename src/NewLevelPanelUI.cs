@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class NewLevelPanelUI : RGSGuiPanelInterface
+public class NewLevelPanelUI : TORVOROGuiPanelInterface
 {
 	public RapidStartStopParticleScript confetiParticle;
 	public GameObject expPanel;
@@ -16,13 +16,13 @@ public class NewLevelPanelUI : RGSGuiPanelInterface
 	public static NewLevelPanelUI create ()
 	{
 		// The panel is destroyed when hidden, so each level-up builds a fresh instance.
-		NewLevelPanelUI n = RGSGuiPanelInterface.create<NewLevelPanelUI> (
+		NewLevelPanelUI n = TORVOROGuiPanelInterface.create<NewLevelPanelUI> (
 			"Panels/NewLevelPanelUI", "NewLevelPanelUI");
 		n.destroyOnHide = true;
 		return n;
 	}
 
-	public override void onAwake (RGSData data)
+	public override void onAwake (TORVOROData data)
 	{
 		// Effects start hidden so they only appear once showWithLevel runs.
 		hidePopup ();
@@ -31,8 +31,8 @@ public class NewLevelPanelUI : RGSGuiPanelInterface
 	public NewLevelPanelUI showWithLevel (int newLevel)
 	{
 		// The reward shown is read from config data, with zero when the key is absent.
-		lDiamondsToAdd.text = RGSUtils.emptyString + GC.Data.getInt ("diamondsPerLevel", 0);
-		lNewLevel.text = RGSLoc.Get ("newlevelpanelui_reached_new_level") + " " + newLevel;
+		lDiamondsToAdd.text = TORVOROUtils.emptyString + GC.Data.getInt ("diamondsPerLevel", 0);
+		lNewLevel.text = TORVOROLoc.Get ("newlevelpanelui_reached_new_level") + " " + newLevel;
 		onShow ();
 		// showed popup
 		showPopup ();
@@ -62,7 +62,7 @@ public class NewLevelPanelUI : RGSGuiPanelInterface
 
 		// The close button and reward appear 500 ms later, giving the unlock animation time to
 		// play before the popup can be dismissed.
-		RGSThread.onPostStart (this, 500, delegate {
+		TORVOROThread.onPostStart (this, 500, delegate {
 			btnTapToHide.gameObject.SetActive (true);
 			btnTapToHide.playFadeIn (delegate {
 				// play bouncing

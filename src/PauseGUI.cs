@@ -22,6 +22,8 @@ public class PauseGUI : TORVOROGuiPanelInterface
 
     public void onClickedSettings()
     {
+        // Settings hides this panel; its delegate (which resumes the game) must outlive that hide.
+        removeDelegatesOnHide = false;
         // With no UIController present the settings panel is created directly. Reopening this
         // pause panel happens when settings closes.
         if (UIController.getUI() == null)

@@ -116,7 +116,7 @@ public class PhoneSC : UIBaseController {
 
     public override TORVOROGuiPanelInterface openCoins() {
         hideAllUI();
-        return MoneyGUI.create().onShow();
+        return DiamondsGUI.create().onShow();
     }
     public override TORVOROGuiPanelInterface openDiamonds() {
         hideAllUI();
@@ -230,5 +230,11 @@ public class PhoneSC : UIBaseController {
 
     protected override void end()
     {/// ON SCREEN DESTROY 
+    }
+
+    // (added for PlayerStatsGUI's change of digger in the game)
+    public OurDiggerListUI openOurDiggers() {
+        hideAllUI();
+        return (OurDiggerListUI) OurDiggerListUI.create().onShow();
     }
 }

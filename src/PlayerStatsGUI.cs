@@ -83,7 +83,7 @@ public class PlayerStatsGUI : TORVOROVerticalGridGuiPanelInterface
 
     public void onClickedChangeDigger()
     {
-        OurDiggerListUI openObj = CitySC.get().openOurDiggers();
+        OurDiggerListUI openObj = UIController.getUI().openOurDiggers();
         openObj.destroyOnHide = true;
         openObj.setAsWithReturn(PlayerController.world().diggerSettingsId);
         openObj.setDelegateWithReturn((dialogId, dialog, returnObj) =>

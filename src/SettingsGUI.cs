@@ -1,10 +1,10 @@
 using UnityEngine;
 
-public class SettingsGUI : RGSGuiPanelInterface
+public class SettingsGUI : TORVOROGuiPanelInterface
 {
 	public static SettingsGUI create ()
 	{
-		return RGSGuiPanelInterface.create<SettingsGUI> ("Panels/SettingsUI", "SettingsGUI");
+		return TORVOROGuiPanelInterface.create<SettingsGUI> ("Panels/SettingsUI", "SettingsGUI");
 	}
 
 	public override void onShowUpdate ()
@@ -13,6 +13,6 @@ public class SettingsGUI : RGSGuiPanelInterface
 		removeDelegatesOnHide = false;
 		updateCounters ();
 
-		RGS.checkInternetConnection ();
+		TORVORO.checkInternetConnection ();
 	}
 }

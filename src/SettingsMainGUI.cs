@@ -24,32 +24,32 @@ public class SettingsMainGUI : RGSShareInterface
 
 	public void onClickedOnlineSavesLoad ()
 	{
-		if (!RGSConst.isInternetConnection) {
+		if (!TORVOROConst.isInternetConnection) {
 			DialogUtils.showNoInternetDialog ();
 			// check if now has internet - update constant
-			RGS.checkInternetConnection ();
+			TORVORO.checkInternetConnection ();
 			return;
 		}
 
 		if (!GC.get ().isPlayerConnected ()) {
 			DialogUtils.showDialogYes (delegate {
-			}, RGSLoc.Get ("settingsui_need_to_be_connected_to_gp"));
+			}, TORVOROLoc.Get ("settingsui_need_to_be_connected_to_gp"));
 			return;
 		}
 
 		DialogUtils.showDialogYesNo (
-			RGSLoc.Get ("settingsui_are_you_sure"),
-			RGSLoc.Get ("global_warning"),
-		delegate(int dialogId, RGSDialogButtonType dialogReturnType) {
-			if (dialogReturnType == RGSDialogButtonType.DialogYes) {
+			TORVOROLoc.Get ("settingsui_are_you_sure"),
+			TORVOROLoc.Get ("global_warning"),
+		delegate(int dialogId, TORVORODialogButtonType dialogReturnType) {
+			if (dialogReturnType == TORVORODialogButtonType.DialogYes) {
 				GC.get ().startLoadingIAP ();
 				// The callback clears itself after its one use, so a later load does not show this
 				// dialog again.
 				GC.get ().delLoadAction = delegate(bool wasSuccess) {
 					GC.get ().stopLoadingIAP ();
-					RGS.i ("Loading save from settings: " + wasSuccess);
+					TORVORO.i ("Loading save from settings: " + wasSuccess);
 					GC.get ().showOKDialog (
-						wasSuccess ? RGSLoc.Get ("settingsui_save_loading_success") : RGSLoc.Get ("settingsui_saves_loading_failed"), RGSUtils.emptyString
+						wasSuccess ? TORVOROLoc.Get ("settingsui_save_loading_success") : TORVOROLoc.Get ("settingsui_saves_loading_failed"), TORVOROUtils.emptyString
 					);
 					GC.get ().delLoadAction = null;
 				};
@@ -64,7 +64,7 @@ public class SettingsMainGUI : RGSShareInterface
 	{
 		// Settings is hidden while export/import runs, then rebuilt on its first tab when that
 		// screen calls back.
-		RGSGuiPanelInterface.hideIfExist ("SettingsGUI");
+		TORVOROGuiPanelInterface.hideIfExist ("SettingsGUI");
 		RGSExportImportScript.create ().onShow ().setDelegate (
 		delegate {
 			SettingsGUI guiS = SettingsGUI.create ();
@@ -77,7 +77,7 @@ public class SettingsMainGUI : RGSShareInterface
 	{
 		GC.get ().showRateAppDialog (
 			delegate {
-				RGS.conf ().updateLastShowRateDialogDate ();
+				TORVORO.conf ().updateLastShowRateDialogDate ();
 				GC.get ().saveConfig ();
 			}
 		);
@@ -86,8 +86,8 @@ public class SettingsMainGUI : RGSShareInterface
 	public void onClickedShare ()
 	{
 		// clicked on share button
-		string toShare = RGSUtils.emptyString;
-		toShare = RGSLoc.Get ("settingsui_share_text_android");
+		string toShare = TORVOROUtils.emptyString;
+		toShare = TORVOROLoc.Get ("settingsui_share_text_android");
 		shareMediaWithPhoto (toShare, textureToShare);
 	}
 

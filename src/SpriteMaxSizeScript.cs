@@ -20,7 +20,7 @@ public class SpriteMaxSizeScript : MonoBehaviour {
     /// </summary>
     void refreshAnchors() {
         int realSize = sprite.width;
-        RGS.d("TEXT SIZE " + name + " :" + realSize);
+        TORVORO.d("TEXT SIZE " + name + " :" + realSize);
         if (realSize > maxSize) {
             sprite.width = maxSize;
             sprite.MarkAsChanged();

@@ -4,14 +4,14 @@ public class StartGameScript : MonoBehaviour
 {
 	void Start ()
 	{
-		RGS.i ("StartGameScript");
+		TORVORO.i ("StartGameScript");
 		// Without a city controller in the scene, startup does nothing.
 		if (CitySC.get () == null) {
 			return;
 		}
 
 		// The game starts 100 ms later rather than inside Start.
-		RGSThread.onPostStart (this, 100, delegate {
+		TORVOROThread.onPostStart (this, 100, delegate {
 			CitySC.get ().startGame ();
 		});
 	}

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class StartSceneController : RGSGameSceneController
+public class StartSceneController : TORVOROGameSceneController
 {
 	protected override void onAwake ()
 	{
@@ -51,7 +51,7 @@ public class StartSceneController : RGSGameSceneController
 		// The most recently awakened instance replaces any earlier one as the one get() returns.
 		instance = this;
 		
-		RGS.d ("====== Creating " + this.GetType ().Name + " instance =====");
+		TORVORO.d ("====== Creating " + this.GetType ().Name + " instance =====");
 
 		// UI is enabled, then hidden, then the subclass hook runs, in that order.
 		enableAllUIForCreate ();

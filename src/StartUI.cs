@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class StartUI : RGSGuiPanelInterface
+public class StartUI : TORVOROGuiPanelInterface
 {
 	public GameObject[] comicsTable;
 	int activeComics ;

@@ -255,3 +255,80 @@ public class ActionData : TORVOROInterfaceData {
 
 	public GameIds type;
 }
+
+/// <summary>
+/// Key/value data of one item read from the data files: ints, floats, strings and their arrays,
+/// each kind under its own keys. Adding a key again replaces its value.
+/// </summary>
+public class TORVOROInterfaceData {
+	private System.Collections.Generic.Dictionary<string, int> ints = new System.Collections.Generic.Dictionary<string, int>();
+	private System.Collections.Generic.Dictionary<string, float> floats = new System.Collections.Generic.Dictionary<string, float>();
+	private System.Collections.Generic.Dictionary<string, string> strings = new System.Collections.Generic.Dictionary<string, string>();
+	private System.Collections.Generic.Dictionary<string, int[]> intArrays = new System.Collections.Generic.Dictionary<string, int[]>();
+	private System.Collections.Generic.Dictionary<string, float[]> floatArrays = new System.Collections.Generic.Dictionary<string, float[]>();
+
+	public TORVOROInterfaceData() { }
+
+	public void addInt(string key, int value) {
+		ints[key] = value;
+	}
+
+	public void addFloat(string key, float value) {
+		floats[key] = value;
+	}
+
+	public void addString(string key, string value) {
+		strings[key] = value;
+	}
+
+	public void addIArray(string key, int[] value) {
+		intArrays[key] = value;
+	}
+
+	public void addFArray(string key, float[] value) {
+		floatArrays[key] = value;
+	}
+
+	public int getInt(string key) {
+		return getInt(key, 0);
+	}
+
+	public int getInt(string key, int def) {
+		int value;
+		return ints.TryGetValue(key, out value) ? value : def;
+	}
+
+	/// <summary>The int array under key, or null when there is none.</summary>
+	public int[] getIArray(string key) {
+		int[] value;
+		return intArrays.TryGetValue(key, out value) ? value : null;
+	}
+
+	/// <summary>The float array under key, or null when there is none.</summary>
+	public float[] getFArray(string key) {
+		float[] value;
+		return floatArrays.TryGetValue(key, out value) ? value : null;
+	}
+
+	public int getIArrayValue(string key, int index) {
+		return getIArrayValue(key, index, 0);
+	}
+
+	/// <summary>Element index of the int array, or def when the array or the index is missing.</summary>
+	public int getIArrayValue(string key, int index, int def) {
+		int[] array = getIArray(key);
+		if(array == null || index < 0 || index >= array.Length) {
+			return def;
+		}
+		return array[index];
+	}
+
+	/// <summary>Element index of the float array, or def when the array or the index is missing.</summary>
+	public float getFArrayValue(string key, int index, float def) {
+		float[] array = getFArray(key);
+		if(array == null || index < 0 || index >= array.Length) {
+			return def;
+		}
+		return array[index];
+	}
+}

@@ -155,7 +155,7 @@ public class TextsUtils
         }
         else if (update == GameIds.Ico_Engine_Fly_Speed)
         {
-            float notVaIt = GameData.getFloat(dData.level_digging_speed, level) * 10f;
+            float notVaIt = GameData.getFloat(dData.level_engine_fly_speed, level) * 10f;
             resText = TORVOROUtils.emptyString + ((int)notVaIt) + " KM/H";
         }
         else if (update == GameIds.Ico_Fuel_Max)

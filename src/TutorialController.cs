@@ -27,8 +27,8 @@ public class TutorialController
 	private int waitingTimer = 0;
 	private TutorialUI lastTutorial = null;
 
-	public string currentTutorialTextNameOffset = RGSUtils.emptyString;
-	public string activeTutorialName = RGSUtils.emptyString;
+	public string currentTutorialTextNameOffset = TORVOROUtils.emptyString;
+	public string activeTutorialName = TORVOROUtils.emptyString;
 
 	#region "SINGLETON" PATTERN
 
@@ -82,7 +82,7 @@ public class TutorialController
 				return tutorialList [i];
 			}
 		}
-		RGS.w ("Step for tutorial with ID: " + id + " doesn't exist");
+		TORVORO.w ("Step for tutorial with ID: " + id + " doesn't exist");
 		return null;
 	}
 	private void addWaitTimer (int msWaiting)
@@ -124,12 +124,12 @@ public class TutorialController
 	public void executeStep (TutorialCoords tutorialCoords)
 	{
 		if (tutorialCoords == null) {
-			RGS.w ("TutorialCoords is null!!");
+			TORVORO.w ("TutorialCoords is null!!");
 			finishTutorial ();
 			return;
 		}
 
-		RGS.d ("Executing step: " + tutorialCoords.tutID);
+		TORVORO.d ("Executing step: " + tutorialCoords.tutID);
 
 		// The step's action runs before the wait check, because actions such as a purchase or a
 		// reward call addWaitTimer to delay the next step.
@@ -143,7 +143,7 @@ public class TutorialController
 			// tap anything else during the delay.
 			lastTutorial.onHideUIAndLeaveColider ();
 
-			RGSThread.onPostStart (RGS.instance (), waitingTimer, delegate() {
+			TORVOROThread.onPostStart (TORVORO.instance (), waitingTimer, delegate() {
 				// The timer is reset inside the callback, before the next step is looked up, so a
 				// step shown after the delay starts with no pending wait.
 				waitingTimer = 0;
@@ -171,7 +171,7 @@ public class TutorialController
 
 	private void finishTutorial ()
 	{
-		RGS.d ("Finishing tutorial...");
+		TORVORO.d ("Finishing tutorial...");
 
 		// The active key gets 2, which showTutorialFor treats as done; the global key gets 1 for
 		// all tutorials.
@@ -377,13 +377,13 @@ public class TutorialController
 			PlayerListGUI.create ().onNotifyFromButton (-10, -10); //update diggers marketplace
 
 			//SHOW SMALL LITTLE TOAST AFTER BUYING ITEM
-			CongratsUI.create ().showTextIcoToastWithoutClose (FactorySprite.factory ().getDigger (4), RGSLoc.Get ("diggerui_unlocked_new_digger"), (RGSUtils.emptyString + TextsUtils.getDiggerName (4)), null);
+			CongratsUI.create ().showTextIcoToastWithoutClose (FactorySprite.factory ().getDigger (4), TORVOROLoc.Get ("diggerui_unlocked_new_digger"), (TORVOROUtils.emptyString + TextsUtils.getDiggerName (4)), null);
 
 			//THE WAIT...WAIT...PLEASE :: WAIT BECAUSE PROCESSING THE BUYING OPERATION AND SHOWING CongratsToast !!
 			addWaitTimer (2200);
 
 			//HIDE small Toast TID=4 after :: BuyItem(Fox) + 2 sec
-			RGSThread.onPostStart (RGS.instance (), 2000, delegate() {
+			TORVOROThread.onPostStart (TORVORO.instance (), 2000, delegate() {
 				CongratsUI.create ().onHide ();
 			});
 
@@ -441,7 +441,7 @@ public class TutorialController
 
 		//	OPEN MONEY	AND CLICK ON FREE COIN + delegate
 		this.tutorialList.Add (new TutorialCoords (14, new Vector2 (-233, -129), 16, delegate () {
-			MoneyGUI.create ().onClaimFreeMoney ();
+			DiamondsGUI.create ().onClaimFreeMoney ();
 			addWaitTimer (1300);
 		}, true).noText ());
 
@@ -454,7 +454,7 @@ public class TutorialController
 		//	GO TO TELEPORT TUT
 		this.tutorialList.Add (new TutorialCoords (28, CityHudObject.get ().teleport.transform.localPosition, delegate() {
 			CitySC.get ().hideAllUI ();
-			CitySC.get ().openChooseMap ().setDelegate (delegate(int dialogId, RGSDialogButtonType dialogReturnType) {
+			CitySC.get ().openChooseMap ().setDelegate (delegate(int dialogId, TORVORODialogButtonType dialogReturnType) {
 				CitySC.get ().hideAllUI ();
 				CitySC.get ().resumeGame ();
 				CitySC.get ().openCity ();
@@ -485,7 +485,7 @@ public class TutorialController
 			return Vector2.zero;
 
 		} else if (go.transform.parent == null || go.transform.parent.gameObject == null) {
-			RGS.d ("FINAL POS: " + go.transform.localPosition);
+			TORVORO.d ("FINAL POS: " + go.transform.localPosition);
 			return go.transform.localPosition;
 		}
 		return _getCorrectLocalPositionFrom (go.transform.parent.gameObject, go.transform.localPosition);

@@ -21,7 +21,7 @@ public class TutorialCoords
 	public Vector2 handPos;
 	public int nextID;
 	public bool isDialogDefault = true;
-	public string textID = RGSUtils.emptyString;
+	public string textID = TORVOROUtils.emptyString;
 	public bool hideHand;
 	public TutorialActionDelegateWithNextStep nextDelegate;
 	public TutorialActionDelegatePrevShow preShowDelegate;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class TutorialUI : RGSGuiPanelInterface
+public class TutorialUI : TORVOROGuiPanelInterface
 {
 	public UILabel tvTutorialDesc;
 	public DiggerButton nextBtn;
@@ -15,7 +15,7 @@ public class TutorialUI : RGSGuiPanelInterface
 
 	public static TutorialUI create ()
 	{
-		return RGSGuiPanelInterface.create<TutorialUI> ("Panels/Game/TutorialUI", "TutorialUI");
+		return TORVOROGuiPanelInterface.create<TutorialUI> ("Panels/Game/TutorialUI", "TutorialUI");
 	}
 
 	public void showTutorialFor (TutorialCoords activeTutorial)
@@ -49,7 +49,7 @@ public class TutorialUI : RGSGuiPanelInterface
 
 			// The localization key is the controller's prefix plus the step's text ID, e.g. prefix
 			// + "_step_3".
-			tvTutorialDesc.text = RGSLoc.Get (TutorialController.get ().currentTutorialTextNameOffset + currentTutorial.textID);
+			tvTutorialDesc.text = TORVOROLoc.Get (TutorialController.get ().currentTutorialTextNameOffset + currentTutorial.textID);
 			// update dialog pos
 			dialogGraphicsPanel.UpdateAnchors ();
 			if (currentTutorial.isDialogDefault) {
@@ -75,7 +75,7 @@ public class TutorialUI : RGSGuiPanelInterface
 		// workaround to update text
 		tvTutorialDesc.Update ();
 		// The delay runs on the GC object rather than this panel.
-		RGSThread.onPostStart (GC.get (), 200,
+		TORVOROThread.onPostStart (GC.get (), 200,
 		delegate {
 			// update dialog pos
 			dialogGraphicsPanel.UpdateAnchors ();

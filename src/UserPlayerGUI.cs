@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class UserPlayerGUI : RGSGuiPanelInterface
+public class UserPlayerGUI : TORVOROGuiPanelInterface
 {
 	public UILabel lPlayerName;
 	public UILabel lPlayerID;
@@ -12,7 +12,7 @@ public class UserPlayerGUI : RGSGuiPanelInterface
 
 	public static UserPlayerGUI create ()
 	{
-		UserPlayerGUI n = RGSGuiPanelInterface.create<UserPlayerGUI> ("Prefab/Dialogs/UserPlayerGUI", "UserPlayerGUI");
+		UserPlayerGUI n = TORVOROGuiPanelInterface.create<UserPlayerGUI> ("Prefab/Dialogs/UserPlayerGUI", "UserPlayerGUI");
 		n.destroyOnHide = true;
 		return n;
 	}
@@ -25,15 +25,15 @@ public class UserPlayerGUI : RGSGuiPanelInterface
 		if (GC.game ().userID == null || GC.game ().userID.Length <= 1) {
 			lPlayerID.text = "ID: " + SystemInfo.deviceUniqueIdentifier;
 		}
-		RGS.d ("ID: " + GC.game ().userID);
+		TORVORO.d ("ID: " + GC.game ().userID);
 		int playerLevel = GC.game ().getUserLevel ();
 
 		// The stored level is zero-based, so level 0 is shown as 1.
-		lPlayerLevel.text = RGSLoc.Get ("global_lvl") + ": " + (playerLevel + 1);
+		lPlayerLevel.text = TORVOROLoc.Get ("global_lvl") + ": " + (playerLevel + 1);
 
 		long neededExp = GC.game ().getNeededExpForNextLevel ();
 		// set labels
-		lPlayerValueActualAndNeeded.text = RGSUtils.emptyString +
+		lPlayerValueActualAndNeeded.text = TORVOROUtils.emptyString +
 		GC.game ().userExp + " / " + neededExp;
 
 		// update bar

@@ -6,7 +6,7 @@ using I2.Loc;
 public class ValueScript : MonoBehaviour {
     public UI2DSprite icoSprite;
     public GameIds icoValueType = GameIds.Ico_Coins;
-    public string tooltipTextID = RGSUtils.emptyString;
+    public string tooltipTextID = TORVOROUtils.emptyString;
     public UILabel lValue;
     private UIButton btnInside = null;
     public bool allowShowTooltip = false;

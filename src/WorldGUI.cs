@@ -7,13 +7,13 @@ public class WorldGUI : RapidPanel
 
 	public static WorldGUI create ()
 	{
-		return RGSGuiPanelInterface.create<WorldGUI> ("Panels/City/WorldsUI", "WorldsUI");
+		return TORVOROGuiPanelInterface.create<WorldGUI> ("Panels/City/WorldsUI", "WorldsUI");
 	}
 
 	/// <summary>
 	/// Each button is given its index, which comes back as btnID when the button is tapped.
 	/// </summary>
-	public override void onAwake (RGSData data)
+	public override void onAwake (TORVOROData data)
 	{
 		for (int i = 0; i < worlds.Length; i++) {
 			worlds [i].initAs (i, this);
@@ -36,7 +36,7 @@ public class WorldGUI : RapidPanel
 	{
 		// trigger delegate of dialog
 		if (delegateReturnDialog != null)
-			delegateReturnDialog (-1, RGSDialogButtonType.DialogOK, btnID);
+			delegateReturnDialog (-1, TORVORODialogButtonType.DialogOK, btnID);
 
 		// The panel is destroyed on hide once a world is picked, so the next visit builds it
 		// again.

@@ -1,0 +1,57 @@
+// Stand-in for UnityEngine.Animator and the legacy Animation: there are no clips, so nothing moves;
+// they keep the parameters and the state or clip asked for, so the code can drive them and read them back.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        readonly HashSet<string> triggers = new HashSet<string>();
+
+        public float speed { get; set; } = 1f;
+
+        /// <summary>The state last asked for with Play (the stand-in's own record).</summary>
+        public string currentState { get; private set; }
+
+        /// <summary>An Animator is ready while its object is active.</summary>
+        public bool isInitialized => gameObject != null && gameObject.activeInHierarchy;
+
+        public void Play(string stateName) => Play(stateName, -1, 0f);
+
+        public void Play(string stateName, int layer, float normalizedTime) { currentState = stateName; }
+
+        /// <summary>Leaves the state it is in (playback mode is not kept).</summary>
+        public void StopPlayback() { }
+
+        public void SetTrigger(string name) { triggers.Add(name); }
+
+        public void SetBool(string name, bool value) { bools[name] = value; }
+        public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
+
+        public void SetFloat(string name, float value) { floats[name] = value; }
+        public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
+    }
+
+    public class Animation : Behaviour
+    {
+        string clip;
+        bool playing;
+
+        public WrapMode wrapMode { get; set; }
+
+        public bool Play() { playing = true; return true; }
+
+        public bool Play(string animation)
+        {
+            clip = animation;
+            playing = true;
+            return true;
+        }
+
+        public void Stop() { playing = false; }
+
+        public bool IsPlaying(string name) => playing && clip == name;
+    }
+}

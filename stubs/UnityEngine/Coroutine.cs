@@ -1,0 +1,55 @@
+// Stand-in for UnityEngine's coroutine types: Coroutine, YieldInstruction, the wait instructions and
+// AsyncOperation. The frame loop (Engine.cs) resumes a coroutine when what it yielded is over.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class YieldInstruction
+    {
+    }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal readonly MonoBehaviour owner;
+        internal readonly IEnumerator routine;
+        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal object wait;        // what the routine yielded last
+        internal float resumeAt;     // for the timed waits
+        internal int steppedFrame;   // not resumed twice in one frame
+        internal bool done;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            this.owner = owner;
+            this.routine = routine;
+            stack.Push(routine);
+        }
+    }
+
+    /// <summary>Waits that many seconds of scaled time.</summary>
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    /// <summary>Waits that many seconds of unscaled time.</summary>
+    public class WaitForSecondsRealtime : YieldInstruction
+    {
+        public float waitTime { get; set; }
+        public WaitForSecondsRealtime(float time) { waitTime = time; }
+    }
+
+    /// <summary>Resumes after this frame's LateUpdate.</summary>
+    public sealed class WaitForEndOfFrame : YieldInstruction
+    {
+    }
+
+    /// <summary>A scene load asked for; done when the scene is built.</summary>
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; internal set; }
+        public float progress => isDone ? 1f : 0f;
+    }
+}

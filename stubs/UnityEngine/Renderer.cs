@@ -1,0 +1,43 @@
+// Stand-in for UnityEngine.Renderer, SpriteRenderer, MeshRenderer and Material: nothing is drawn; they
+// keep what the code sets (visibility, sprite, colour, draw order, texture offset) so it can be read back.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        Material mat;
+
+        public bool enabled { get; set; } = true;
+        public int sortingOrder { get; set; }
+
+        /// <summary>Reading it makes an instance for this renderer only, as Unity does.</summary>
+        public Material material
+        {
+            get { return mat ??= new Material(); }
+            set { mat = value; }
+        }
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+
+        public Color color { get; set; } = Color.white;
+
+        public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
+
+        public Vector2 GetTextureOffset(string propertyName) =>
+            offsets.TryGetValue(propertyName, out Vector2 v) ? v : Vector2.zero;
+    }
+}

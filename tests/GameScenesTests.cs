@@ -1,0 +1,155 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// The mine as the game joins it: "Play" loads the game scene (2), which loads its world scene and
+/// builds the grid around the saved digger, which then digs, burns fuel and meets the boss.
+/// </summary>
+public class GameScenesTests
+{
+    private static readonly float box = GC.worldBoxSize.x;
+
+    /// <summary>
+    /// A started game with the game and world scenes in the scene table, as the host has them.
+    /// </summary>
+    private static void startGame()
+    {
+        TestGame.start();
+        FactorySound sound = GC.get().GetComponent<FactorySound>();
+        sound.efxTable = new AudioClip[43];
+        sound.musicTable = new AudioClip[3];
+        PlayerPrefs.SetInt(TutorialTypes.GameTutorial, 2);
+        Engine.SceneBuilder = index =>
+        {
+            if (index == 1)
+                ViewReader.BuildScene("Scenes/City");
+            else if (index == 2)
+                ViewReader.BuildScene("Scenes/Game");
+            else if (index >= 4)
+                ViewReader.BuildScene("Scenes/World");
+        };
+    }
+
+    /// <summary>
+    /// "Play" on a new run; before the scene loads, the digger may be put in cell (x, y) with the
+    /// given cells below and beside it. Runs until the digger can be driven.
+    /// </summary>
+    private static SaveWorld play(int worldPart, int x = -1, int y = 0, MineralType below = MineralType.MineralGroundOnly)
+    {
+        startGame();
+        GC.get().startNewGame((World)0, worldPart, MapWorldType.single_normal, 4);
+        SaveWorld w = PlayerController.world();
+        if (x >= 0)
+        {
+            GameWorldHelper.updateWorld(MineralType.MineralEmpty, x, y);
+            GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, x - 1, y);
+            GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, x + 1, y);
+            GameWorldHelper.updateWorld(below, x, y - 1);
+            GameWorldHelper.updateWorld(MineralType.MineralImmortal, x, y - 2);
+            w.diggerPosX = (x + 0.5f) * box;
+            w.diggerPosY = (y - 0.5f) * box;
+        }
+        Engine.RunSeconds(2f);
+        return w;
+    }
+
+    [Fact]
+    public void playBuildsTheGridAroundTheSavedDigger()
+    {
+        SaveWorld w = play(0);
+
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Player player = InGameController.getPlayer();
+        Assert.True(player.isReadyToPlay());
+        int px = (int)(w.diggerPosX / box);
+        int py = (int)(w.diggerPosY / box);
+        Assert.Equal(px, player.getPlayerFieldX());
+        GameWorld grid = InGameController.getGameWorld();
+        for (int dx = -5; dx <= 5; dx++)
+        {
+            for (int dy = -4; dy <= 4; dy++)
+            {
+                Field field = grid.getFieldAt(px + dx, py + dy);
+                Assert.NotNull(field);
+                Assert.Equal(GameWorldHelper.getWorld(px + dx, py + dy), field.fieldType);
+                Assert.Equal((px + dx) * box, field.transform.position.x, 3);
+                Assert.Equal((py + dy) * box, field.transform.position.y, 3);
+            }
+        }
+    }
+
+    [Fact]
+    public void diggingTheFieldBelowEmptiesItAndFillsTheBackpack()
+    {
+        MineralType mineral = (MineralType)5;
+        play(0, 50, -10, mineral);
+        int before = PlayerController.get().getMineralCountFor(5);
+
+        DiggerInputManager.input().bottomArrow.onPressMove();
+        Engine.RunSeconds(PlayerController.get().getCountedDigTime(-11, false) + 1f);
+        DiggerInputManager.input().bottomArrow.onReleaseMove();
+
+        Assert.Equal(MineralType.MineralEmpty, GameWorldHelper.getWorld(50, -11));
+        Assert.Equal(before + 1, PlayerController.get().getMineralCountFor(5));
+        Assert.Equal(-11, InGameController.getPlayer().getPlayerFieldY());
+    }
+
+    [Fact]
+    public void noFuelCostsLifeOutsideABaseOnly()
+    {
+        SaveWorld w = play(0);
+        w.activeFuel = 0;
+        float life = w.activeLife;
+        Engine.RunSeconds(7f);
+        Assert.Equal(life, w.activeLife);
+
+        GameWorldHelper.updateWorld(MineralType.MineralEmpty, 50, -9);
+        GameWorldHelper.updateWorld(MineralType.MineralEmpty, 50, -10);
+        GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, 50, -11);
+        InGameController.get().teleportPlayerTo(50, 10);
+        Engine.RunSeconds(7f);
+        Assert.True(w.activeLife < life);
+        Assert.Equal(0, w.activeFuel);
+    }
+
+    [Fact]
+    public void enteringTheBossCageStartsTheBoss()
+    {
+        play(10);
+        BossController boss = BossCageController.getBossController();
+        Assert.False(BossCageController.isBossMode());
+        Assert.False(boss.isFighting());
+
+        InGameController.get().teleportPlayerTo(10, 105);
+        Engine.RunSeconds(2f);
+
+        Assert.True(BossCageController.isBossMode());
+        Assert.True(boss.isFighting());
+        Assert.Equal(MineralType.MineralEmpty, GameWorldHelper.getWorld(5, -99));
+    }
+
+    [Fact]
+    public void theCityOpensTheQueuedCardAndEachTappedBuildingsPanel()
+    {
+        startGame();
+        PlayerPrefs.SetInt(TutorialTypes.CityTutorial, 2);
+        PlayerController.get().newGame((World)0, 0, MapWorldType.single_normal, 4);
+        GC.get().needToOpenInCity = ToOpenInCityIds.ACTIVE_PLAYER_CARD;
+        GC.get().onLoadScene(1, true);
+        Engine.RunSeconds(1f);
+
+        Assert.Equal(ToOpenInCityIds.DEFAULT, GC.get().needToOpenInCity);
+        Assert.True(PlayerCardGUI.create().isActiveAndEnabled);
+        PlayerCardGUI.create().onClickClose();
+        Assert.True(CityGUI.create().isActiveAndEnabled);
+        Assert.True(CitySC.get().canMoveCamera());
+
+        CitySC.get().openFromCity(BuildingInMapType.BuildingMarketplace);
+        Assert.True(PlayerListGUI.create().isActiveAndEnabled);
+        Assert.False(CityGUI.create().isActiveAndEnabled);
+        Assert.False(CitySC.get().canMoveCamera());
+        PlayerListGUI.create().onClickClose();
+        Assert.True(CityGUI.create().isActiveAndEnabled);
+    }
+}
