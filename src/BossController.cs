@@ -114,7 +114,7 @@ public class BossController : MonoBehaviour
 	/// </summary>
 	private void updateLifeBar ()
 	{
-		GameGUI.create ().GetComponentInChildren<BossLifeScript> (true).updateBossLife ();
+		GameGUI.create ().bossLife.updateBossLife ();
 	}
 
 	public bool isFighting ()

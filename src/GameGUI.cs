@@ -16,6 +16,10 @@ public class GameGUI : TORVOROGuiPanelInterface
     /// The four quick slots; btnID is the slot.
     /// </summary>
     public BtnBackpackActions[] quickSlots;
+    /// <summary>
+    /// The boss's life bar, which the boss keeps up to date.
+    /// </summary>
+    public BossLifeScript bossLife;
 
     public static GameGUI create()
     {

@@ -18,6 +18,11 @@ public class GameWorld : IMapXYReplaceable
 	public MovableGround[] movableGrounds;
 
 	/// <summary>
+	/// The world's parallax foregrounds, set on the player and the main camera when the game starts.
+	/// </summary>
+	public ParalaxForeground[] foregrounds;
+
+	/// <summary>
 	/// World position of field (x, row), row counted down from the surface.
 	/// </summary>
 	public static Vector2 getRecountedFieldPos (int x, int y)
@@ -26,8 +31,8 @@ public class GameWorld : IMapXYReplaceable
 	}
 
 	/// <summary>
-	/// Builds the tiles and hands the grid to InGameController, which lays it out around the
-	/// player when the game starts.
+	/// Builds the tiles and hands the grid to InGameController; they are laid out when the digger
+	/// is placed (repositionWorld).
 	/// </summary>
 	private void Awake ()
 	{
@@ -47,15 +52,14 @@ public class GameWorld : IMapXYReplaceable
 	}
 
 	/// <summary>
-	/// Centres the grid on (x, y) at once and lays every tile out again.
+	/// Centres the grid on (x, y) at once, lays every tile out again and follows the player from
+	/// there.
 	/// </summary>
 	public void repositionWorld (float x, float y)
 	{
 		prevPositionX = (int)(x / getObjectWidth ());
 		prevPositionY = (int)(y / getObjectHeight ());
-		if (InGameController.getPlayer () != null) {
-			movableObject = InGameController.getPlayer ().transform;
-		}
+		movableObject = InGameController.getPlayer ().transform;
 		initReplacebleList ();
 		for (int i = 0; i < movableGrounds.Length; i++) {
 			movableGrounds [i].forceRepositioning (new Vector2 (x, y));

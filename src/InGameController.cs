@@ -78,6 +78,9 @@ public class InGameController : MonoBehaviour
 		SaveWorld world = PlayerController.world ();
 
 		createDigger (world);
+		for (int i = 0; i < gameWorld.foregrounds.Length; i++) {
+			gameWorld.foregrounds [i].initForeground (player.gameObject, Camera.main);
+		}
 
 		UIController.getUI ().startGame ();
 		GC.get ().stopLoadingScreen ();

@@ -4,9 +4,10 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// A started game for a test: a fresh engine, the test's own save folder, and scene 0 holding the
-/// GC object as the start scene does (GC, RapidGiftsScript, GameAds, FactorySound, FactorySprite,
-/// GlobalSprites), run until GC's start (Awake, then Start: gameInit, startGame) has finished.
+/// A started game for a test: a fresh engine, the test's own save folder, and the host's scene table
+/// (host/Program.cs), with scene 0 run until GC's start (Awake, then Start: gameInit, startGame) has
+/// finished. Scene 0 stays: its StartSceneController, which would load the city, is taken out, and a
+/// test loads the scene it wants.
 /// </summary>
 public static class TestGame
 {
@@ -45,14 +46,8 @@ public static class TestGame
 
     private static void buildScene(int index)
     {
-        if (index != 0)
-            return;
-        GameObject gc = new GameObject("GC");
-        gc.AddComponent<GC>().gameName = "Digger2";
-        gc.AddComponent<RapidGiftsScript>();
-        gc.AddComponent<GameAds>();
-        gc.AddComponent<FactorySound>();
-        gc.AddComponent<FactorySprite>();
-        gc.AddComponent<GlobalSprites>();
+        Program.buildScene(index);
+        if (index == 0)
+            UnityEngine.Object.DestroyImmediate(StartSceneController.get().gameObject);
     }
 }
