@@ -20,7 +20,13 @@ namespace UnityEngine
 
         public void Play(string stateName) => Play(stateName, -1, 0f);
 
-        public void Play(string stateName, int layer, float normalizedTime) { currentState = stateName; }
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            currentState = stateName;
+            foreach (string e in events)
+                if (e.StartsWith(stateName + ":"))
+                    firedEvents.Add(e.Substring(stateName.Length + 1));
+        }
 
         /// <summary>Leaves the state it is in (playback mode is not kept).</summary>
         public void StopPlayback() { }
@@ -32,6 +38,20 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
+
+        // (added for DailyRewardButton.onFlipImage, the "FlipAnim" clip's event)
+        /// <summary>Stand-in for the clips' animation events, set in a view: "State:method" pairs. Playing that
+        /// state sends the method to the object on the next Update, as the clip's event would during the clip.</summary>
+        public string[] events = new string[0];
+        readonly List<string> firedEvents = new List<string>();
+
+        void Update()
+        {
+            string[] now = firedEvents.ToArray();
+            firedEvents.Clear();
+            foreach (string method in now)
+                gameObject.SendMessage(method, SendMessageOptions.DontRequireReceiver);
+        }
     }
 
     public class Animation : Behaviour
