@@ -74,6 +74,9 @@ public static class Program
         GameObject target = GameObject.Find(words[0]);
         if (target == null)
             return "no active object " + words[0] + "\n";
+        Collider hit = target.GetComponent<Collider>();
+        if (hit != null && !hit.enabled)
+            return "not tappable " + words[0] + "\n";
         if (words.Length == 2)
             target.SendMessage(words[1]);
         else
@@ -90,6 +93,9 @@ public static class Program
             return i;
         if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f))
             return f;
+        string[] xy = text.Trim('(', ')').Split(',');
+        if (text.StartsWith("(") && xy.Length == 2)
+            return new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
         return text;
     }
 
