@@ -4,8 +4,8 @@ using UnityEngine;
 /// The boss of the cage (root of Bosses/boss_world_{world}, its solid collider tagged "boss"). Once
 /// started it walks to the player and attacks: a stamp on its attack place (Attack1, a child
 /// trigger tagged "boss_attack_place"), a run at the player (Attack2, by body contact) or a jump
-/// that drops the cage's falling stones on the player (Attack3). Its life is lowered by hitBoss;
-/// at 0 it dies and the world's boss data remembers the kill.
+/// that drops the cage's falling stones on the player (Attack3). The player's blasts lower its
+/// life; at 0 it dies and the world's boss data remembers the kill.
 /// </summary>
 public class BossController : MonoBehaviour
 {
@@ -19,6 +19,11 @@ public class BossController : MonoBehaviour
 	/// Within this distance from the player the boss stamps instead of running or jumping.
 	/// </summary>
 	public float stampDistance = 3f;
+	/// <summary>
+	/// Half the boss's size, for the blasts that touch it.
+	/// </summary>
+	public float bossHalfSize = 1f;
+	public float blastSeconds = 0.3f;
 	public GameObject attackPlace;
 	public Animator bossAnimator;
 
@@ -27,6 +32,7 @@ public class BossController : MonoBehaviour
 	private float life;
 	private float stateTimeLeft;
 	private int runDirection;
+	private float lastBlastTime = -1f;
 	private float minX;
 	private float maxX;
 
@@ -68,6 +74,28 @@ public class BossController : MonoBehaviour
 		}
 		setState (BossState.BossMoving, 2f);
 		updateLifeBar ();
+	}
+
+	/// <summary>
+	/// A blast cell whose top-left corner is at cellPos: if it touches the boss, the boss takes the
+	/// damage of the item last used (actions_boss_hit at its level). One explosion makes several
+	/// cells, so blasts within blastSeconds of a hit count as that one.
+	/// </summary>
+	public void hitByBlastAt (Vector3 cellPos)
+	{
+		float half = GC.worldBoxSize.x / 2f;
+		Vector3 pos = transform.position;
+		if (Time.time - lastBlastTime < blastSeconds ||
+			Mathf.Abs (cellPos.x + half - pos.x) > bossHalfSize + half ||
+			Mathf.Abs (cellPos.y - half - pos.y) > bossHalfSize + half) {
+			return;
+		}
+		ActionData action = GameData.getActionFor ((int)Player.lastUsedAction);
+		if (action == null) {
+			return;
+		}
+		lastBlastTime = Time.time;
+		hitBoss (GameData.getInt (action.actions_boss_hit, PlayerController.get ().getActionLevelFor (Player.lastUsedAction)));
 	}
 
 	public void hitBoss (float damage)

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// A blast cell (MineralExplosion from mines and bombs, MineralExplosion2 when a death, teleport or
 /// holder cell collapses): plays the blast particle of the tile, whose trigger hurts the player,
-/// then empties the cell.
+/// then empties the cell. A blast in the boss cage may hit the boss.
 /// </summary>
 public class ExplosionFieldComponent : BaseFieldComponent
 {
@@ -20,6 +20,9 @@ public class ExplosionFieldComponent : BaseFieldComponent
 	{
 		activeMinType = minType;
 		mainParent.getEmitter ().playParticles (particleId);
+		if (minType == MineralType.MineralExplosion && BossCageController.isBossMode ()) {
+			BossCageController.getBossController ().hitByBlastAt (parentField.transform.position);
+		}
 		if (emptyThread != null) {
 			emptyThread.destroy ();
 		}

@@ -127,6 +127,12 @@ public class GameScenesTests
         Assert.True(BossCageController.isBossMode());
         Assert.True(boss.isFighting());
         Assert.Equal(MineralType.MineralEmpty, GameWorldHelper.getWorld(5, -99));
+
+        // A dynamite blast on the boss's cell hurts it.
+        Player.lastUsedAction = GameIds.ActionDynamite;
+        Vector3 at = boss.transform.position;
+        GameWorldHelper.updateWorld(MineralType.MineralExplosion, (int)(at.x / box), (int)(at.y / box));
+        Assert.True(boss.getCurrentBossLifeValue() < 1f);
     }
 
     [Fact]
