@@ -9,7 +9,11 @@ using UnityEngine;
 /// </summary>
 public class BossController : MonoBehaviour
 {
-	public float maxLife = 1000f;
+	/// <summary>
+	/// Three hits of a level-0 explosive (actions_boss_hit 10): a digger first carries 4 items, and
+	/// the boss heals whenever the digger leaves the cage.
+	/// </summary>
+	public float maxLife = 30f;
 	public float attack1Damage = 30f;
 	public float attack2Damage = 20f;
 	public float attack3Damage = 15f;

@@ -104,13 +104,16 @@ public class BtnDailyTask : TORVOROButtonBaseScript {
         if (rewardObj.rewardSecond>0)
         items.Add(GlobalRewardItems.create(rewardObj.rewardSecond, rewardObj.getRewardImage(false)));
 
+        // The claim re-sorts the list and rebinds this button to another task before the dialog
+        // closes, so the claimed task's reward is kept here.
+        DailyRewardObject claimed = rewardObj;
         GlobalRewardAchieveGUI.create().onShowWithItems(items)
             .setDelegate(delegate
             {
                 // The rewards are added only when the reward dialog closes, not when the claim
                 // button is pressed.
-                GUtils.changeValueFor(rewardObj.rewardIdsFirst, rewardObj.rewardFirst);
-                GUtils.changeValueFor(rewardObj.rewardIdsSecond, rewardObj.rewardSecond);
+                GUtils.changeValueFor(claimed.rewardIdsFirst, claimed.rewardFirst);
+                GUtils.changeValueFor(claimed.rewardIdsSecond, claimed.rewardSecond);
             });
 
         // Action -1 tells the parent panel to mark the task claimed and save it.

@@ -58,7 +58,7 @@ public class BtnPartWorldScript : TORVOROButtonBaseScript {
 		// A mission unlocks once the mission before it is passed. Mission 0 has no predecessor, so
 		// it is forced unlocked below.
 		bool wasUnlocked = GC.game ().isLevelPassed (data.ID-1);
-		if (data.ID <= 0) {
+		if (data.getFixedID () <= 0) {
 			wasUnlocked = true;
 		}
 		// Both rules must hold: the player level must reach userMinLevel, and the previous mission

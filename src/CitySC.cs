@@ -59,8 +59,13 @@ public class CitySC : TORVOROGameSceneController
 	{
 	}
 
+	/// <summary>
+	/// As the mine's PhoneSC does, the world and mission chooser is shown once up front, so its
+	/// digger is set before a continued run's mission is shown in it.
+	/// </summary>
 	protected override void enableAllUIForCreate ()
 	{
+		ChoosePlayerAndMapGUI.create ().onShow ();
 	}
 
 	public override void hideAllUI ()

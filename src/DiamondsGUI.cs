@@ -132,6 +132,7 @@ public class DiamondsGUI : TORVOROGuiPanelInterface
         {
             // With no countdown running, every slot becomes takeable again.
             clearAllRewards();
+            buttonsState = new bool[] { true, true, true };
             timerScript.finishTimer();
             timeLeftObj.SetActive(false);
             textObj.SetActive(true);

@@ -206,7 +206,8 @@ public class DiggerMove : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The Player object follows the model, which the body moves.
+	/// The Player object follows the model, which the body moves; while the digger is driven, the
+	/// run keeps its position (saved with it, read on the next start and by the map).
 	/// </summary>
 	private void LateUpdate ()
 	{
@@ -214,6 +215,10 @@ public class DiggerMove : MonoBehaviour
 		Vector3 pos = transform.position;
 		parent.position = new Vector3 (pos.x, pos.y, parent.position.z);
 		transform.localPosition = Vector3.zero;
+		if (isPhysicsOn) {
+			PlayerController.world ().diggerPosX = pos.x;
+			PlayerController.world ().diggerPosY = pos.y;
+		}
 	}
 
 	private void Update ()

@@ -107,6 +107,8 @@ public class GC : TORVORO {
             updateValuesAfterBuy(1);
         } else if(ski == GameData.skiMultiSpecialPacks[2]) {
             updateValuesAfterBuy(2);
+        } else if(ski == GameData.skiRemoveAds) {
+            game().areAdsAvailable = false;
         }
         saveConfig();
     }

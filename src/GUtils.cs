@@ -10,7 +10,7 @@ public static class GUtils {
 	/// <summary>
 	/// Adds value (negative to take) to what the id names: coins, diamonds, pills, wood, experience,
 	/// the run's fuel or life, an item (GameIds 200..) or a backpack mineral (ids below 50). None and
-	/// 0 change nothing. Callers save.
+	/// 0 change nothing. The counters on screen follow the amounts; callers save.
 	/// </summary>
 	public static void changeValueFor(GameIds type, long value) {
 		if(type == GameIds.None || value == 0) {
@@ -20,15 +20,19 @@ public static class GUtils {
 		switch(type) {
 		case GameIds.Ico_Coins:
 			GC.game().money += value;
+			GC.get().refreshCounters();
 			return;
 		case GameIds.Ico_Diamonds:
 			GC.game().diamonds += value;
+			GC.get().refreshCounters();
 			return;
 		case GameIds.Ico_Pills:
 			GC.game().pills += value;
+			GC.get().refreshCounters();
 			return;
 		case GameIds.Ico_Wood:
 			GC.game().wood += value;
+			GC.get().refreshCounters();
 			return;
 		case GameIds.Ico_Exp:
 			if(value > 0) {

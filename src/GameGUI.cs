@@ -146,21 +146,25 @@ public class GameGUI : TORVOROGuiPanelInterface
     }
 
     /// <summary>
-    /// The items that act on the map are placed at the digger's cell: a teleport there, a holder in
-    /// the empty cell below it, and explosives as a mine that goes off after its fuse (dynamite in
-    /// a plus shape, the bombs 3x3). Kits, the parachute and the shields need nothing here. False
-    /// when the item cannot be used now.
+    /// The items that act on the map are placed in the cell below the digger (its own cell holds
+    /// the digger, and a solid tile there would push it out): a teleport, a holder when that cell
+    /// is empty, and explosives as a mine that goes off after its fuse (dynamite in a plus shape,
+    /// the bombs 3x3), or at the boss in its cage. A base floor or a cage wall below takes
+    /// nothing. Kits, the parachute and the shields need nothing here. False when the item cannot
+    /// be used now.
     /// </summary>
     private bool useOnMap(GameIds action)
     {
         Player player = InGameController.getPlayer();
         int x = player.getPlayerFieldX();
-        int y = player.getPlayerFieldY();
+        int y = player.getPlayerFieldY() - 1;
+        MineralType below = GameWorldHelper.getWorld(x, y);
+        bool immortal = below == MineralType.MineralImmortal || below == MineralType.MineralImmortal_Base || below == MineralType.MineralImmortal2;
         switch (action)
         {
             case GameIds.ActionTeleport:
             case GameIds.ActionStationTeleport:
-                if (!PlayerController.world().buildTeleportAt(x, -y))
+                if (immortal || !PlayerController.world().buildTeleportAt(x, -y))
                 {
                     return false;
                 }
@@ -169,18 +173,28 @@ public class GameGUI : TORVOROGuiPanelInterface
                 return true;
             case GameIds.ActionWoodenHoler:
             case GameIds.ActionMetalHolder:
-                if (!GameWorldHelper.isEmptyInWorld(x, y - 1))
+                if (!GameWorldHelper.isEmptyInWorld(x, y))
                 {
                     return false;
                 }
-                GameWorldHelper.updateWorld(action == GameIds.ActionWoodenHoler ? MineralType.MineralWoodenHolder : MineralType.MineralMetalHolder, x, y - 1);
+                GameWorldHelper.updateWorld(action == GameIds.ActionWoodenHoler ? MineralType.MineralWoodenHolder : MineralType.MineralMetalHolder, x, y);
                 return true;
             case GameIds.ActionDynamite:
-                GameWorldHelper.updateWorld(MineralType.MineralMine_0, x, y);
-                return true;
             case GameIds.ActionBomb:
             case GameIds.ActionMegaBomb:
-                GameWorldHelper.updateWorld(MineralType.MineralMine_1, x, y);
+                if (BossCageController.isBossMode() && BossCageController.getBossController().isFighting())
+                {
+                    // In the cage they are the digger's boss bombs: they hit the boss by the item's
+                    // actions_boss_hit at its level.
+                    player.playBossBombs();
+                    BossCageController.getBossController().hitBoss(GameData.getInt(GameData.getActionFor((int)action).actions_boss_hit, PlayerController.get().getActionLevelFor(action)));
+                    return true;
+                }
+                if (immortal)
+                {
+                    return false;
+                }
+                GameWorldHelper.updateWorld(action == GameIds.ActionDynamite ? MineralType.MineralMine_0 : MineralType.MineralMine_1, x, y);
                 return true;
             case GameIds.ActionLaser:
             case GameIds.ActionGoldenDrill:

@@ -19,8 +19,8 @@ public class PuzzleAnimalGUI : RapidPanel
     public override void onShowUpdate()
     {
         refreshAnimal();
-        // The bone count shown here is the fixed value 3, not the number of unlocked parts.
-        icoNumberOfBones.refreshAsText("3 / " + animalPartsFromObj.Count);
+        // The bone count is the number of parts refreshAnimal shows.
+        icoNumberOfBones.refreshAsText(animalPartsFromObj.FindAll(part => part.activeSelf).Count + " / " + animalPartsFromObj.Count);
     }
 
     private void refreshAnimal()

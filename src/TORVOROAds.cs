@@ -12,7 +12,7 @@ public abstract class TORVOROAds : MonoBehaviour
 	public AdsDelegateEndAds delegateEndAds;
 	public AdsDelegateEndRewardAds delegateEndRewardAds;
 
-	/// <summary>Game sessions (scene loads) since the last ad shown.</summary>
+	/// <summary>Game sessions (scene loads) since the last ad shown, kept between launches.</summary>
 	protected int gameSessions = 0;
 	private long lastShowTimeInMs = 0;
 	private bool isRewardAdOpen = false;
@@ -22,7 +22,10 @@ public abstract class TORVOROAds : MonoBehaviour
 
 	private void Awake() {
 		_ads = this;
-		lastShowTimeInMs = TORVOROUtils.getTimeInMiliseconds();
+		// The counts go on from the last launch: the city asks for its ad when the app starts.
+		gameSessions = PlayerPrefs.GetInt("adsGameSessions", 0);
+		lastShowTimeInMs = long.Parse(PlayerPrefs.GetString("adsLastShowTime", TORVOROUtils.emptyString + TORVOROUtils.getTimeInMiliseconds()));
+		storeCounts();
 		onAwake();
 	}
 
@@ -79,6 +82,7 @@ public abstract class TORVOROAds : MonoBehaviour
 			wasRewardAdWatched = AdsService.show(isReward);
 			gameSessions = 0;
 			lastShowTimeInMs = TORVOROUtils.getTimeInMiliseconds();
+			storeCounts();
 		}
 		closeAdsAndCallDelegates();
 	}
@@ -115,6 +119,12 @@ public abstract class TORVOROAds : MonoBehaviour
 	/// <summary>A scene was loaded: one more game session.</summary>
 	public void countGameSession() {
 		gameSessions++;
+		storeCounts();
+	}
+
+	private void storeCounts() {
+		PlayerPrefs.SetInt("adsGameSessions", gameSessions);
+		PlayerPrefs.SetString("adsLastShowTime", TORVOROUtils.emptyString + lastShowTimeInMs);
 	}
 
 	public static TORVOROAds get() {

@@ -45,8 +45,10 @@ public static class TORVOROFilesUtils
 		return JsonSerializer.Deserialize<T>(new ReadOnlySpan<byte>(bytes, 0, length), saveOptions);
 	}
 
+	/// <summary>An empty file (a cloud save that held no run) is no save.</summary>
 	public static bool ExistSave(string name, string folder) {
-		return File.Exists(pathFor(name, folder));
+		string path = pathFor(name, folder);
+		return File.Exists(path) && new FileInfo(path).Length > 0;
 	}
 
 	/// <summary>The file's bytes, or null when it is missing or empty.</summary>

@@ -1,0 +1,309 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// Jobs 1-5 (start, city hub, new game, continue, restart) and the background jobs (data and
+/// translations from the server, interstitial ads, going to the background), played as the player
+/// does: through the host's scene table and the panels' own taps.
+/// </summary>
+public class JobsStartTests
+{
+    /// <summary>The city (scene 1) of a started game whose tutorials are done and digger 4 unlocked.</summary>
+    private static void openCity()
+    {
+        TestGame.start();
+        PlayerPrefs.SetInt(TutorialTypes.CityTutorial, 2);
+        PlayerPrefs.SetInt(TutorialTypes.GameTutorial, 2);
+        // As the city tutorial's marketplace step does.
+        GC.digger(4).unlock();
+        GC.get().onLoadScene(1, true);
+        Engine.RunSeconds(1f);
+    }
+
+    /// <summary>Launches the whole app again on the same folder, scene 0 with its start controller.</summary>
+    private static void launch()
+    {
+        Engine.Reset();
+        Engine.SceneBuilder = Program.buildScene;
+        SceneManager.LoadScene(0);
+        Engine.RunSeconds(1f);
+    }
+
+    private static void answer(bool yes)
+    {
+        TORVORODialogBase dialog = GameObject.Find("DialogYesNo").GetComponent<TORVORODialogBase>();
+        if (yes)
+            dialog.onClickedYes();
+        else
+            dialog.onClickedNo();
+        Engine.RunFrames(1);
+    }
+
+    private static bool hasSave()
+    {
+        return TORVOROFilesUtils.ExistSave("gameSave", "saves/");
+    }
+
+    [Fact]
+    public void theAppOpensTheCityWithTheDailyCardsOnceADayAndAnAdOnALaterStart()
+    {
+        TestGame.start();
+        PlayerPrefs.SetInt(TutorialTypes.CityTutorial, 2);
+        PlayerPrefs.Save();
+
+        launch();
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(ToOpenInCityIds.DEFAULT, GC.get().needToOpenInCity);
+        Assert.True(CityGUI.create().isActiveAndEnabled);
+        Assert.True(DailyRewardGUI.create().isActiveAndEnabled);
+        Assert.Equal(1, PlayerPrefs.GetInt("userDeathToday"));
+        Assert.Equal(TORVOROUtils.getTodaysDay(), PlayerPrefs.GetInt("userDeathTodayDay"));
+
+        // The next start the same day has no cards: it asks for an interstitial, shown once two
+        // sessions and the time between ads have passed since the last one.
+        Engine.Quit();
+        PlayerPrefs.SetString("adsLastShowTime", "0");
+        PlayerPrefs.Save();
+        StringWriter output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            launch();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.True(CityGUI.create().isActiveAndEnabled);
+        Assert.False(DailyRewardGUI.create().isActiveAndEnabled);
+        Assert.Contains("interstitial ad shown", output.ToString());
+    }
+
+    [Fact]
+    public void aBuildingOpensItsPanelOnATapThatStaysPutWhileTheCityShows()
+    {
+        openCity();
+        GameObject smith = GameObject.Find("Blacksmith");
+
+        // Dragged more than 100 px: a camera move, not a tap.
+        Input.mousePosition = new Vector3(300, 400, 0);
+        smith.SendMessage("OnMouseDown");
+        Input.mousePosition = new Vector3(401, 400, 0);
+        smith.SendMessage("OnMouseDrag");
+        smith.SendMessage("OnMouseUp");
+        smith.SendMessage("OnMouseUpAsButton");
+        Assert.False(ForgeBuildingUI.create().isActiveAndEnabled);
+
+        Input.mousePosition = new Vector3(300, 400, 0);
+        smith.SendMessage("OnMouseDown");
+        Input.mousePosition = new Vector3(350, 420, 0);
+        smith.SendMessage("OnMouseDrag");
+        smith.SendMessage("OnMouseUp");
+        smith.SendMessage("OnMouseUpAsButton");
+        Assert.True(ForgeBuildingUI.create().isActiveAndEnabled);
+        Assert.False(CityGUI.create().isActiveAndEnabled);
+
+        // With a panel over the city its buildings take no taps.
+        GameObject.Find("Marketplace").SendMessage("OnMouseUpAsButton");
+        Assert.False(PlayerListGUI.create().isActiveAndEnabled);
+        Assert.True(ForgeBuildingUI.create().isActiveAndEnabled);
+    }
+
+    [Fact]
+    public void playStartsTheChosenMissionInTheMineAndAsksBeforeReplacingARun()
+    {
+        openCity();
+        CityGUI.create().onClickNextNewGame();
+        ChoosePlayerAndMapGUI gui = ChoosePlayerAndMapGUI.create();
+        // Mission 2 is locked until mission 1 is passed: its tap selects nothing.
+        GameObject.Find("Part1").GetComponent<BtnPartWorldScript>().onClickedButton();
+        Assert.Equal(0, gui.getSelectedWorldPart());
+        GameObject.Find("Part0").GetComponent<BtnPartWorldScript>().onClickedButton();
+        gui.onClickedLetsPlay();
+        Engine.RunSeconds(3f);
+
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Assert.True(InGameController.getPlayer().isReadyToPlay());
+        SaveWorld run = PlayerController.world();
+        Assert.Equal(0, run.world);
+        Assert.Equal(0, run.worldPart);
+        Assert.Equal(4, run.diggerSettingsId);
+        Assert.True(hasSave());
+
+        // A run is saved: Play asks first, and "no" keeps it.
+        GC.get().onLoadScene(1, true);
+        Engine.RunSeconds(1f);
+        CityGUI.create().onClickNextNewGame();
+        ChoosePlayerAndMapGUI.create().onClickedLetsPlay();
+        answer(false);
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.Same(run, PlayerController.world());
+
+        ChoosePlayerAndMapGUI.create().onClickedLetsPlay();
+        answer(true);
+        Engine.RunSeconds(1f);
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Assert.NotSame(run, PlayerController.world());
+    }
+
+    [Fact]
+    public void inAnotherWorldItsFirstMissionIsOpenAndTheNextOnesWaitForTheirPredecessor()
+    {
+        openCity();
+        GC.game().userLevel = 10;
+        GC.game().setLevelAsPassed(20);
+        CityGUI.create().onClickNextNewGame();
+        ChoosePlayerAndMapGUI gui = ChoosePlayerAndMapGUI.create();
+        gui.onClickedChangeWorld();
+        GameObject.Find("World1").GetComponent<BtnWorldScript>().onClickedPlay();
+        Assert.Equal(1, GC.get().worldID);
+        Assert.True(gui.isActiveAndEnabled);
+
+        GameObject.Find("Part1").GetComponent<BtnPartWorldScript>().onClickedButton();
+        Assert.Equal(1, gui.getSelectedWorldPart());
+        GameObject.Find("Part0").GetComponent<BtnPartWorldScript>().onClickedButton();
+        Assert.Equal(0, gui.getSelectedWorldPart());
+        GameObject.Find("Part2").GetComponent<BtnPartWorldScript>().onClickedButton();
+        Assert.Equal(0, gui.getSelectedWorldPart());
+
+        gui.onClickedLetsPlay();
+        Engine.RunSeconds(2f);
+        Assert.Equal(1, PlayerController.world().world);
+        Assert.Equal(20, GUtils.getWorldDataFor(PlayerController.world().worldPart).ID);
+    }
+
+    [Fact]
+    public void continueAfterTheMainMenuOrAQuitPutsTheDiggerWhereItWasInTheDugMine()
+    {
+        openCity();
+        GC.get().startNewGame((World)0, 0, MapWorldType.single_normal, 4);
+        // The digger in a cell with ground to its right, in rock.
+        SaveWorld w = PlayerController.world();
+        GameWorldHelper.updateWorld(MineralType.MineralEmpty, 50, -10);
+        GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, 51, -10);
+        foreach (int[] rock in new[] { new[] { 49, -10 }, new[] { 52, -10 }, new[] { 50, -11 }, new[] { 51, -11 } })
+            GameWorldHelper.updateWorld(MineralType.MineralImmortal, rock[0], rock[1]);
+        w.diggerPosX = 50.5f * GC.worldBoxSize.x;
+        w.diggerPosY = -10.5f * GC.worldBoxSize.y;
+        Engine.RunSeconds(2f);
+
+        // It digs the cell to its right and drives into it.
+        DiggerInputManager.input().rightArrow.onPressMove();
+        Engine.RunSeconds(PlayerController.get().getCountedDigTime(-10, false) + 2f);
+        DiggerInputManager.input().rightArrow.onReleaseMove();
+        Engine.RunSeconds(1f);
+        Assert.Equal(51, InGameController.getPlayer().getPlayerFieldX());
+
+        GameGUI.create().onClickedPause();
+        PauseGUI.create().onClickedMainMenu();
+        Engine.RunSeconds(1f);
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        CityGUI.create().onClickContinue();
+        Engine.RunSeconds(2f);
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(51, InGameController.getPlayer().getPlayerFieldX());
+        Assert.Equal(-10, InGameController.getPlayer().getPlayerFieldY());
+        Assert.Equal(MineralType.MineralEmpty, GameWorldHelper.getWorld(51, -10));
+
+        // Quit in the mine, then open the app again and continue.
+        Engine.Quit();
+        TestGame.restart();
+        GC.get().onLoadScene(1, true);
+        Engine.RunSeconds(1f);
+        CityGUI.create().onClickContinue();
+        Engine.RunSeconds(2f);
+        Assert.Equal(51, InGameController.getPlayer().getPlayerFieldX());
+        Assert.Equal(MineralType.MineralEmpty, GameWorldHelper.getWorld(51, -10));
+    }
+
+    [Fact]
+    public void restartAbandonsTheRunOnlyWhenConfirmed()
+    {
+        openCity();
+        PlayerController.get().newGame((World)0, 0, MapWorldType.single_normal, 4);
+        PlayerController.get().save(true);
+        CitySC.get().openFromCity(BuildingInMapType.BuildingMine);
+        ChoosePlayerAndMapGUI gui = ChoosePlayerAndMapGUI.create();
+        Assert.True(gui.btnContinue.activeSelf);
+        Assert.False(gui.btnPlay.activeSelf);
+
+        gui.onClickedRestartGame();
+        answer(false);
+        Assert.True(hasSave());
+        Assert.NotNull(PlayerController.world());
+
+        gui.onClickedRestartGame();
+        answer(true);
+        Assert.False(hasSave());
+        Assert.Null(PlayerController.world());
+        Assert.True(gui.btnPlay.activeSelf);
+        Assert.False(gui.btnContinue.activeSelf);
+        Assert.False(gui.btnRestart.activeSelf);
+
+        // Back in the city there is nothing to continue.
+        gui.onClickClose();
+        Assert.True(CityGUI.create().isActiveAndEnabled);
+        Assert.False(CityGUI.create().btnLoadGame.activeSelf);
+    }
+
+    [Fact]
+    public void goingToTheBackgroundInTheMineSavesAndPausesUntilThePlayerGoesOn()
+    {
+        openCity();
+        GC.get().startNewGame((World)0, 0, MapWorldType.single_normal, 4);
+        Engine.RunSeconds(3f);
+        DailyTaskUtils.updateTaskDigFields();
+        int dug = GameData.getDailyTaskForID(1).taskCurrentValue;
+        SaveWorld run = PlayerController.world();
+        run.activeFuel = 12.5f;
+
+        GC.get().SendMessage("OnApplicationPause", true);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(PauseGUI.create().isActiveAndEnabled);
+        Assert.Equal(12.5f, TORVOROFilesUtils.Load<SaveWorld>("gameSave", "saves/").activeFuel);
+
+        // Back in the foreground the mine stays paused, with the day's tasks as they were.
+        GC.get().SendMessage("OnApplicationPause", false);
+        Engine.RunFrames(2);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(dug, GameData.getDailyTaskForID(1).taskCurrentValue);
+
+        PauseGUI.create().onClickedContinue();
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(GameGUI.create().isActiveAndEnabled);
+    }
+
+    [Fact]
+    public void newerTranslationsOnTheServerAreDownloadedOnceAndUsedFromThenOn()
+    {
+        TestGame.start();
+        string data = Path.Combine(TestGame.useServer(), "GAME_DATA", "data", "Digger2");
+        Directory.CreateDirectory(data);
+        File.WriteAllText(Path.Combine(data, "version.json"), "{\"data\": 0, \"localization\": 1}");
+        string sheet = Resources.Load<TextAsset>("Data/Localization - Localization").text
+            .Replace("global_warning\tWarning", "global_warning\tCareful");
+        // Encrypted as the server sends its files (the AES stand-in's key, the game's IV).
+        using (Aes aes = Aes.Create())
+        {
+            aes.Key = Encoding.UTF8.GetBytes("local-stand-in-k");
+            File.WriteAllBytes(Path.Combine(data, "Localization - Localization.txt"),
+                aes.EncryptCbc(Encoding.UTF8.GetBytes(sheet), TORVOROGameServices.encryptVector));
+        }
+
+        TestGame.restart();
+        Assert.Equal("Careful", TORVOROLoc.Get("global_warning"));
+        Assert.Equal(1, GC.game().apiTranslationVersion);
+        Assert.Equal(0, GC.game().apiSaveVersion);
+
+        // Without the server, the next start reads the downloaded copy.
+        Directory.Delete(data, true);
+        TestGame.restart();
+        Assert.Equal("Careful", TORVOROLoc.Get("global_warning"));
+    }
+}
