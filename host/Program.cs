@@ -1,8 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -16,23 +13,11 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public static class Program
 {
-    /// <summary>The scene table: build index to the view file under Resources/ that holds the scene's roots.</summary>
-    public static string scenePath(int index)
-    {
-        if (index == 0)
-            return "Scenes/Start";
-        if (index == 1)
-            return "Scenes/City";
-        if (index == (int)SceneType.City)
-            return "Scenes/Game";
-        if (index >= 4 && index % 2 == 0)
-            return "Scenes/World";
-        return null;
-    }
-
+    /// <summary>The scene table: builds scene N from the view file under Resources/ that holds its roots.</summary>
     public static void buildScene(int index)
     {
-        string path = scenePath(index);
+        string path = index == 0 ? "Scenes/Start" : index == 1 ? "Scenes/City" : index == (int)SceneType.City ? "Scenes/Game"
+            : index >= 4 && index % 2 == 0 ? "Scenes/World" : null;
         if (path == null)
             Debug.LogError("Scene " + index + " is not in the build");
         else
@@ -100,7 +85,7 @@ public static class Program
     }
 
     /// <summary>The active panels, each with the texts of its own active labels (a tab's labels go with the tab).</summary>
-    public static string show()
+    static string show()
     {
         var text = new System.Text.StringBuilder();
         foreach (TORVOROGuiPanelInterface panel in UnityEngine.Object.FindObjectsOfType<TORVOROGuiPanelInterface>())

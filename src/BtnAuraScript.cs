@@ -14,12 +14,6 @@ public class BtnAuraScript : TORVOROButtonBaseScript
         lValue.text = TORVOROUtils.emptyString + PlayerController.get().getAura((GameIds)btnID);
     }
 
-    public override void refreshAs(int position)
-    {
-        btnID = position;
-        initButton();
-    }
-
     public override void onShowTooltip()
     {
         ActionTooltip.create((GameIds)btnID).onShow();

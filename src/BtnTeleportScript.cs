@@ -12,11 +12,6 @@ public class BtnTeleportScript : TORVOROButtonBaseScript
 
     protected override void initButton()
     {
-        refresh();
-    }
-
-    public override void refresh()
-    {
         BuildData data = PlayerController.world().baseBuildings[btnID];
         TeleportGUI parent = (TeleportGUI)parentUI;
         icoSprite.sprite2D = btnID < 5 ? parent.baseSprite : parent.teleportSprite;

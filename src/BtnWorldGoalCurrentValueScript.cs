@@ -13,27 +13,12 @@ public class BtnWorldGoalCurrentValueScript : TORVOROButtonBaseScript
 
     protected override void initButton()
     {
-        int worldPart = PlayerController.world().worldPart;
-        GoalData goal = GUtils.getWorldDataFor(worldPart).getGoalFor(btnID);
-        long value = PlayerController.world().getGoalValueFor(goal.getGoalValueAsID());
-        long shown = value;
-        if (goal.type == GameIds.Goal_Digger_Level)
-        {
-            shown = value + 1;
-        }
-        else if (goal.type == GameIds.Goal_Dig_Deep)
-        {
-            shown = value + worldPart * 1000;
-        }
+        GoalData goal = GUtils.getWorldDataFor(PlayerController.world().worldPart).getGoalFor(btnID);
+        long value = PlayerController.get().getGoalProgressFor(goal);
 
         icoSprite.sprite2D = GlobalSprites.factory().getGoalItems(goal.getGoalValueAsID());
         lTitle.text = TextsUtils.showGoalText(goal);
-        lValue.text = TORVOROUtils.emptyString + shown + " / " + goal.needValue;
+        lValue.text = TORVOROUtils.emptyString + value + " / " + goal.needValue;
         objDone.SetActive(value >= goal.needValue);
-    }
-
-    public override void refresh()
-    {
-        initButton();
     }
 }

@@ -28,7 +28,6 @@ public class DiggerMove : MonoBehaviour
 	private bool isDigging;
 	private Field digField;
 	private MineralType digType;
-	private DigDirection digDirection;
 	private float digTimeLeft;
 
 	private int playingSound;
@@ -306,7 +305,6 @@ public class DiggerMove : MonoBehaviour
 		isDigging = true;
 		digField = field;
 		digType = type;
-		digDirection = direction;
 		float digTime = PlayerController.get ().getCountedDigTime (field.getFieldY (), false);
 		digTimeLeft = digTime;
 

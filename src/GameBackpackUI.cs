@@ -41,8 +41,7 @@ public class GameBackpackUI : TORVOROGuiPanelInterface
 
     private void refreshActions()
     {
-        int count = (int)GameIds.ActionArmorHit - (int)GameIds.ActionDynamite + 1;
-        TORVOROGridGuiPanelInterface.createGridWith(actionsGrid, oneActionObj.gameObject, ref actionButtons, count);
+        TORVOROGridGuiPanelInterface.createGridWith(actionsGrid, oneActionObj.gameObject, ref actionButtons, GameData.NumberOfActions);
         // A locked action's button hides itself in refreshAs.
         TORVOROGridGuiPanelInterface.updateGrid(actionsGrid, ref actionButtons, delegate (GameObject button, int position)
         {

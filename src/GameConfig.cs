@@ -202,7 +202,7 @@ public class GameConfig : ConfigWithStats {
 	
 	public bool isMaxActionForId(GameIds actionId) {
 		// These three actions have no levels, so being unlocked counts as maxed.
-		if((GameIds)((int)actionId + 200) == GameIds.ActionWoodenHoler || (GameIds)((int)actionId + 200) == GameIds.ActionMetalHolder || (GameIds)((int)actionId + 200) == GameIds.ActionTeleport) {
+		if(actionId + 200 == GameIds.ActionWoodenHoler || actionId + 200 == GameIds.ActionMetalHolder || actionId + 200 == GameIds.ActionTeleport) {
 			return isUnlockedAction(actionId);
 		}
 		

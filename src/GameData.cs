@@ -309,6 +309,10 @@ public static class GameData {
 	public static int NumberOfDiggersUpdates = 22;
 	public static int NumberOfWorlds = 4;
 	/// <summary>
+	/// Action ids ActionDynamite (200)..ActionArmorHit, counted from 0.
+	/// </summary>
+	public static int NumberOfActions = GameIds.ActionArmorHit - GameIds.ActionDynamite + 1;
+	/// <summary>
 	/// Parts of each puzzle animal; the mammoth (0) has 16.
 	/// </summary>
 	public static int[] NumberOfAnimalParts = new int[] { 16, 20, 20 };

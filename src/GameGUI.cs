@@ -158,8 +158,7 @@ public class GameGUI : TORVOROGuiPanelInterface
         Player player = InGameController.getPlayer();
         int x = player.getPlayerFieldX();
         int y = player.getPlayerFieldY() - 1;
-        MineralType below = GameWorldHelper.getWorld(x, y);
-        bool immortal = below == MineralType.MineralImmortal || below == MineralType.MineralImmortal_Base || below == MineralType.MineralImmortal2;
+        bool immortal = GameWorldHelper.isImmortal(GameWorldHelper.getWorld(x, y));
         switch (action)
         {
             case GameIds.ActionTeleport:

@@ -29,10 +29,8 @@ public class GameShopUI : TORVOROGuiPanelInterface
 
     private void refreshActions()
     {
-        // Action ids run from ActionDynamite (200) to ActionArmorHit; a button without data hides
-        // itself.
-        int count = (int)GameIds.ActionArmorHit - (int)GameIds.ActionDynamite + 1;
-        TORVOROGridGuiPanelInterface.createGridWith(actionsGrid, oneActionObj.gameObject, ref actionButtons, count);
+        // A button without data hides itself.
+        TORVOROGridGuiPanelInterface.createGridWith(actionsGrid, oneActionObj.gameObject, ref actionButtons, GameData.NumberOfActions);
         TORVOROGridGuiPanelInterface.updateGrid(actionsGrid, ref actionButtons, delegate (GameObject button, int position)
         {
             button.SetActive(true);

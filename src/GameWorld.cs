@@ -38,15 +38,7 @@ public class GameWorld : IMapXYReplaceable
 	{
 		oneObjectSize = GC.worldBoxSize;
 		updateNumberPerSecond = 5f;
-		int num = mapX * mapY;
-		for (int i = 0; i < num; i++) {
-			GameObject fieldObj = Instantiate (oneFieldObj.gameObject);
-			fieldObj.transform.SetParent (worldParentObj.transform);
-			fieldObj.transform.localScale = new Vector3 (1f, 1f, 1f);
-			fieldObj.SetActive (true);
-			addObject (fieldObj.GetComponent<Field> ());
-		}
-		oneFieldObj.gameObject.SetActive (false);
+		createObjects (oneFieldObj, worldParentObj);
 
 		InGameController.setGameWorld (this);
 	}

@@ -52,11 +52,17 @@ public static class GameWorldHelper {
 	/// included).
 	/// </summary>
 	public static void updateWorldIfNotImmortal(MineralType t, int x, int y) {
-		MineralType old = getWorld(x, y);
-		if(old == MineralType.MineralImmortal || old == MineralType.MineralImmortal_Base || old == MineralType.MineralImmortal2) {
+		if(isImmortal(getWorld(x, y))) {
 			return;
 		}
 		updateWorld(t, x, y);
+	}
+
+	/// <summary>
+	/// Rock that neither digging nor blasts remove: the map's edge, base floors, the cage wall.
+	/// </summary>
+	public static bool isImmortal(MineralType t) {
+		return t == MineralType.MineralImmortal || t == MineralType.MineralImmortal_Base || t == MineralType.MineralImmortal2;
 	}
 
 	/// <summary>

@@ -30,6 +30,23 @@ public abstract class IMapXYReplaceable : TORVOROCustomTimeRefreshScript
 	}
 
 	/// <summary>
+	/// Fills the list with mapX x mapY active copies of the template under parent; the template
+	/// itself is hidden.
+	/// </summary>
+	protected void createObjects (IReplacebleXYObject template, GameObject parent)
+	{
+		int num = mapX * mapY;
+		for (int i = 0; i < num; i++) {
+			GameObject fieldObj = Instantiate (template.gameObject);
+			fieldObj.transform.SetParent (parent.transform);
+			fieldObj.transform.localScale = new Vector3 (1f, 1f, 1f);
+			fieldObj.SetActive (true);
+			addObject (fieldObj.GetComponent<IReplacebleXYObject> ());
+		}
+		template.gameObject.SetActive (false);
+	}
+
+	/// <summary>
 	/// Closes the list after the last addObject and lays the tiles out around prevPositionX/Y.
 	/// </summary>
 	protected void initReplacebleList ()

@@ -50,7 +50,7 @@ public class ItemsUI : TORVOROGuiPanelInterface
     /// </summary>
     private void showNext(int step)
     {
-        int count = (int)GameIds.ActionArmorHit - (int)GameIds.ActionDynamite + 1;
+        int count = GameData.NumberOfActions;
         do
         {
             shownAction = (shownAction + step + count) % count;

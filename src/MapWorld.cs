@@ -24,15 +24,7 @@ public class MapWorld : IMapXYReplaceable
 	{
 		oneObjectSize = GC.mapBoxSize;
 		updateNumberPerSecond = 5f;
-		int num = mapX * mapY;
-		for (int i = 0; i < num; i++) {
-			GameObject fieldObj = Instantiate (oneFieldObj.gameObject);
-			fieldObj.transform.SetParent (worldParentObj.transform);
-			fieldObj.transform.localScale = new Vector3 (1f, 1f, 1f);
-			fieldObj.SetActive (true);
-			addObject (fieldObj.GetComponent<MapField> ());
-		}
-		oneFieldObj.gameObject.SetActive (false);
+		createObjects (oneFieldObj, worldParentObj);
 	}
 
 	/// <summary>

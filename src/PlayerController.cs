@@ -552,7 +552,7 @@ public class PlayerController {
 	/// The goal value as the mission shows it: depth counts from the world's top (part * 1000 on)
 	/// and the digger level from 1.
 	/// </summary>
-	private long getGoalProgressFor(GoalData goal) {
+	public long getGoalProgressFor(GoalData goal) {
 		long value = activeWorld.getGoalValueFor(goal.getGoalValueAsID());
 		if(goal.type == GameIds.Goal_Dig_Deep) {
 			value += activeWorld.worldPart * 1000;

@@ -10,7 +10,6 @@ public class PlayerListGUI : TORVOROGuiPanelInterface
     /// The left arrow; the city tutorial points at it.
     /// </summary>
     public GameObject leftPos;
-    public GameObject rightPos;
     public LevelPanelScript diggerPanel;
     public IcoValueScript icoValueCost;
     public GameObject btnBuy;

@@ -27,7 +27,7 @@ public abstract class TORVOROGridGuiPanelInterface : TORVOROGuiPanelInterface
     /// </summary>
     protected void updateGridToCount(int count)
     {
-        createGridWith(grid, gridButton, ref gridItems, count, false, OnCreateButton);
+        createGridWith(count, false);
         updateGrid();
     }
 

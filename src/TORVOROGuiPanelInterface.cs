@@ -40,10 +40,6 @@ public abstract class TORVOROGuiPanelInterface : MonoBehaviour, IButtonToParentN
     private static List<TORVOROGuiPanelInterface> shownPanels = new List<TORVOROGuiPanelInterface>();
     #endregion
 
-    public TORVOROGuiPanelInterface() : base()
-    {
-    }
-
     #region Create
     /// <summary>
     /// Gives back the panel made under this name while it exists; otherwise makes it from the view at
@@ -112,7 +108,7 @@ public abstract class TORVOROGuiPanelInterface : MonoBehaviour, IButtonToParentN
         TORVOROGuiPanelInterface active = null;
         for (int i = shownPanels.Count - 1; i >= 0 && active == null; i--)
         {
-            if (shownPanels[i] != null && shownPanels[i].gameObject.activeInHierarchy)
+            if (shownPanels[i].gameObject.activeInHierarchy)
             {
                 active = shownPanels[i];
             }

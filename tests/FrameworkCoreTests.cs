@@ -115,10 +115,7 @@ public class FrameworkCoreTests
     public void GiftOnTheServerCreditsCoinsAndTurnsOnExportOnce()
     {
         GC gc = TestGame.start();
-        string gifts = Path.Combine(TestGame.useServer(), "GAME_DATA", "gifts", gc.gameName);
-        Directory.CreateDirectory(gifts);
-        File.WriteAllText(Path.Combine(gifts, GC.game().userID + ".json"),
-            "{\"response\": {\"coins\": 300, \"exportSaves\": 1}}");
+        TestGame.putGift("{\"response\": {\"coins\": 300, \"exportSaves\": 1}}");
         long money = GC.game().money;
 
         gc.checkGifts();
@@ -133,9 +130,7 @@ public class FrameworkCoreTests
     public void NewerDataOnTheServerIsDownloadedAndUndecryptableDataFallsBackToTheBundledData()
     {
         TestGame.start();
-        string data = Path.Combine(TestGame.useServer(), "GAME_DATA", "data", "Digger2");
-        Directory.CreateDirectory(data);
-        File.WriteAllText(Path.Combine(data, "version.json"), "{\"data\": 1, \"localization\": 0}");
+        string data = TestGame.serverData("{\"data\": 1, \"localization\": 0}");
         File.WriteAllText(Path.Combine(data, "Digger2 - Diggers.txt"), "not encrypted");
         File.WriteAllText(Path.Combine(data, "Digger2 - World0.txt"), "not encrypted");
 

@@ -9,51 +9,10 @@ using Xunit;
 /// </summary>
 public class FrameworkGuiTests
 {
-    /// <summary>
-    /// A started game whose sound factory has its tables, as scene 0's GC object has.
-    /// </summary>
-    private static void startGame()
-    {
-        TestGame.start();
-        FactorySound sound = GC.get().GetComponent<FactorySound>();
-        sound.efxTable = new AudioClip[43];
-        sound.musicTable = new AudioClip[3];
-    }
-
-    /// <summary>
-    /// A started game with a new run and the game scene's UI (PhoneSC), started as the mine does.
-    /// </summary>
-    private static PhoneSC startGameScene()
-    {
-        startGame();
-        PlayerController.get().newGame((World)0, 0, MapWorldType.single_normal, 4);
-        GC.game().wasTutorialShowed = true;
-        new GameObject("Sprites").AddComponent<FactoryWorldEarthSprite>();
-        InGameController inGame = new GameObject("InGameController").AddComponent<InGameController>();
-        inGame.player = new GameObject("Player").AddComponent<Player>();
-        PhoneSC phone = new GameObject("PhoneSC").AddComponent<PhoneSC>();
-        phone.startGame();
-        Engine.RunFrames(1);
-        return phone;
-    }
-
-    private static List<T> activeIn<T>(Component panel) where T : Component
-    {
-        List<T> found = new List<T>();
-        foreach (T c in panel.GetComponentsInChildren<T>(true))
-        {
-            if (c.gameObject.activeInHierarchy)
-            {
-                found.Add(c);
-            }
-        }
-        return found;
-    }
-
     [Fact]
     public void PauseContinueAfterAVisitToSettingsClosesThePanelAndResumesTheGame()
     {
-        PhoneSC phone = startGameScene();
+        PhoneSC phone = TestGame.startGameScene();
         List<TORVORODialogButtonType> results = new List<TORVORODialogButtonType>();
 
         // As GC does when the app goes to the background in the mine.
@@ -90,7 +49,7 @@ public class FrameworkGuiTests
     [Fact]
     public void RespawnCountdownClosesThePanelAsRefusedWhileTimeIsStopped()
     {
-        startGameScene();
+        TestGame.startGameScene();
         List<TORVORODialogButtonType> results = new List<TORVORODialogButtonType>();
         Time.timeScale = 0f;
         RespawnGUI respawn = RespawnGUI.create();
@@ -111,14 +70,14 @@ public class FrameworkGuiTests
     [Fact]
     public void DailyTasksGridHasOneButtonPerTaskAndRebindsThemOnTheNextShow()
     {
-        startGame();
+        TestGame.start();
         int count = GameData.getDailyTaskCount();
         Assert.True(count > 1);
 
         DailyTaskUI tasks = DailyTaskUI.create();
         Assert.Same(tasks, tasks.onShow());
         Engine.RunFrames(1);
-        List<BtnDailyTask> buttons = activeIn<BtnDailyTask>(tasks.grid);
+        List<BtnDailyTask> buttons = TestGame.activeIn<BtnDailyTask>(tasks.grid);
         Assert.Equal(count, buttons.Count);
         Assert.All(buttons, b => Assert.False(b.objAvailable.activeSelf));
 
@@ -129,7 +88,7 @@ public class FrameworkGuiTests
         tasks.onShow();
         Engine.RunFrames(1);
 
-        buttons = activeIn<BtnDailyTask>(tasks.grid);
+        buttons = TestGame.activeIn<BtnDailyTask>(tasks.grid);
         Assert.Equal(count, buttons.Count);
         Assert.Equal(done.taskID, buttons[0].getBtnId());
         Assert.True(buttons[0].objAvailable.activeSelf);
@@ -139,7 +98,7 @@ public class FrameworkGuiTests
     [Fact]
     public void MissionsTabKeepsOneButtonPerMissionOverRepeatedShows()
     {
-        PhoneSC phone = startGameScene();
+        PhoneSC phone = TestGame.startGameScene();
         phone.openUserPanel();
         GameUserUI user = GameUserUI.create();
         MissionsGUI missions = (MissionsGUI)user.getTab(2);
@@ -150,13 +109,13 @@ public class FrameworkGuiTests
         Engine.RunFrames(1);
 
         Assert.Equal(7, missions.grid.transform.childCount);
-        Assert.Equal(7, activeIn<BtnMissionsScript>(missions.grid).Count);
+        Assert.Equal(7, TestGame.activeIn<BtnMissionsScript>(missions.grid).Count);
     }
 
     [Fact]
     public void BombTimeoutClosesTheMiniGameEveryTimeItIsPlayed()
     {
-        startGame();
+        TestGame.start();
         List<TORVORODialogButtonType> results = new List<TORVORODialogButtonType>();
         MineGUI mine = MineGUI.create((dialogId, dialog) => results.Add(dialog));
         // The drag area's art: a plain white image, on which the bomb neither wins nor fails.
@@ -185,7 +144,7 @@ public class FrameworkGuiTests
     [Fact]
     public void TabsOfSettingsShowOneAtATimeAndTheContainerReportsItsClose()
     {
-        startGame();
+        TestGame.start();
         int closed = 0;
         TORVOROGuiPanelInterface settings = SettingsGUI.create();
 
@@ -212,7 +171,7 @@ public class FrameworkGuiTests
     [Fact]
     public void PanelsLiveOnceAndForgetTheirDelegateWhenHiddenUnlessDestroyedOnHide()
     {
-        startGame();
+        TestGame.start();
         int reports = 0;
         PauseGUI pause = PauseGUI.create();
         Assert.False(pause.gameObject.activeSelf);
@@ -239,7 +198,7 @@ public class FrameworkGuiTests
     [Fact]
     public void TextTooltipShowsItsTextAndGoesAwayWhenClosed()
     {
-        startGame();
+        TestGame.start();
         IcoValueScript ico = new GameObject("Ico").AddComponent<IcoValueScript>();
         ico.allowShowTooltip = true;
         ico.tooltipTextID = "global_lvl";
@@ -257,7 +216,7 @@ public class FrameworkGuiTests
     [Fact]
     public void ChoosingALanguageSetsItAndClosesTheDialog()
     {
-        startGame();
+        TestGame.start();
         LanguageDialog dialog = LanguageDialog.showLanguageDialog();
         string language = TORVOROLocalization.languages[TORVOROLocalization.languages.Length - 1];
 
@@ -272,7 +231,7 @@ public class FrameworkGuiTests
     [Fact]
     public void ExportedSavesComeBackOnImportAndTheSettingsReopen()
     {
-        startGame();
+        TestGame.start();
         PlayerPrefs.SetInt("showExportImportSaves", 1);
         GC.game().diamonds = 321;
         GC.get().saveConfig();
@@ -298,7 +257,7 @@ public class FrameworkGuiTests
     [Fact]
     public void RefreshScriptsTickAtTheirRateWhileTimeIsStopped()
     {
-        startGame();
+        TestGame.start();
         GameObject timer = new GameObject("Timer");
         timer.AddComponent<UILabel>();
         RewardTimerScript reward = timer.AddComponent<RewardTimerScript>();

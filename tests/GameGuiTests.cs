@@ -9,36 +9,6 @@ using Xunit;
 public class GameGuiTests
 {
     /// <summary>
-    /// A started game whose sound and sprite factories have their tables, as scene 0's GC object has.
-    /// </summary>
-    private static void startGame()
-    {
-        TestGame.start();
-        FactorySound sound = GC.get().GetComponent<FactorySound>();
-        sound.efxTable = new AudioClip[43];
-        sound.musicTable = new AudioClip[3];
-        FactorySprite.factory().cityWorldsSprites = new Sprite[GameData.NumberOfWorlds];
-    }
-
-    /// <summary>
-    /// A started game with a new run and the game scene's UI (PhoneSC), started as the mine does.
-    /// </summary>
-    private static PhoneSC startGameScene()
-    {
-        startGame();
-        PlayerController.get().newGame((World)0, 0, MapWorldType.single_normal, 4);
-        // The first shop visit would start the base tutorial.
-        GC.game().wasTutorialShowed = true;
-        new GameObject("Sprites").AddComponent<FactoryWorldEarthSprite>();
-        InGameController inGame = new GameObject("InGameController").AddComponent<InGameController>();
-        inGame.player = new GameObject("Player").AddComponent<Player>();
-        PhoneSC phone = new GameObject("PhoneSC").AddComponent<PhoneSC>();
-        phone.startGame();
-        Engine.RunFrames(1);
-        return phone;
-    }
-
-    /// <summary>
     /// The world scene's GameWorld with its bases, as InGameController finds it.
     /// </summary>
     private static BaseControllerScript addBases()
@@ -51,23 +21,10 @@ public class GameGuiTests
         return gameWorld.baseContrl;
     }
 
-    private static List<T> activeIn<T>(Component panel) where T : Component
-    {
-        List<T> found = new List<T>();
-        foreach (T c in panel.GetComponentsInChildren<T>(true))
-        {
-            if (c.gameObject.activeInHierarchy)
-            {
-                found.Add(c);
-            }
-        }
-        return found;
-    }
-
     [Fact]
     public void ShopButtonOfTheHudOpensRepairFuelSellWithTheBackpacksMinerals()
     {
-        PhoneSC phone = startGameScene();
+        PhoneSC phone = TestGame.startGameScene();
         addBases();
         PlayerController.get().addMineralToBackpack((MineralType)3);
         PlayerController.get().addMineralToBackpack((MineralType)3);
@@ -87,7 +44,7 @@ public class GameGuiTests
         TORVOROGuiPanelInterface tab = GameShopUI.create().getTab(0);
         Assert.IsType<RepairFuelSellGUI>(tab);
         Assert.True(tab.gameObject.activeInHierarchy);
-        List<BtnMineralSellScript> rows = activeIn<BtnMineralSellScript>(tab);
+        List<BtnMineralSellScript> rows = TestGame.activeIn<BtnMineralSellScript>(tab);
         Assert.Equal(2, rows.Count);
         Assert.Equal((MineralType)3, rows[0].mineralID);
         Assert.Equal("x 2", rows[0].lCount.text);
@@ -102,7 +59,7 @@ public class GameGuiTests
     [Fact]
     public void BuyingAPackInGemsIsAnsweredUnpaidAndCreditsNothingUnlessTheStorePaid()
     {
-        startGame();
+        TestGame.start();
         GemsGUI gems = (GemsGUI)GemsGUI.create().onShow().openTab(0);
         long diamonds = GC.game().diamonds;
 
@@ -120,7 +77,7 @@ public class GameGuiTests
     [Fact]
     public void ChoosingAnotherDiggerInOurDiggersReportsItsIdToThePanelThatOpenedIt()
     {
-        startGame();
+        TestGame.start();
         GC.digger(1).unlock();
         GC.digger(4).unlock();
         new GameObject("CitySC").AddComponent<CitySC>();
@@ -147,7 +104,7 @@ public class GameGuiTests
     [Fact]
     public void BuildingABaseIsAnsweredLeftOnlyOnceEveryCostCanBePaid()
     {
-        PhoneSC phone = startGameScene();
+        PhoneSC phone = TestGame.startGameScene();
         TORVORODialogButtonType? answer = null;
         BuildBaseGUI build = phone.openBuildBase();
         build.setDelegate((dialogId, dialog) => { answer = dialog; });
@@ -169,7 +126,7 @@ public class GameGuiTests
     [Fact]
     public void BackpackFillsQuickSlotsThatTheHudUsesAndThrowsMineralsAway()
     {
-        PhoneSC phone = startGameScene();
+        PhoneSC phone = TestGame.startGameScene();
         GameIds kit = GameIds.ActionRepairTools;
         GC.game().unlockActions((GameIds)((int)kit - 200));
         PlayerController.get().addActionNumberForId(kit, 2);
@@ -178,7 +135,7 @@ public class GameGuiTests
         GameBackpackUI bag = (GameBackpackUI)phone.openBackpack();
 
         // Choosing the kit puts it in the first empty quick slot.
-        BtnBackpackActionsChoose choose = activeIn<BtnBackpackActionsChoose>(bag).Find(b => b.getBtnId() == (int)kit - 200);
+        BtnBackpackActionsChoose choose = TestGame.activeIn<BtnBackpackActionsChoose>(bag).Find(b => b.getBtnId() == (int)kit - 200);
         choose.onClickedButton();
         Assert.Equal(kit, PlayerController.get().getActiveUserActionForPos(0));
 
@@ -191,20 +148,20 @@ public class GameGuiTests
         // The backpack's slot button empties the slot; a mineral row throws one away.
         bag.slots[0].onClickedRemoveButton();
         Assert.Equal(GameIds.ActionNone, PlayerController.get().getActiveUserActionForPos(0));
-        activeIn<BtnBackpackMineral>(bag)[0].onRemoveItemIn();
+        TestGame.activeIn<BtnBackpackMineral>(bag)[0].onRemoveItemIn();
         Assert.Equal(1, PlayerController.get().getMineralCountFor(3));
     }
 
     [Fact]
     public void RewardCalendarCreditsTheAvailableDayOnce()
     {
-        startGame();
+        TestGame.start();
         RewardGUI rewards = (RewardGUI)RewardGUI.create().onShow();
         RewardData day0 = GameData.getActiveRewardFor(0);
         long coins = GC.game().money;
         Assert.Equal((int)GameIds.Ico_Coins, day0.rewards_type);
 
-        BtnRewardScript slot = activeIn<BtnRewardScript>(rewards)[0];
+        BtnRewardScript slot = TestGame.activeIn<BtnRewardScript>(rewards)[0];
         slot.onClickedClaim();
         slot.onClickedClaim();
         Assert.Equal(coins + day0.rewards_value, GC.game().money);
@@ -215,7 +172,7 @@ public class GameGuiTests
     [Fact]
     public void MarketplaceUnlocksADiggerOnlyWhenItIsPaid()
     {
-        startGame();
+        TestGame.start();
         PlayerListGUI market = (PlayerListGUI)PlayerListGUI.create().onShow();
         market.onClickedRight();
         int price = (int)GC.diggerData(1).diggers_unlock_cost_diamonds;

@@ -8,20 +8,6 @@ using Xunit;
 /// </summary>
 public class GameModelTests
 {
-    /// <summary>
-    /// A started game (its sound factory with the clip tables scene 0 gives it) in a new run of
-    /// mission 0 with digger 4, begun as the mission panel's Play does.
-    /// </summary>
-    private static SaveWorld startNewGame()
-    {
-        TestGame.start();
-        FactorySound sound = GC.get().GetComponent<FactorySound>();
-        sound.efxTable = new AudioClip[43];
-        sound.musicTable = new AudioClip[3];
-        GC.get().startNewGame((World)0, 0, MapWorldType.single_normal, 4);
-        return PlayerController.world();
-    }
-
     [Fact]
     public void BundledDataLoadsIntoGameDataGlobalDataAndTexts()
     {
@@ -59,7 +45,7 @@ public class GameModelTests
     [Fact]
     public void NewGameBuildsTheMapWithBaseRoomsAndLoadsBackFromItsSave()
     {
-        SaveWorld w = startNewGame();
+        SaveWorld w = TestGame.newRun(0);
 
         Assert.Equal(100, w.xSize);
         Assert.Equal(1000, w.ySize);
@@ -111,8 +97,7 @@ public class GameModelTests
     [Fact]
     public void BossMissionGetsTheCageAndBossData()
     {
-        TestGame.start();
-        GC.get().startNewGame((World)0, 10, MapWorldType.single_normal, 4);
+        TestGame.newRun(10);
 
         Assert.Equal((4, 98), (PlayerController.boss().diggerRestartX, PlayerController.boss().diggerRestartY));
         Assert.Equal(MineralType.MineralImmortal2, GameWorldHelper.getWorld(4, -99));
@@ -123,7 +108,7 @@ public class GameModelTests
     [Fact]
     public void SellingTheBackpackCreditsMineralPricesAndEmptiesIt()
     {
-        startNewGame();
+        TestGame.newRun(0);
         PlayerController pc = PlayerController.get();
         GC.game().money = 0;
         pc.addMineralToBackpack((MineralType)2);
@@ -159,7 +144,7 @@ public class GameModelTests
     [Fact]
     public void BuyingForCoinsWithTooFewCoinsSpendsNothing()
     {
-        startNewGame();
+        TestGame.newRun(0);
         GC.game().money = 50;
         GC.game().diamonds = 0;
         bool? reported = null;
@@ -186,7 +171,7 @@ public class GameModelTests
     [Fact]
     public void LifeAndFuelMaximaFollowTheDiggersUpgradeLevel()
     {
-        startNewGame();
+        TestGame.newRun(0);
         PlayerController pc = PlayerController.get();
         PlayerDiggerSettings digger = GC.digger(4);
         Assert.Equal(100f, pc.getMaxLife());
@@ -217,7 +202,7 @@ public class GameModelTests
     [Fact]
     public void DamageDeathAndReturnToBase()
     {
-        SaveWorld w = startNewGame();
+        SaveWorld w = TestGame.newRun(0);
         PlayerController pc = PlayerController.get();
         GC.game().money = 1000;
         pc.addMineralToBackpack((MineralType)1);
@@ -245,7 +230,7 @@ public class GameModelTests
     [Fact]
     public void ItemsTakeBothIdFormsAndFillTheQuickSlots()
     {
-        startNewGame();
+        TestGame.newRun(0);
         PlayerController pc = PlayerController.get();
 
         // The shop adds with the 0-based id; the backpack reads the 200-based one.
@@ -280,7 +265,7 @@ public class GameModelTests
     [Fact]
     public void MissionFinishesWhenEveryGoalIsReached()
     {
-        SaveWorld w = startNewGame();
+        SaveWorld w = TestGame.newRun(0);
         PlayerController pc = PlayerController.get();
         // Mission 0: dig 100 deep, find 10 minerals.
         GoalUtils.updateDiggingDeepGoal(w, 0, -100);
@@ -295,7 +280,7 @@ public class GameModelTests
     [Fact]
     public void MapEdgesAndBlastsKeepImmortalCells()
     {
-        SaveWorld w = startNewGame();
+        SaveWorld w = TestGame.newRun(0);
         Assert.Equal(MineralType.MineralEmpty, GameWorldHelper.getWorld(-3, 5));
         Assert.Equal(MineralType.MineralImmortal, GameWorldHelper.getWorld(-1, -10));
         Assert.Equal(MineralType.MineralImmortal, GameWorldHelper.getWorld(100, -10));

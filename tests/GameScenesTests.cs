@@ -11,35 +11,12 @@ public class GameScenesTests
     private static readonly float box = GC.worldBoxSize.x;
 
     /// <summary>
-    /// A started game with the game and world scenes in the scene table, as the host has them.
-    /// </summary>
-    private static void startGame()
-    {
-        TestGame.start();
-        FactorySound sound = GC.get().GetComponent<FactorySound>();
-        sound.efxTable = new AudioClip[43];
-        sound.musicTable = new AudioClip[3];
-        PlayerPrefs.SetInt(TutorialTypes.GameTutorial, 2);
-        Engine.SceneBuilder = index =>
-        {
-            if (index == 1)
-                ViewReader.BuildScene("Scenes/City");
-            else if (index == 2)
-                ViewReader.BuildScene("Scenes/Game");
-            else if (index >= 4)
-                ViewReader.BuildScene("Scenes/World");
-        };
-    }
-
-    /// <summary>
     /// "Play" on a new run; before the scene loads, the digger may be put in cell (x, y) with the
     /// given cells below and beside it. Runs until the digger can be driven.
     /// </summary>
     private static SaveWorld play(int worldPart, int x = -1, int y = 0, MineralType below = MineralType.MineralGroundOnly)
     {
-        startGame();
-        GC.get().startNewGame((World)0, worldPart, MapWorldType.single_normal, 4);
-        SaveWorld w = PlayerController.world();
+        SaveWorld w = TestGame.newRun(worldPart);
         if (x >= 0)
         {
             GameWorldHelper.updateWorld(MineralType.MineralEmpty, x, y);
@@ -138,12 +115,11 @@ public class GameScenesTests
     [Fact]
     public void theCityOpensTheQueuedCardAndEachTappedBuildingsPanel()
     {
-        startGame();
-        PlayerPrefs.SetInt(TutorialTypes.CityTutorial, 2);
+        TestGame.start();
+        TestGame.skipTutorials();
         PlayerController.get().newGame((World)0, 0, MapWorldType.single_normal, 4);
         GC.get().needToOpenInCity = ToOpenInCityIds.ACTIVE_PLAYER_CARD;
-        GC.get().onLoadScene(1, true);
-        Engine.RunSeconds(1f);
+        TestGame.loadCity();
 
         Assert.Equal(ToOpenInCityIds.DEFAULT, GC.get().needToOpenInCity);
         Assert.True(PlayerCardGUI.create().isActiveAndEnabled);

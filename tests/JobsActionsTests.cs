@@ -7,30 +7,6 @@ using Xunit;
 /// </summary>
 public class JobsActionsTests
 {
-    private static readonly float box = GC.worldBoxSize.x;
-
-    /// <summary>
-    /// A new run of the mission, started as "Play" does and run until the digger can be driven;
-    /// the digger starts in base 0.
-    /// </summary>
-    private static SaveWorld play(int worldPart)
-    {
-        TestGame.start();
-        FactorySound sound = GC.get().GetComponent<FactorySound>();
-        sound.efxTable = new AudioClip[43];
-        sound.musicTable = new AudioClip[3];
-        PlayerPrefs.SetInt(TutorialTypes.GameTutorial, 2);
-        GC.game().wasTutorialShowed = true;
-        GC.get().startNewGame((World)0, worldPart, MapWorldType.single_normal, 4);
-        Engine.RunSeconds(2f);
-        return PlayerController.world();
-    }
-
-    private static void tap(string command)
-    {
-        Assert.Equal("", Program.run(command));
-    }
-
     /// <summary>
     /// Carves an empty cell (x, y) on two rows of ground, with empty cells above, and takes the
     /// digger there.
@@ -62,26 +38,26 @@ public class JobsActionsTests
     [Fact]
     public void ItemsBoughtInTheBaseShopCostLessPerLevelAreConvertedFromDiamondsWhenShortAndStopWhenFull()
     {
-        play(0);
+        TestGame.play(0);
         PlayerController pc = PlayerController.get();
         GC.game().unlockActions((GameIds)0);
         GC.game().money = 250;
         GC.game().diamonds = 10;
-        tap("GameUI onClickedEnterBase");
-        tap("GameShopUI openTab 1");
+        TestGame.tap("GameUI onClickedEnterBase");
+        TestGame.tap("GameShopUI openTab 1");
 
         // Dynamite costs 100 coins at level 0, 10% less at level 1.
-        tap("BtnBuyAction0 onClickedButton");
+        TestGame.tap("BtnBuyAction0 onClickedButton");
         Assert.Equal(150, GC.game().money);
         Assert.Equal(1, pc.getActionNumberForId(GameIds.ActionDynamite));
         GC.game().updateActionWithId((GameIds)0);
-        tap("BtnBuyAction0 onClickedButton");
+        TestGame.tap("BtnBuyAction0 onClickedButton");
         Assert.Equal(60, GC.game().money);
 
         // Short of coins: the convert dialog takes every coin and the rest in diamonds.
-        tap("BtnBuyAction0 onClickedButton");
+        TestGame.tap("BtnBuyAction0 onClickedButton");
         Assert.Equal(2, pc.getActionNumberForId(GameIds.ActionDynamite));
-        tap("DialogConvertUI onClickedBuy");
+        TestGame.tap("DialogConvertUI onClickedBuy");
         Assert.Equal(0, GC.game().money);
         Assert.True(GC.game().diamonds < 10);
         Assert.Equal(3, pc.getActionNumberForId(GameIds.ActionDynamite));
@@ -89,7 +65,7 @@ public class JobsActionsTests
         // Four items fill the starting digger: a fifth is refused with a message, and nothing is paid.
         pc.addActionNumberForId(GameIds.ActionRepairTools, 1);
         GC.game().money = 1000;
-        tap("BtnBuyAction0 onClickedButton");
+        TestGame.tap("BtnBuyAction0 onClickedButton");
         Assert.Equal(1000, GC.game().money);
         Assert.Equal(3, pc.getActionNumberForId(GameIds.ActionDynamite));
         Assert.NotNull(GameObject.Find("DialogOK"));
@@ -98,15 +74,15 @@ public class JobsActionsTests
     [Fact]
     public void DynamiteFromAQuickSlotIsLaidUnderTheDiggerAndBlastsTheFloorAfterItsFuse()
     {
-        SaveWorld w = play(0);
+        SaveWorld w = TestGame.play(0);
         putInSlot(GameIds.ActionDynamite, 1);
 
         // In base 0 the floor is the base's: nothing is laid and the item stays.
-        tap("Slot0 onClickedRemoveButton");
+        TestGame.tap("Slot0 onClickedRemoveButton");
         Assert.Equal(1, PlayerController.get().getActionNumberForId(GameIds.ActionDynamite));
 
         moveDiggerTo(50, -10);
-        tap("Slot0 onClickedRemoveButton");
+        TestGame.tap("Slot0 onClickedRemoveButton");
         Assert.Equal(0, PlayerController.get().getActionNumberForId(GameIds.ActionDynamite));
         Assert.Equal(MineralType.MineralMine_0, GameWorldHelper.getWorld(50, -11));
         Engine.RunSeconds(0.5f);
@@ -114,9 +90,9 @@ public class JobsActionsTests
 
         // The digger flies up out of reach; the blast takes the floor in a plus shape.
         float life = w.activeLife;
-        tap("Top OnPress true");
+        TestGame.tap("Top OnPress true");
         Engine.RunSeconds(4.5f);
-        tap("Top OnPress false");
+        TestGame.tap("Top OnPress false");
         Assert.True(GameWorldHelper.isEmptyInWorld(50, -11));
         Assert.True(GameWorldHelper.isEmptyInWorld(49, -11));
         Assert.True(GameWorldHelper.isEmptyInWorld(50, -12));
@@ -126,35 +102,35 @@ public class JobsActionsTests
     [Fact]
     public void ABuiltTeleportOffersTheTeleportButtonAndLinksItWithTheBases()
     {
-        SaveWorld w = play(0);
+        SaveWorld w = TestGame.play(0);
         GameObject teleportButton = GameGUI.create().shopButtonsScript.btnTeleport;
         moveDiggerTo(50, -10);
         Assert.False(teleportButton.activeSelf);
 
         putInSlot(GameIds.ActionStationTeleport, 1);
-        tap("Slot0 onClickedRemoveButton");
+        TestGame.tap("Slot0 onClickedRemoveButton");
         Assert.Equal(MineralType.MineralTeleport, GameWorldHelper.getWorld(50, -11));
         Assert.True(w.baseBuildings[5].isBuild);
         Engine.RunSeconds(0.5f);
         Assert.True(teleportButton.activeSelf);
 
         // To base 0, then back onto the teleport.
-        tap("GameUI onClickedTeleport");
-        tap("Base0 onClickedButton");
+        TestGame.tap("GameUI onClickedTeleport");
+        TestGame.tap("Base0 onClickedButton");
         Engine.RunSeconds(1f);
         Assert.Equal(w.baseBuildings[0].baseTeleportX, digger().getPlayerFieldX());
         Assert.Equal(-w.baseBuildings[0].baseTeleportY, digger().getPlayerFieldY());
 
-        tap("GameUI onClickedTeleport");
-        tap("Teleport0 onClickedButton");
+        TestGame.tap("GameUI onClickedTeleport");
+        TestGame.tap("Teleport0 onClickedButton");
         Engine.RunSeconds(1f);
         Assert.Equal(50, digger().getPlayerFieldX());
         Assert.Equal(-10, digger().getPlayerFieldY());
         Assert.True(teleportButton.activeSelf);
 
         // An unbuilt base is listed but goes nowhere.
-        tap("GameUI onClickedTeleport");
-        tap("Base1 onClickedButton");
+        TestGame.tap("GameUI onClickedTeleport");
+        TestGame.tap("Base1 onClickedButton");
         Engine.RunSeconds(1f);
         Assert.Equal(50, digger().getPlayerFieldX());
     }
@@ -162,18 +138,18 @@ public class JobsActionsTests
     [Fact]
     public void NavigationIsPaidPointsToTheBaseUntilArrivalAndCanBeStopped()
     {
-        SaveWorld w = play(0);
+        SaveWorld w = TestGame.play(0);
         BuildData start = w.baseBuildings[0];
         moveDiggerTo(start.baseTeleportX + (start.baseTeleportX > 50 ? -8 : 8), -10);
         GC.game().money = 500;
-        tap("GameUI onClickedNavigation");
+        TestGame.tap("GameUI onClickedNavigation");
         NavigationGUI navigation = NavigationGUI.create();
 
         // The puzzle finder needs a higher player level: nothing is paid.
         navigation.grid.transform.GetChild(5).GetComponent<BtnNavigationScript>().onClickedNavItem();
         Assert.Equal(500, GC.game().money);
 
-        tap("Btn1 onClickedNavItem");
+        TestGame.tap("Btn1 onClickedNavItem");
         Assert.Equal(400, GC.game().money);
         Engine.RunSeconds(1f);
         Assert.Equal(CompasType.compasFindNearBase, w.compasType);
@@ -181,13 +157,13 @@ public class JobsActionsTests
         Assert.True(int.Parse(arrow.tvDistance.text) > 2);
 
         // Stopped from the working button: a yes/no question.
-        tap("GameUI onClickedNavigation");
+        TestGame.tap("GameUI onClickedNavigation");
         navigation.grid.transform.GetChild(1).GetComponent<BtnNavigationScript>().onClickedStopNavWorking();
-        tap("DialogYesNo onClickedYes");
+        TestGame.tap("DialogYesNo onClickedYes");
         Assert.Equal(CompasType.compasNone, w.compasType);
 
         // Turned on again, it switches off once the digger is at the base.
-        tap("Btn1 onClickedNavItem");
+        TestGame.tap("Btn1 onClickedNavItem");
         Engine.RunSeconds(1f);
         InGameController.get().teleportPlayerTo(start.baseTeleportX, start.baseTeleportY);
         Engine.RunSeconds(2f);
@@ -197,7 +173,7 @@ public class JobsActionsTests
     [Fact]
     public void BombsUsedInTheCageKillTheBossAndTheWayOutIsSealedForGood()
     {
-        SaveWorld w = play(10);
+        SaveWorld w = TestGame.play(10);
         putInSlot(GameIds.ActionBomb, 4);
         InGameController.get().teleportPlayerTo(30, 105);
         Engine.RunSeconds(1.5f);
@@ -206,14 +182,14 @@ public class JobsActionsTests
 
         for (int i = 0; i < 3; i++)
         {
-            tap("Slot0 onClickedRemoveButton");
+            TestGame.tap("Slot0 onClickedRemoveButton");
         }
         Assert.False(boss.isFighting());
         Assert.True(w.getBossData().wasBossKilled);
         Assert.Equal(1, w.getGoalValueFor(GameIds.Goal_Beat_Boss - GameIds.Goal_Dig_Deep));
 
         // With the boss dead a bomb has nothing to hit and the cage floor takes none.
-        tap("Slot0 onClickedRemoveButton");
+        TestGame.tap("Slot0 onClickedRemoveButton");
         Assert.Equal(1, PlayerController.get().getActionNumberForId(GameIds.ActionBomb));
 
         InGameController.get().teleportPlayerTo(30, 10);

@@ -15,11 +15,7 @@ public class JobsMineTests
     /// </summary>
     private static SaveWorld play(int x = -1, int y = 0)
     {
-        TestGame.start();
-        PlayerPrefs.SetInt(TutorialTypes.GameTutorial, 2);
-        PlayerPrefs.SetInt(TutorialTypes.BaseTutorial, 2);
-        GC.get().startNewGame((World)0, 0, MapWorldType.single_normal, 4);
-        SaveWorld w = PlayerController.world();
+        SaveWorld w = TestGame.newRun(0);
         if (x >= 0)
         {
             for (int dx = -1; dx <= 1; dx++)
@@ -37,17 +33,12 @@ public class JobsMineTests
         return w;
     }
 
-    private static void tap(string command)
-    {
-        Assert.Equal("", Program.run(command));
-    }
-
     /// <summary>Holds an arrow of the HUD for that many seconds.</summary>
     private static void hold(string arrow, float seconds)
     {
-        tap(arrow + " OnPress true");
+        TestGame.tap(arrow + " OnPress true");
         Engine.RunSeconds(seconds);
-        tap(arrow + " OnPress false");
+        TestGame.tap(arrow + " OnPress false");
     }
 
     /// <summary>Holds the arrow until the cell at depth y is dug, then lets the digger land.</summary>
@@ -82,7 +73,7 @@ public class JobsMineTests
         Engine.RunSeconds(1.5f);
 
         // Pause saves the run: the dug cell, the backpack and where the digger is.
-        tap("GameUI onClickedPause");
+        TestGame.tap("GameUI onClickedPause");
         Vector3 at = player.transform.position;
         PlayerController.get().load();
         Assert.Equal(MineralType.MineralEmpty, GameWorldHelper.getWorld(51, -10));
@@ -139,7 +130,7 @@ public class JobsMineTests
         w.activeLife = 0;
         Engine.RunSeconds(2f);
         Assert.True(RespawnGUI.create().gameObject.activeSelf);
-        tap("RespawnUI onClickedRespawn");
+        TestGame.tap("RespawnUI onClickedRespawn");
         Engine.RunSeconds(1f);
         Assert.Equal(100 - GC.Data.getInt("diamondRespawnCost"), GC.game().diamonds);
         Assert.Equal(deaths + 1, PlayerPrefs.GetInt("userDeathToday"));
@@ -151,7 +142,7 @@ public class JobsMineTests
 
         w.activeLife = 0;
         Engine.RunSeconds(2f);
-        tap("RespawnUI onClickClose");
+        TestGame.tap("RespawnUI onClickClose");
         Engine.RunSeconds(1f);
         Assert.Equal(900, GC.game().money);
         Assert.Equal(0, PlayerController.get().getCurrentMineralCapacity());
@@ -179,18 +170,18 @@ public class JobsMineTests
         w.activeLife = 50;
         long fuelPrice = GUtils.recountFuelPrice(30);
 
-        tap("GameUI onClickedEnterBase");
-        tap("RepairFuelSell onClickedSellAllMinerals");
+        TestGame.tap("GameUI onClickedEnterBase");
+        TestGame.tap("RepairFuelSell onClickedSellAllMinerals");
         Assert.Equal(value, GC.game().money);
         Assert.Equal(0, pc.getCurrentMineralCapacity());
-        tap("RepairFuelSell onClickedRefill");
+        TestGame.tap("RepairFuelSell onClickedRefill");
         Assert.Equal(60f, w.activeFuel);
         Assert.Equal(value - fuelPrice, GC.game().money);
 
         // Too few coins for the repair: the diamonds dialog pays half the full cost for half the life.
         Assert.True(GC.game().money < GUtils.recountLifePrice(50));
-        tap("RepairFuelSell onClickedRepair");
-        tap("DialogBuyFuelAndLife onClickedBuyLife");
+        TestGame.tap("RepairFuelSell onClickedRepair");
+        TestGame.tap("DialogBuyFuelAndLife onClickedBuyLife");
         Assert.Equal(100f, w.activeLife);
         Assert.Equal(100 - GC.Data.getIArrayValue("fastRepairRefillCost", 0) / 2, GC.game().diamonds);
 
@@ -216,8 +207,8 @@ public class JobsMineTests
 
         GC.get().saveConfig();
 
-        tap("GameUI onClickedBuildBase");
-        tap("DialogBuildBaseUI onClickedBuild");
+        TestGame.tap("GameUI onClickedBuildBase");
+        TestGame.tap("DialogBuildBaseUI onClickedBuild");
         Assert.True(slot.isBuild);
         Assert.Equal(0, GC.game().money);
         Assert.Equal(0, PlayerController.get().getCurrentMineralCapacity());

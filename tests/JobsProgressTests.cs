@@ -13,47 +13,17 @@ public class JobsProgressTests
 {
     private static readonly float box = GC.worldBoxSize.x;
 
-    /// <summary>A started game whose tutorials were seen, with digger 4 (the first digger) owned.</summary>
-    private static void startGame()
-    {
-        TestGame.start();
-        PlayerPrefs.SetInt(TutorialTypes.CityTutorial, 2);
-        PlayerPrefs.SetInt(TutorialTypes.GameTutorial, 2);
-        PlayerPrefs.SetInt(TutorialTypes.BaseTutorial, 2);
-        GC.digger(4).unlock();
-    }
-
-    /// <summary>"Play" on a new run of world 0's mission part with digger 4, run until it can be driven.</summary>
-    private static SaveWorld playMission(int part)
-    {
-        startGame();
-        GC.get().startNewGame((World)0, part, MapWorldType.single_normal, 4);
-        Engine.RunSeconds(2f);
-        return PlayerController.world();
-    }
-
     /// <summary>The city scene, as "Play" leaves it, with the day's reward cards put away.</summary>
     private static void openCity()
     {
-        GC.get().onLoadScene(1, true);
-        Engine.RunSeconds(1f);
+        TestGame.start();
+        TestGame.skipTutorials();
+        GC.digger(4).unlock();
+        TestGame.loadCity();
         if (DailyRewardGUI.create().gameObject.activeSelf)
         {
             DailyRewardGUI.create().onClickClose();
         }
-    }
-
-    private static List<T> activeIn<T>(Component panel) where T : Component
-    {
-        List<T> found = new List<T>();
-        foreach (T c in panel.GetComponentsInChildren<T>(true))
-        {
-            if (c.gameObject.activeInHierarchy)
-            {
-                found.Add(c);
-            }
-        }
-        return found;
     }
 
     private static string savedRun()
@@ -64,7 +34,7 @@ public class JobsProgressTests
     [Fact]
     public void PlayerPanelShowsTheGoalsAndSwapsTheDiggerInTheMine()
     {
-        SaveWorld w = playMission(0);
+        SaveWorld w = TestGame.play(0);
         GC.digger(1).unlock();
         PhoneSC.get().getGameUI().onClickedUserPanel();
         Engine.RunFrames(1);
@@ -98,7 +68,7 @@ public class JobsProgressTests
     [Fact]
     public void FinishingTheMissionPassesItOnceAndTheCityOffersTheNextOne()
     {
-        SaveWorld w = playMission(0);
+        SaveWorld w = TestGame.play(0);
         GoalUtils.updateDiggingDeepGoal(w, 0, -100);
         GoalUtils.updateGoalWorldValueFor(w, 8, 10);
         PhoneSC.get().getGameUI().onClickedUserPanel();
@@ -137,19 +107,24 @@ public class JobsProgressTests
     [Fact]
     public void GoingToTheBackgroundInTheMinePausesAndSavesAndTheMenuGoesToTheCity()
     {
-        playMission(0);
+        SaveWorld run = TestGame.play(0);
         File.Delete(Path.Combine(Application.persistentDataPath, "saves", "gameSave.save"));
+        DailyTaskUtils.updateTaskDigFields();
+        int dug = GameData.getDailyTaskForID(1).taskCurrentValue;
+        run.activeFuel = 12.5f;
 
         GC.get().gameObject.SendMessage("OnApplicationPause", true);
         PauseGUI pause = PauseGUI.create();
         Assert.True(pause.isActiveAndEnabled);
         Assert.Equal(0f, Time.timeScale);
         Assert.Contains("\"worldPart\":0,", savedRun());
+        Assert.Equal(12.5f, TORVOROFilesUtils.Load<SaveWorld>("gameSave", "saves/").activeFuel);
 
-        // Back from the background the game stays paused until Continue.
+        // Back from the background the game stays paused until Continue, with the day's tasks as they were.
         GC.get().gameObject.SendMessage("OnApplicationPause", false);
         Engine.RunSeconds(1f);
         Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(dug, GameData.getDailyTaskForID(1).taskCurrentValue);
         pause.onClickedContinue();
         Assert.Equal(1f, Time.timeScale);
         Assert.True(PhoneSC.get().isGameUIOpened());
@@ -169,7 +144,7 @@ public class JobsProgressTests
     [Fact]
     public void ExperienceRaisesOneLevelPerPopupAndEachCloseAddsItsDiamonds()
     {
-        startGame();
+        TestGame.start();
         int need0 = GC.Data.getIArrayValue("userNeedExpPerLevel", 0, -1);
         int need1 = GC.Data.getIArrayValue("userNeedExpPerLevel", 1, -1);
         int diamonds = GC.Data.getInt("diamondsPerLevel", 0);
@@ -200,14 +175,14 @@ public class JobsProgressTests
     [Fact]
     public void ClaimingAFoundMineralPaysDiamondsThenOneOfThreeCardsThenItsExperience()
     {
-        playMission(0);
+        TestGame.play(0);
         MineralType iron = (MineralType)3;
         AchievementsUtils.unlockAchievement(0, iron);
         PhoneSC.get().getGameUI().onClickedUserPanel();
         GameUserUI user = GameUserUI.create();
         user.openTab(1);
         Engine.RunFrames(1);
-        List<BtnAchievementsScript> shown = activeIn<BtnAchievementsScript>(user.getTab(1));
+        List<BtnAchievementsScript> shown = TestGame.activeIn<BtnAchievementsScript>(user.getTab(1));
         BtnAchievementsScript found = shown[shown.Count - 1];
         Assert.Equal(3, found.getBtnId());
         Assert.True(found.objClaim.activeSelf);
@@ -239,7 +214,6 @@ public class JobsProgressTests
     [Fact]
     public void ClaimingADailyTaskCreditsThatTasksRewardAndAllClaimedGiveTheDaysReward()
     {
-        startGame();
         openCity();
         DailyTask first = GameData.getDailyTaskFor(0);
         for (int i = 0; i < first.taskNeedValue; i++)
@@ -253,7 +227,7 @@ public class JobsProgressTests
         Assert.Equal((int)GameIds.Ico_Coins, rewards[0]);
         Assert.Equal((int)GameIds.Ico_Diamonds, rewards[2]);
 
-        BtnDailyTask ready = activeIn<BtnDailyTask>(tasks.grid)[0];
+        BtnDailyTask ready = TestGame.activeIn<BtnDailyTask>(tasks.grid)[0];
         Assert.Equal(first.taskID, ready.getBtnId());
         Assert.True(ready.valueReward1.gameObject.activeInHierarchy);
         Assert.Equal(GUtils.formatMoney(rewards[1]), ready.valueReward1.lValue.text);
@@ -292,8 +266,7 @@ public class JobsProgressTests
     [Fact]
     public void DiggingAPuzzlePieceUnlocksAMammothBoneThatTheBonesTabCounts()
     {
-        startGame();
-        GC.get().startNewGame((World)0, 0, MapWorldType.single_normal, 4);
+        TestGame.newRun(0);
         // The other two animals are complete, so the piece is the mammoth's.
         for (int animal = 1; animal < 3; animal++)
         {
@@ -328,12 +301,11 @@ public class JobsProgressTests
     [Fact]
     public void UpgradesAreBoughtForCoinsUpToTheLevelsLimitThenTheDiggerLevelsUpForDiamonds()
     {
-        startGame();
         openCity();
         PlayerDiggerSettings digger = GC.digger(4);
         CityGUI.create().onClickPlayerCard(4);
         PlayerCardGUI card = PlayerCardGUI.create();
-        List<BtnUserItemStatsScript> upgrades = activeIn<BtnUserItemStatsScript>(card);
+        List<BtnUserItemStatsScript> upgrades = TestGame.activeIn<BtnUserItemStatsScript>(card);
         GameIds first = (GameIds)upgrades[0].getBtnId();
         long cost = digger.getUpgradeCostFor(first);
 
@@ -350,7 +322,7 @@ public class JobsProgressTests
         Assert.Equal(100000 - cost, GC.game().money);
         Assert.False(card.btnLevelUp.activeSelf);
 
-        foreach (BtnUserItemStatsScript upgrade in activeIn<BtnUserItemStatsScript>(card))
+        foreach (BtnUserItemStatsScript upgrade in TestGame.activeIn<BtnUserItemStatsScript>(card))
         {
             upgrade.onClickedButton();
         }
@@ -371,7 +343,6 @@ public class JobsProgressTests
     [Fact]
     public void ActionsUnlockAtTheirPlayerLevelForCoinsAndUpgradeUpToTheirMaximum()
     {
-        startGame();
         openCity();
         CityGUI.create().onClickItems();
         ItemsUI items = ItemsUI.create();

@@ -10,16 +10,15 @@ using Xunit;
 /// </summary>
 public class JobsServicesTests
 {
-    /// <summary>A started game in the city (scene 1), its tutorial done unless asked for.</summary>
+    /// <summary>A started game in the city (scene 1), its tutorials done unless asked for.</summary>
     private static CityGUI openCity(bool withTutorial = false)
     {
         TestGame.start();
         if (!withTutorial)
         {
-            PlayerPrefs.SetInt(TutorialTypes.CityTutorial, 2);
+            TestGame.skipTutorials();
         }
-        GC.get().onLoadScene(1, true);
-        Engine.RunSeconds(1f);
+        TestGame.loadCity();
         return CityGUI.create();
     }
 
@@ -207,9 +206,7 @@ public class JobsServicesTests
         GC.game().userLevel = 2;
         GC.game().userExp = 40;
         long diamonds = GC.game().diamonds;
-        string gifts = Path.Combine(TestGame.useServer(), "GAME_DATA", "gifts", GC.get().gameName);
-        Directory.CreateDirectory(gifts);
-        File.WriteAllText(Path.Combine(gifts, GC.game().userID + ".json"), "{\"response\": {\"diamonds\": 9}}");
+        TestGame.putGift("{\"response\": {\"diamonds\": 9}}");
 
         city.onClickUserPlayerPanel();
 
@@ -226,7 +223,7 @@ public class JobsServicesTests
         TestGame.start();
         GC.game().userLevel = 4;
         GC.game().foundMinerals = 12;
-        PlayerPrefs.SetInt(TutorialTypes.CityTutorial, 2);
+        TestGame.skipTutorials();
         GC.get().onLoadScene(1, true);
 
         // The ids of GameCenter.skiLeaderboardsTable: level, minerals, treasures.

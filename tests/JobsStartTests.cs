@@ -8,8 +8,8 @@ using Xunit;
 
 /// <summary>
 /// Jobs 1-5 (start, city hub, new game, continue, restart) and the background jobs (data and
-/// translations from the server, interstitial ads, going to the background), played as the player
-/// does: through the host's scene table and the panels' own taps.
+/// translations from the server, interstitial ads; going to the background is job 20's test, in
+/// JobsProgressTests), played as the player does: through the host's scene table and the panels' taps.
 /// </summary>
 public class JobsStartTests
 {
@@ -17,21 +17,29 @@ public class JobsStartTests
     private static void openCity()
     {
         TestGame.start();
-        PlayerPrefs.SetInt(TutorialTypes.CityTutorial, 2);
-        PlayerPrefs.SetInt(TutorialTypes.GameTutorial, 2);
+        TestGame.skipTutorials();
         // As the city tutorial's marketplace step does.
         GC.digger(4).unlock();
-        GC.get().onLoadScene(1, true);
-        Engine.RunSeconds(1f);
+        TestGame.loadCity();
     }
 
-    /// <summary>Launches the whole app again on the same folder, scene 0 with its start controller.</summary>
+    /// <summary>Launches the whole app again on the same folder as the host does: scene 0 with its start controller.</summary>
     private static void launch()
     {
         Engine.Reset();
-        Engine.SceneBuilder = Program.buildScene;
-        SceneManager.LoadScene(0);
+        Program.start();
         Engine.RunSeconds(1f);
+    }
+
+    /// <summary>A finger put on the object at (300, 400), dragged to (x, y) and lifted.</summary>
+    private static void touch(GameObject target, float x, float y)
+    {
+        Input.mousePosition = new Vector3(300, 400, 0);
+        target.SendMessage("OnMouseDown");
+        Input.mousePosition = new Vector3(x, y, 0);
+        target.SendMessage("OnMouseDrag");
+        target.SendMessage("OnMouseUp");
+        target.SendMessage("OnMouseUpAsButton");
     }
 
     private static void answer(bool yes)
@@ -92,20 +100,10 @@ public class JobsStartTests
         GameObject smith = GameObject.Find("Blacksmith");
 
         // Dragged more than 100 px: a camera move, not a tap.
-        Input.mousePosition = new Vector3(300, 400, 0);
-        smith.SendMessage("OnMouseDown");
-        Input.mousePosition = new Vector3(401, 400, 0);
-        smith.SendMessage("OnMouseDrag");
-        smith.SendMessage("OnMouseUp");
-        smith.SendMessage("OnMouseUpAsButton");
+        touch(smith, 401, 400);
         Assert.False(ForgeBuildingUI.create().isActiveAndEnabled);
 
-        Input.mousePosition = new Vector3(300, 400, 0);
-        smith.SendMessage("OnMouseDown");
-        Input.mousePosition = new Vector3(350, 420, 0);
-        smith.SendMessage("OnMouseDrag");
-        smith.SendMessage("OnMouseUp");
-        smith.SendMessage("OnMouseUpAsButton");
+        touch(smith, 350, 420);
         Assert.True(ForgeBuildingUI.create().isActiveAndEnabled);
         Assert.False(CityGUI.create().isActiveAndEnabled);
 
@@ -137,8 +135,7 @@ public class JobsStartTests
         Assert.True(hasSave());
 
         // A run is saved: Play asks first, and "no" keeps it.
-        GC.get().onLoadScene(1, true);
-        Engine.RunSeconds(1f);
+        TestGame.loadCity();
         CityGUI.create().onClickNextNewGame();
         ChoosePlayerAndMapGUI.create().onClickedLetsPlay();
         answer(false);
@@ -214,8 +211,7 @@ public class JobsStartTests
         // Quit in the mine, then open the app again and continue.
         Engine.Quit();
         TestGame.restart();
-        GC.get().onLoadScene(1, true);
-        Engine.RunSeconds(1f);
+        TestGame.loadCity();
         CityGUI.create().onClickContinue();
         Engine.RunSeconds(2f);
         Assert.Equal(51, InGameController.getPlayer().getPlayerFieldX());
@@ -253,39 +249,10 @@ public class JobsStartTests
     }
 
     [Fact]
-    public void goingToTheBackgroundInTheMineSavesAndPausesUntilThePlayerGoesOn()
-    {
-        openCity();
-        GC.get().startNewGame((World)0, 0, MapWorldType.single_normal, 4);
-        Engine.RunSeconds(3f);
-        DailyTaskUtils.updateTaskDigFields();
-        int dug = GameData.getDailyTaskForID(1).taskCurrentValue;
-        SaveWorld run = PlayerController.world();
-        run.activeFuel = 12.5f;
-
-        GC.get().SendMessage("OnApplicationPause", true);
-        Assert.Equal(0f, Time.timeScale);
-        Assert.True(PauseGUI.create().isActiveAndEnabled);
-        Assert.Equal(12.5f, TORVOROFilesUtils.Load<SaveWorld>("gameSave", "saves/").activeFuel);
-
-        // Back in the foreground the mine stays paused, with the day's tasks as they were.
-        GC.get().SendMessage("OnApplicationPause", false);
-        Engine.RunFrames(2);
-        Assert.Equal(0f, Time.timeScale);
-        Assert.Equal(dug, GameData.getDailyTaskForID(1).taskCurrentValue);
-
-        PauseGUI.create().onClickedContinue();
-        Assert.Equal(1f, Time.timeScale);
-        Assert.True(GameGUI.create().isActiveAndEnabled);
-    }
-
-    [Fact]
     public void newerTranslationsOnTheServerAreDownloadedOnceAndUsedFromThenOn()
     {
         TestGame.start();
-        string data = Path.Combine(TestGame.useServer(), "GAME_DATA", "data", "Digger2");
-        Directory.CreateDirectory(data);
-        File.WriteAllText(Path.Combine(data, "version.json"), "{\"data\": 0, \"localization\": 1}");
+        string data = TestGame.serverData("{\"data\": 0, \"localization\": 1}");
         string sheet = Resources.Load<TextAsset>("Data/Localization - Localization").text
             .Replace("global_warning\tWarning", "global_warning\tCareful");
         // Encrypted as the server sends its files (the AES stand-in's key, the game's IV).

@@ -8,16 +8,8 @@ namespace AvoEx
 {
     public static class AesEncryptor
     {
-        /// <summary>The project's key: its first 16 UTF-8 bytes are the AES key.</summary>
-        const string keyString = "local-stand-in-k";
-
-        static byte[] key()
-        {
-            byte[] k = new byte[16];
-            byte[] all = Encoding.UTF8.GetBytes(keyString);
-            Array.Copy(all, k, Math.Min(16, all.Length));
-            return k;
-        }
+        /// <summary>The project's 16-byte AES key.</summary>
+        static readonly byte[] key = Encoding.UTF8.GetBytes("local-stand-in-k");
 
         public static byte[] DecryptIV(byte[] buffer, byte[] IV)
         {
@@ -25,7 +17,7 @@ namespace AvoEx
             {
                 using (Aes aes = Aes.Create())
                 {
-                    aes.Key = key();
+                    aes.Key = key;
                     return aes.DecryptCbc(buffer, IV, PaddingMode.PKCS7);
                 }
             }

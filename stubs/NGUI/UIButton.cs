@@ -6,12 +6,11 @@ using UnityEngine;
 
 public class UIButtonColor : MonoBehaviour
 {
-    public enum State { Normal, Hover, Pressed, Disabled }
+    public enum State { Normal, Pressed }
 
-    /// <summary>Tints of the widget on this object for each state.</summary>
+    /// <summary>Tints of the widget on this object (there is no hover here).</summary>
     public Color hover = Color.white;
     public Color pressed = new Color(0.75f, 0.75f, 0.75f);
-    public Color disabledColor = Color.grey;
 
     bool defaultKnown;
     Color mDefaultColor;
@@ -37,17 +36,16 @@ public class UIButtonColor : MonoBehaviour
     }
 
     /// <summary>Tints the widget for the state; colours are not faded here, so every change is instant.</summary>
-    public virtual void SetState(State state, bool instant)
+    public void SetState(State state, bool instant)
     {
-        Color c = state == State.Hover ? hover : state == State.Pressed ? pressed : state == State.Disabled ? disabledColor : defaultColor;
         UIWidget w = GetComponent<UIWidget>();
         if (w != null)
         {
-            w.color = c;
+            w.color = state == State.Pressed ? pressed : defaultColor;
         }
     }
 
-    protected virtual void OnPress(bool isPressed)
+    void OnPress(bool isPressed)
     {
         if (enabled)
         {
@@ -60,32 +58,11 @@ public class UIButton : UIButtonColor
 {
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
-    /// <summary>Clickable: the component is enabled and its collider, if it has one, too.</summary>
-    public bool isEnabled
-    {
-        get
-        {
-            Collider c = GetComponent<Collider>();
-            return enabled && (c == null || c.enabled);
-        }
-        set
-        {
-            Collider c = GetComponent<Collider>();
-            if (c != null)
-            {
-                c.enabled = value;
-            }
-            else
-            {
-                enabled = value;
-            }
-            SetState(value ? State.Normal : State.Disabled, true);
-        }
-    }
-
+    /// <summary>Only while the component is enabled and its collider, if it has one, too.</summary>
     void OnClick()
     {
-        if (isEnabled)
+        Collider c = GetComponent<Collider>();
+        if (enabled && (c == null || c.enabled))
         {
             EventDelegate.Execute(onClick);
         }
@@ -96,7 +73,6 @@ public class UIEventTrigger : MonoBehaviour
 {
     public List<EventDelegate> onPress = new List<EventDelegate>();
     public List<EventDelegate> onRelease = new List<EventDelegate>();
-    public List<EventDelegate> onClick = new List<EventDelegate>();
     public List<EventDelegate> onDragStart = new List<EventDelegate>();
     public List<EventDelegate> onDragOver = new List<EventDelegate>();
     public List<EventDelegate> onDragOut = new List<EventDelegate>();
@@ -105,11 +81,6 @@ public class UIEventTrigger : MonoBehaviour
     void OnPress(bool pressed)
     {
         EventDelegate.Execute(pressed ? onPress : onRelease);
-    }
-
-    void OnClick()
-    {
-        EventDelegate.Execute(onClick);
     }
 
     void OnDragStart()

@@ -1,14 +1,11 @@
-// Stand-in for NGUI's UIScrollView: the content (this object's child widgets) moves by the finger's drag
-// (OnDrag, sent by the host) while shouldMove allows it; the panel's clip offset moves the other way.
+// Stand-in for NGUI's UIScrollView: the content (this object's child widgets) moves sideways by the
+// finger's drag (OnDrag, sent by the host) while shouldMove allows it; the panel's clip offset moves the
+// other way.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical, Unrestricted }
-
-    public Movement movement = Movement.Horizontal;
-
-    /// <summary>True: no drag while the content fits inside the panel.</summary>
+    /// <summary>True: no drag while the content fits inside the panel (RapidScrollView's check).</summary>
     public bool disableDragIfFits;
 
     protected UIPanel mPanel;
@@ -20,18 +17,19 @@ public class UIScrollView : MonoBehaviour
         mStartPosition = transform.localPosition;
     }
 
+    /// <summary>The content moves horizontally only: NGUI's default movement (nothing sets another).</summary>
     public bool canMoveHorizontally
     {
-        get { return movement == Movement.Horizontal || movement == Movement.Unrestricted; }
+        get { return true; }
     }
 
     public bool canMoveVertically
     {
-        get { return movement == Movement.Vertical || movement == Movement.Unrestricted; }
+        get { return false; }
     }
 
     /// <summary>The rectangle the active child widgets cover, in this object's space.</summary>
-    public virtual Bounds bounds
+    public Bounds bounds
     {
         get
         {
@@ -63,33 +61,18 @@ public class UIScrollView : MonoBehaviour
         return p;
     }
 
-    /// <summary>False when disableDragIfFits is set and the content fits the panel on every axis it may move on.</summary>
+    /// <summary>Whether a drag moves the content: here always; the game's RapidScrollView holds still
+    /// content that fits the panel (disableDragIfFits).</summary>
     protected virtual bool shouldMove
     {
-        get
-        {
-            if (!disableDragIfFits)
-            {
-                return true;
-            }
-            if (mPanel == null)
-            {
-                mPanel = GetComponent<UIPanel>();
-            }
-            Vector4 clip = mPanel.finalClipRegion;
-            Bounds b = bounds;
-            float hx = clip.z == 0f ? Screen.width : clip.z * 0.5f;
-            float hy = clip.w == 0f ? Screen.height : clip.w * 0.5f;
-            return canMoveHorizontally && (b.min.x < clip.x - hx || b.max.x > clip.x + hx)
-                || canMoveVertically && (b.min.y < clip.y - hy || b.max.y > clip.y + hy);
-        }
+        get { return true; }
     }
 
     void OnDrag(Vector2 delta)
     {
         if (shouldMove)
         {
-            moveBy(new Vector3(canMoveHorizontally ? delta.x : 0f, canMoveVertically ? delta.y : 0f, 0f));
+            moveBy(new Vector3(delta.x, 0f, 0f));
         }
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for NGUI's widgets and panel (UIRect, UIWidget, UIBasicSprite, UISprite, UI2DSprite, UILabel,
-// UIPanel): nothing is drawn; each keeps what the game sets (text, sprite, colour, size, fill, clip
-// rectangle) so it reads back as NGUI gives it.
+// UIPanel): nothing is drawn or clipped; each keeps what the game reads back (text, sprite, colour, size,
+// fill, alpha, scroll offset) as NGUI gives it.
 using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
@@ -74,14 +74,6 @@ public abstract class UIBasicSprite : UIWidget
 
 public class UISprite : UIBasicSprite
 {
-    [SerializeField] string mSpriteName = "";
-
-    /// <summary>The sprite's name in its atlas.</summary>
-    public string spriteName
-    {
-        get { return mSpriteName; }
-        set { mSpriteName = value; }
-    }
 }
 
 public class UI2DSprite : UIBasicSprite
@@ -123,11 +115,7 @@ public class UIPanel : UIRect
 {
     [SerializeField] float mAlpha = 1f;
 
-    /// <summary>True: the panel shows only baseClipRegion (centre x, y; size z, w).</summary>
-    public bool clipping;
-    public Vector4 baseClipRegion;
-
-    /// <summary>How far the content has been scrolled inside the clip rectangle.</summary>
+    /// <summary>How far the content has been scrolled (UIScrollView moves it).</summary>
     public Vector2 clipOffset;
 
     public override float alpha
@@ -136,30 +124,25 @@ public class UIPanel : UIRect
         set { mAlpha = Mathf.Clamp01(value); }
     }
 
-    /// <summary>The clip width when clipping, else the screen's.</summary>
+    /// <summary>Nothing clips here: the panel is the size of the screen.</summary>
     public float width
     {
-        get { return clipping ? baseClipRegion.z : Screen.width; }
+        get { return Screen.width; }
     }
 
     public float height
     {
-        get { return clipping ? baseClipRegion.w : Screen.height; }
+        get { return Screen.height; }
     }
 
-    /// <summary>The clip rectangle moved by the scroll offset; size 0 when the panel does not clip.</summary>
+    /// <summary>No clip rectangle (size 0), moved by the scroll offset.</summary>
     public Vector4 finalClipRegion
     {
-        get
-        {
-            Vector4 r = clipping ? baseClipRegion : new Vector4(0f, 0f, 0f, 0f);
-            return new Vector4(r.x + clipOffset.x, r.y + clipOffset.y, r.z, r.w);
-        }
+        get { return new Vector4(clipOffset.x, clipOffset.y, 0f, 0f); }
     }
 
-    /// <summary>Sets the clip rectangle from its lower left corner and size.</summary>
+    /// <summary>Sets the clip rectangle; nothing is clipped or drawn here, so none is kept.</summary>
     public void SetRect(float x, float y, float width, float height)
     {
-        baseClipRegion = new Vector4(x + width * 0.5f, y + height * 0.5f, width, height);
     }
 }

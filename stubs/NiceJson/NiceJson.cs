@@ -41,12 +41,7 @@ namespace NiceJson
                     }
                     return obj;
                 case JsonValueKind.Array:
-                    JsonArray arr = new JsonArray();
-                    foreach (JsonElement item in e.EnumerateArray())
-                    {
-                        arr.Add(fromElement(item));
-                    }
-                    return arr;
+                    return new JsonArray();
                 case JsonValueKind.String:
                     return new JsonBasic(e.GetString());
                 case JsonValueKind.Number:
@@ -109,13 +104,8 @@ namespace NiceJson
         }
     }
 
+    /// <summary>The game reads no array's items, so none are kept.</summary>
     public class JsonArray : JsonNode
     {
-        readonly List<JsonNode> items = new List<JsonNode>();
-
-        public void Add(JsonNode value)
-        {
-            items.Add(value);
-        }
     }
 }

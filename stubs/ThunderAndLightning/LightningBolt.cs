@@ -1,6 +1,6 @@
 // Stand-in for the Thunder and Lightning asset (LightningBoltPathScriptBase with the members of its bases
 // LightningBoltPrefabScriptBase and LightningBoltScript, and LightningBoltParameters): nothing is drawn;
-// the automatic mode counts down as the asset's does.
+// it keeps the settings the game sets.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -20,21 +20,12 @@ namespace DigitalRuby.ThunderAndLightning
         /// <summary>True: bolts are made only by CreateLightningBolts.</summary>
         public bool ManualMode;
 
-        /// <summary>Seconds left of automatic bolts along the path; while above 0 the manual mode is off.</summary>
+        /// <summary>Seconds of automatic bolts along the path.</summary>
         public float AutomaticModeSeconds;
 
         /// <summary>Draws one bolt per Start/End pair; here nothing is drawn.</summary>
         public void CreateLightningBolts(ICollection<LightningBoltParameters> parameters)
         {
-        }
-
-        void Update()
-        {
-            if (AutomaticModeSeconds > 0f)
-            {
-                AutomaticModeSeconds = Mathf.Max(0f, AutomaticModeSeconds - Time.deltaTime);
-                ManualMode = AutomaticModeSeconds == 0f;
-            }
         }
     }
 }

@@ -31,7 +31,7 @@ namespace UnityEngine
     }
 
     // (added for TORVORO.checkInternetConnection)
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Debug
     {

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Camera: nothing is rendered. An orthographic camera over the whole screen
-// (Screen.width x height pixels, origin bottom-left) that maps screen points to the world and back.
+// (Screen.width x height pixels, origin bottom-left) that maps screen points to the world.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -32,13 +32,6 @@ namespace UnityEngine
             Vector3 local = new Vector3((p.x / Screen.width - 0.5f) * 2f * orthographicSize * aspect,
                 (p.y / Screen.height - 0.5f) * 2f * orthographicSize, p.z);
             return transform.position + transform.rotation * local;
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 world)
-        {
-            Vector3 local = Quaternion.Inverse(transform.rotation) * (world - transform.position);
-            return new Vector3((local.x / (2f * orthographicSize * aspect) + 0.5f) * Screen.width,
-                (local.y / (2f * orthographicSize) + 0.5f) * Screen.height, local.z);
         }
 
         /// <summary>The ray from the near plane through a screen point, along the camera's view.</summary>

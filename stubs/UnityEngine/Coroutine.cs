@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's coroutine types: Coroutine, YieldInstruction, the wait instructions and
-// AsyncOperation. The frame loop (Engine.cs) resumes a coroutine when what it yielded is over.
+// AsyncOperation. The frame loop (Engine.cs) resumes a coroutine when what it waits for is over.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -12,7 +12,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator routine;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;        // what the routine yielded last
         internal float resumeAt;     // for the timed waits
@@ -22,7 +21,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            this.routine = routine;
             stack.Push(routine);
         }
     }
@@ -35,10 +33,10 @@ namespace UnityEngine
     }
 
     /// <summary>Waits that many seconds of unscaled time.</summary>
-    public class WaitForSecondsRealtime : YieldInstruction
+    public sealed class WaitForSecondsRealtime : YieldInstruction
     {
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
+        internal readonly float seconds;
+        public WaitForSecondsRealtime(float time) { seconds = time; }
     }
 
     /// <summary>Resumes after this frame's LateUpdate.</summary>
@@ -46,10 +44,8 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>A scene load asked for; done when the scene is built.</summary>
+    /// <summary>A scene load asked for (built at the start of the next frame).</summary>
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity player's own loop (no such class in Unity): the host and the tests drive
 // frames of a fixed length through it. It runs the life cycle (Awake, OnEnable, Start, FixedUpdate and
-// physics on a fixed step, Update, LateUpdate, OnDisable, OnDestroy), coroutines, Invoke, deferred
-// destroys and scene loads. Message methods are found by name, private ones too; the most derived wins.
+// physics on a fixed step, Update, LateUpdate, OnDisable, OnDestroy), coroutines, deferred destroys
+// and scene loads. Message methods are found by name, private ones too; the most derived wins.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,17 +18,9 @@ namespace UnityEngine
         /// <summary>The host's scene table: builds scene N's root objects.</summary>
         public static Action<int> SceneBuilder;
 
-        internal class Invocation
-        {
-            public MonoBehaviour owner;
-            public string method;
-            public float at, repeat;
-        }
-
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly List<Invocation> invokes = new List<Invocation>();
-        internal static readonly List<(int index, bool single, AsyncOperation op)> pendingLoads = new List<(int, bool, AsyncOperation)>();
+        internal static readonly List<(int index, bool single)> pendingLoads = new List<(int, bool)>();
         internal static int activeScene = -1;
         static readonly List<Object> toDestroy = new List<Object>();
         static readonly Dictionary<(Type, string, Type), MethodInfo> methods = new Dictionary<(Type, string, Type), MethodInfo>();
@@ -49,13 +41,9 @@ namespace UnityEngine
             var loads = pendingLoads.ToArray();
             pendingLoads.Clear();
             foreach (var load in loads)
-            {
                 LoadScene(load.index, load.single);
-                load.op.isDone = true;
-            }
             Time.frameCount++;
             Time.unscaledDeltaTime = FrameSeconds;
-            Time.unscaledTime += FrameSeconds;
             Time.realtimeSinceStartup += FrameSeconds;
             float delta = FrameSeconds * Time.timeScale;
             fixedAccumulator += delta;
@@ -81,7 +69,6 @@ namespace UnityEngine
             Time.deltaTime = delta;
             Time.time = Time.fixedTime + fixedAccumulator;
             Pass("Update");
-            RunInvokes();
             RunCoroutines(false);
             Pass("LateUpdate");
             RunCoroutines(true);
@@ -109,25 +96,6 @@ namespace UnityEngine
                 if (c.started && c.onEnabled && !c.destroyed)
                     Send(c, message);
         }
-
-        static void RunInvokes()
-        {
-            foreach (Invocation inv in invokes.ToArray())
-            {
-                if (inv.owner == null)
-                {
-                    invokes.Remove(inv);
-                    continue;
-                }
-                if (inv.at > Time.time || !invokes.Contains(inv))
-                    continue;
-                if (inv.repeat > 0f)
-                    inv.at += inv.repeat;
-                else
-                    invokes.Remove(inv);
-                Send(inv.owner, inv.method, null, false);
-            }
-        }
         #endregion
 
         #region Coroutines
@@ -142,7 +110,6 @@ namespace UnityEngine
                     WaitForSeconds _ => Time.time >= co.resumeAt,
                     WaitForSecondsRealtime _ => Time.realtimeSinceStartup >= co.resumeAt,
                     Coroutine other => other.done,
-                    AsyncOperation op => op.isDone,
                     _ => true
                 };
                 if (ready)
@@ -187,7 +154,7 @@ namespace UnityEngine
                 if (y is WaitForSeconds ws)
                     co.resumeAt = Time.time + ws.seconds;
                 else if (y is WaitForSecondsRealtime wr)
-                    co.resumeAt = Time.realtimeSinceStartup + wr.waitTime;
+                    co.resumeAt = Time.realtimeSinceStartup + wr.seconds;
                 return;
             }
         }
@@ -344,10 +311,7 @@ namespace UnityEngine
         {
             c.destroyed = true;
             if (c is MonoBehaviour mb)
-            {
                 StopCoroutines(mb);
-                invokes.RemoveAll(i => i.owner == mb);
-            }
         }
         #endregion
 
@@ -415,7 +379,7 @@ namespace UnityEngine
         }
 
         /// <summary>Destroys every object (DontDestroyOnLoad ones too), sets time back to 0 and timeScale to 1,
-        /// re-reads PlayerPrefs from its file and clears the loaded resources.</summary>
+        /// re-reads PlayerPrefs from its file and clears the loaded prefabs.</summary>
         public static void Reset()
         {
             foreach (GameObject g in objects.ToArray())
@@ -423,18 +387,17 @@ namespace UnityEngine
                     DestroyNow(g);
             objects.Clear();
             coroutines.Clear();
-            invokes.Clear();
             toDestroy.Clear();
             pendingLoads.Clear();
             methods.Clear();
             activeScene = -1;
             fixedAccumulator = 0f;
-            Time.deltaTime = Time.time = Time.unscaledDeltaTime = Time.unscaledTime = Time.realtimeSinceStartup = Time.fixedTime = 0f;
+            Time.deltaTime = Time.time = Time.unscaledDeltaTime = Time.realtimeSinceStartup = Time.fixedTime = 0f;
             Time.frameCount = 0;
             Time.timeScale = 1f;
             Time.fixedDeltaTime = 0.02f;
             PlayerPrefs.Reload();
-            Resources.Clear();
+            ViewReader.ClearCache();
         }
 
         /// <summary>OnApplicationQuit to every object, then PlayerPrefs.Save().</summary>

@@ -14,8 +14,6 @@ namespace UnityEngine
         internal bool asset;   // a prefab asset: not in the scene, no life cycle
         internal bool keep;    // DontDestroyOnLoad
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, false) { }
 
         internal GameObject(string name, bool asset)
@@ -30,8 +28,6 @@ namespace UnityEngine
 
         public Transform transform { get; }
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
-        public GameObject gameObject => this;
 
         public bool activeSelf => active;
 
@@ -120,14 +116,6 @@ namespace UnityEngine
             foreach (Transform child in g.transform.children)
                 Collect(child.gameObject, includeInactive, found);
         }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-                if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent<T>() is T found && found != null)
-                    return found;
-            return default;
-        }
         #endregion
 
         #region Messages
@@ -146,20 +134,6 @@ namespace UnityEngine
                 received |= Engine.Send(c, methodName, value, hasValue);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
-        }
-
-        public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, false, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, true, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => BroadcastMessage(methodName, parameter, true, options);
-
-        /// <summary>SendMessage to this object and every active descendant.</summary>
-        void BroadcastMessage(string methodName, object value, bool hasValue, SendMessageOptions options)
-        {
-            bool received = false;
-            foreach (Component c in GetComponentsInChildren<Component>())
-                received |= Engine.Send(c, methodName, value, hasValue);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver! (" + name + ")");
         }
         #endregion
 
@@ -182,16 +156,6 @@ namespace UnityEngine
                 if (i < 0 && (!name.StartsWith("/") || t == null))
                     return g;
             }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject g in Engine.objects)
-                if (!g.destroyed && g.tag == tag && g.activeInHierarchy)
-                    return g;
             return null;
         }
         #endregion

@@ -7,8 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
-
     public class Object
     {
         static int lastId;
@@ -16,8 +14,6 @@ namespace UnityEngine
         string objectName = "";
         internal bool destroyed;
         internal bool doomed;   // Destroy was called; gone at the frame's end
-
-        public HideFlags hideFlags { get; set; }
 
         /// <summary>A component's name is its GameObject's name.</summary>
         public string name
@@ -113,7 +109,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject source, Dictionary<object, object> map)
         {
-            var g = new GameObject(source.name, true) { tag = source.tag, layer = source.layer, active = source.active };
+            var g = new GameObject(source.name, true) { tag = source.tag, active = source.active };
             map[source] = g;
             map[source.transform] = g.transform;
             g.transform.localPosition = source.transform.localPosition;

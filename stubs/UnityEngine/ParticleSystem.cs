@@ -1,15 +1,14 @@
 // Stand-in for UnityEngine.ParticleSystem: nothing is drawn. A played system is alive for its duration
-// plus the particles' lifetime (scaled time), or for ever when it loops, until it is stopped.
+// plus the particles' lifetime, 1.5 s of scaled time here (no view or code sets them, and none loops),
+// or until it is stopped.
 namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
+        const float lifetime = 1.5f;
+
         float playedAt;
         bool playing;
-
-        public float duration = 1f;
-        public float startLifetime = 0.5f;
-        public bool loop;
 
         public void Play()
         {
@@ -19,6 +18,6 @@ namespace UnityEngine
 
         public void Stop() { playing = false; }
 
-        public bool IsAlive() => playing && (loop || Time.time - playedAt < duration + startLifetime);
+        public bool IsAlive() => playing && Time.time - playedAt < lifetime;
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
 
         public Vector2 velocity;
         public float gravityScale = 1f;
-        public float mass = 1f;
         /// <summary>A kinematic body moves by its velocity only: no gravity, forces or pushing.</summary>
         public bool isKinematic;
 
@@ -27,13 +26,13 @@ namespace UnityEngine
             set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
         }
 
-        /// <summary>Force acts over the next step; Impulse changes the velocity at once.</summary>
+        /// <summary>Force acts over the next step; Impulse changes the velocity at once (every body has mass 1).</summary>
         public void AddForce(Vector2 f, ForceMode2D mode = ForceMode2D.Force)
         {
             if (isKinematic)
                 return;
             if (mode == ForceMode2D.Impulse)
-                velocity += f / mass;
+                velocity += f;
             else
                 force += f;
         }
@@ -81,17 +80,16 @@ namespace UnityEngine
         internal override Vector2 LocalSize => size;
     }
 
+    /// <summary>Of radius 0.5 (nothing sets another).</summary>
     public class CircleCollider2D : Collider2D
     {
-        public float radius = 0.5f;
-        internal override Vector2 LocalSize => new Vector2(radius * 2f, radius * 2f);
+        internal override Vector2 LocalSize => Vector2.one;
     }
 
     /// <summary>A contact as one side sees it: collider and gameObject are the other side's.</summary>
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         /// <summary>The other body's velocity less this one's, at the step of the contact.</summary>
         public Vector2 relativeVelocity { get; internal set; }
         public GameObject gameObject => collider.gameObject;
@@ -192,7 +190,7 @@ namespace UnityEngine
         static void Move(Rigidbody2D rb, float step)
         {
             if (!rb.isKinematic)
-                rb.velocity += (gravity * rb.gravityScale + rb.force / rb.mass) * step;
+                rb.velocity += (gravity * rb.gravityScale + rb.force) * step;
             rb.force = Vector2.zero;
             if (rb.velocity != Vector2.zero)
                 rb.position += rb.velocity * step;
@@ -241,8 +239,8 @@ namespace UnityEngine
                 Deliver(c.b, "OnTrigger" + phase, c.a);
                 return;
             }
-            Deliver(c.a, "OnCollision" + phase, new Collision2D { collider = c.b, otherCollider = c.a, relativeVelocity = c.relVel });
-            Deliver(c.b, "OnCollision" + phase, new Collision2D { collider = c.a, otherCollider = c.b, relativeVelocity = -c.relVel });
+            Deliver(c.a, "OnCollision" + phase, new Collision2D { collider = c.b, relativeVelocity = c.relVel });
+            Deliver(c.b, "OnCollision" + phase, new Collision2D { collider = c.a, relativeVelocity = -c.relVel });
         }
 
         /// <summary>To the collider's object, and to its body's object when that is another one.</summary>

@@ -1,7 +1,5 @@
 // Stand-in for UnityEngine.Renderer, SpriteRenderer, MeshRenderer and Material: nothing is drawn; they
-// keep what the code sets (visibility, sprite, colour, draw order, texture offset) so it can be read back.
-using System.Collections.Generic;
-
+// keep what the code sets (visibility, sprite, colour, draw order) so it can be read back.
 namespace UnityEngine
 {
     public class Renderer : Component
@@ -31,13 +29,9 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-
         public Color color { get; set; } = Color.white;
 
-        public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
-
-        public Vector2 GetTextureOffset(string propertyName) =>
-            offsets.TryGetValue(propertyName, out Vector2 v) ? v : Vector2.zero;
+        /// <summary>Scrolls a texture; there is none to draw here, and nothing reads the offset back.</summary>
+        public void SetTextureOffset(string propertyName, Vector2 offset) { }
     }
 }

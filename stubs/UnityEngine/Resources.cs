@@ -1,18 +1,14 @@
 // Stand-in for UnityEngine.Resources: loads from the folder the RESOURCES_PATH setting names (default:
 // Resources/ next to the program). A GameObject is the prefab read from <path>.view, a TextAsset the
-// text of the file <path>.<any extension but view>; sprites, textures, clips, materials ... are blank
-// placeholders with the asked name (there is no art); nothing behind the path gives null.
+// text of the file <path>.<any extension but view>; nothing behind the path gives null. Art (a texture)
+// is a blank placeholder with the asked name: there is none.
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
     public static class Resources
     {
-        static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
-
         internal static string Root
         {
             get
@@ -22,31 +18,16 @@ namespace UnityEngine
             }
         }
 
-        public static Object Load(string path) => Load(path, typeof(Object));
-
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
         public static Object Load(string path, Type systemTypeInstance)
         {
-            Type type = systemTypeInstance;
-            if (cache.TryGetValue((path, type), out Object hit) && hit != null)
-                return hit;
-            Object found = null;
-            if (type == typeof(GameObject) || type == typeof(Object) || typeof(Component).IsAssignableFrom(type))
-            {
-                GameObject prefab = ViewReader.LoadPrefab(path);
-                found = prefab == null || type == typeof(GameObject) || type == typeof(Object) ? prefab : prefab.GetComponent(type);
-            }
-            if (found == null && (type == typeof(TextAsset) || type == typeof(Object)))
-            {
-                string file = TextFile(path);
-                if (file != null)
-                    found = new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
-            }
-            else if (found == null && type != typeof(Object) && typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
-                found = Blank(type, Path.GetFileName(path));
-            cache[(path, type)] = found;
-            return found;
+            if (systemTypeInstance == typeof(GameObject))
+                return ViewReader.LoadPrefab(path);
+            if (systemTypeInstance != typeof(TextAsset))
+                return Blank(systemTypeInstance, Path.GetFileName(path));
+            string file = TextFile(path);
+            return file == null ? null : new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
         }
 
         static string TextFile(string path)
@@ -61,26 +42,12 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>A blank asset of that type (a sprite, texture, clip ...) named as asked.</summary>
+        /// <summary>A blank asset of that type (a texture, sprite, clip ...) named as asked.</summary>
         internal static Object Blank(Type type, string name)
         {
-            Object o;
-            try
-            {
-                o = (Object)Activator.CreateInstance(type, true);
-            }
-            catch (MissingMethodException)
-            {
-                o = (Object)RuntimeHelpers.GetUninitializedObject(type);
-            }
+            var o = (Object)Activator.CreateInstance(type, true);
             o.name = name;
             return o;
-        }
-
-        internal static void Clear()
-        {
-            cache.Clear();
-            ViewReader.ClearCache();
         }
     }
 }

@@ -19,15 +19,10 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(int sceneBuildIndex) => LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single);
 
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => LoadSceneAsync(sceneBuildIndex, mode);
-
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single);
-
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode)
         {
-            var op = new AsyncOperation();
-            Engine.pendingLoads.Add((sceneBuildIndex, mode == LoadSceneMode.Single, op));
-            return op;
+            Engine.pendingLoads.Add((sceneBuildIndex, mode == LoadSceneMode.Single));
+            return new AsyncOperation();
         }
     }
 }

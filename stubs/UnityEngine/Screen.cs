@@ -21,7 +21,7 @@ namespace UnityEngine
         public const int SystemSetting = -2;
     }
 
-    public enum AnisotropicFiltering { Disable, Enable, ForceEnable }
+    public enum AnisotropicFiltering { Disable, Enable }
 
     public static class QualitySettings
     {

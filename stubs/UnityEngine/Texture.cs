@@ -1,17 +1,15 @@
-// Stand-in for UnityEngine.Texture, Texture2D and Sprite: blank images that keep their size, and for a
-// Texture2D the pixels set on it (an unset pixel is clear).
+// Stand-in for UnityEngine.Texture2D and Sprite: blank images. A Texture2D keeps its size and the pixels
+// set on it (an unset pixel is clear); a Sprite made from one keeps its name.
 namespace UnityEngine
 {
-    public class Texture : Object
-    {
-        public virtual int width { get; protected set; }
-        public virtual int height { get; protected set; }
-    }
-
-    public class Texture2D : Texture
+    public class Texture2D : Object
     {
         Color[] pixels;
 
+        public int width { get; }
+        public int height { get; }
+
+        /// <summary>A blank placeholder (0 x 0) for a view.</summary>
         public Texture2D() { }
 
         public Texture2D(int width, int height)
@@ -39,15 +37,8 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        /// <summary>In pixels from the rect's corner.</summary>
-        public Vector2 pivot { get; private set; }
-
-        /// <summary>pivot is given in 0..1 of the rect, as in Unity.</summary>
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite
         {
-            texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height),
             name = texture != null ? texture.name : ""
         };
     }

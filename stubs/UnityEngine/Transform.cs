@@ -22,10 +22,8 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
-        public void SetParent(Transform p) => SetParent(p, true);
-
-        /// <summary>Moves this under p (null: to the root); worldPositionStays keeps the world position, rotation and scale.</summary>
-        public void SetParent(Transform p, bool worldPositionStays)
+        /// <summary>Moves this under p (null: to the root), keeping the world position, rotation and scale.</summary>
+        public void SetParent(Transform p)
         {
             for (Transform t = p; t != null; t = t.parentTransform)
                 if (t == this)
@@ -34,13 +32,10 @@ namespace UnityEngine
             Quaternion rot = rotation;
             bool was = gameObject.activeInHierarchy;
             Link(p);
-            if (worldPositionStays)
-            {
-                position = pos;
-                rotation = rot;
-                Vector3 ps = p == null ? Vector3.one : p.lossyScale;
-                localScl = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
-            }
+            position = pos;
+            rotation = rot;
+            Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+            localScl = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
             if (gameObject.activeInHierarchy != was)
                 Engine.ActiveChanged(gameObject, !was);
         }

@@ -54,10 +54,10 @@ namespace UnityEngine
         }
 
         /// <summary>For the host: builds every root of the view file (path under the Resources folder, without
-        /// ".view") as live scene objects, sets their fields, then runs their life cycle; returns the roots.</summary>
-        public static List<GameObject> BuildScene(string resourcesRelativePath)
+        /// ".view") as live scene objects, sets their fields, then runs their life cycle.</summary>
+        public static void BuildScene(string path)
         {
-            string file = Path.Combine(Resources.Root, resourcesRelativePath.EndsWith(".view") ? resourcesRelativePath : resourcesRelativePath + ".view");
+            string file = Path.Combine(Resources.Root, path + ".view");
             List<Node> roots = Parse(file);
             var built = new List<GameObject>();
             foreach (Node r in roots)
@@ -65,7 +65,6 @@ namespace UnityEngine
             foreach (Node r in roots)
                 Fill(r, roots, r, file);
             Engine.MakeLive(built.ToArray());
-            return built;
         }
 
         #region Parsing and building

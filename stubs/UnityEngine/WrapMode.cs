@@ -1,7 +1,7 @@
 // Stand-in for the engine enums UnityEngine.WrapMode and ForceMode2D.
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
     public enum ForceMode2D { Force = 0, Impulse = 1 }
 }
