@@ -131,7 +131,7 @@ public static class TestGame
     /// <summary>The server's data folder with the given version.json; returns the folder.</summary>
     public static string serverData(string versions)
     {
-        string data = Path.Combine(useServer(), "GAME_DATA", "data", "Digger2");
+        string data = Path.Combine(useServer(), "GAME_DATA", "data", "game");
         Directory.CreateDirectory(data);
         File.WriteAllText(Path.Combine(data, "version.json"), versions);
         return data;
