@@ -397,12 +397,15 @@ public class DiggerMove : MonoBehaviour
 			FactorySound.factory ().playFoundNewItem ();
 		} else if (type == MineralType.Mineral_Special_Treasure_1) {
 			GUtils.changeValueFor (GameIds.Ico_Diamonds, 1);
+			GoalUtils.updateGoalWorldValueFor (world, GameIds.Goal_Diamonds - GameIds.Goal_Dig_Deep, 1);
 			ConsoleUtils.onPlaySpecialFoundAnim (t);
 		} else if (type == MineralType.Mineral_Special_Treasure_2) {
 			GUtils.changeValueFor (GameIds.Ico_Pills, 1);
+			GoalUtils.updateGoalWorldValueFor (world, GameIds.Goal_Pills - GameIds.Goal_Dig_Deep, 1);
 			ConsoleUtils.onPlaySpecialFoundAnim (t);
 		} else if (type == MineralType.Mineral_Special_Treasure_3) {
 			GUtils.changeValueFor (GameIds.Ico_Wood, 1);
+			GoalUtils.updateGoalWorldValueFor (world, GameIds.Goal_Wood - GameIds.Goal_Dig_Deep, 1);
 			ConsoleUtils.onPlaySpecialFoundAnim (t);
 		} else if (type == MineralType.Mineral_Special_Treasure_6) {
 			unlockRandomPuzzlePart ();

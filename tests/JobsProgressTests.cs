@@ -263,6 +263,39 @@ public class JobsProgressTests
         Assert.True(DailyTaskUtils.wasClaimedGlobalReward());
     }
 
+    /// <summary>The new run's digger, put in cell (50, -10), digs the cell below, which holds that type.</summary>
+    private static void digBelow(MineralType below)
+    {
+        SaveWorld w = PlayerController.world();
+        GameWorldHelper.updateWorld(MineralType.MineralEmpty, 50, -10);
+        GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, 49, -10);
+        GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, 51, -10);
+        GameWorldHelper.updateWorld(below, 50, -11);
+        GameWorldHelper.updateWorld(MineralType.MineralImmortal, 50, -12);
+        w.diggerPosX = 50.5f * box;
+        w.diggerPosY = -10.5f * box;
+        Engine.RunSeconds(2f);
+
+        DiggerInputManager.input().bottomArrow.onPressMove();
+        Engine.RunSeconds(PlayerController.get().getCountedDigTime(-11, false) + 1f);
+        DiggerInputManager.input().bottomArrow.onReleaseMove();
+        Assert.Equal(MineralType.MineralEmpty, GameWorldHelper.getWorld(50, -11));
+    }
+
+    [Fact]
+    public void ADiamondDugIsCreditedAndCountsForTheMissionsDiamondsGoal()
+    {
+        // Mission 3 asks for 3 diamonds found (with a depth and a base).
+        SaveWorld w = TestGame.newRun(3);
+        GoalUtils.updateGoalWorldValueFor(w, GameIds.Goal_Diamonds - GameIds.Goal_Dig_Deep, 2);
+        long diamonds = GC.game().diamonds;
+        Assert.Equal(0, PlayerController.get().alreadyFinishedGoalsNumber());
+
+        digBelow(MineralType.Mineral_Special_Treasure_1);
+        Assert.Equal(diamonds + 1, GC.game().diamonds);
+        Assert.Equal(1, PlayerController.get().alreadyFinishedGoalsNumber());
+    }
+
     [Fact]
     public void DiggingAPuzzlePieceUnlocksAMammothBoneThatTheBonesTabCounts()
     {
@@ -275,20 +308,7 @@ public class JobsProgressTests
                 GC.game().unlockPuzzleAnimalPart(part, (PuzzleAnimalType)(byte)animal);
             }
         }
-        SaveWorld w = PlayerController.world();
-        GameWorldHelper.updateWorld(MineralType.MineralEmpty, 50, -10);
-        GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, 49, -10);
-        GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, 51, -10);
-        GameWorldHelper.updateWorld(MineralType.Mineral_Special_Treasure_6, 50, -11);
-        GameWorldHelper.updateWorld(MineralType.MineralImmortal, 50, -12);
-        w.diggerPosX = 50.5f * box;
-        w.diggerPosY = -10.5f * box;
-        Engine.RunSeconds(2f);
-
-        DiggerInputManager.input().bottomArrow.onPressMove();
-        Engine.RunSeconds(PlayerController.get().getCountedDigTime(-11, false) + 1f);
-        DiggerInputManager.input().bottomArrow.onReleaseMove();
-        Assert.Equal(MineralType.MineralEmpty, GameWorldHelper.getWorld(50, -11));
+        digBelow(MineralType.Mineral_Special_Treasure_6);
 
         PhoneSC.get().getGameUI().onClickedUserPanel();
         GameUserUI user = GameUserUI.create();
