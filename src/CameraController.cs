@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// On the game scene's main camera: follows the player (not while a tutorial holds the camera,
+/// On the world scene's main camera: follows the player (not while a tutorial holds the camera,
 /// TutorialController.allowMoveCamera) and shakes for blasts near it.
 /// </summary>
 public class CameraController : MonoBehaviour

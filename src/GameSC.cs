@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Scene controller of the game scene (2). It starts the mine through InGameController, moves the
-/// world with the player, and hands pause and resume to the game UI (PhoneSC).
+/// Scene controller of the mine, in the world scene over the game scene (2). It starts the mine
+/// through InGameController, moves the world with the player, and hands pause and resume to the
+/// game UI (PhoneSC).
 /// </summary>
 public class GameSC : TORVOROGameSceneController
 {

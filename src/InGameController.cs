@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The mine's hub in the game scene: it holds the Player object and the world scene's GameWorld,
+/// The mine's hub in the world scene: it holds the Player object and the scene's GameWorld,
 /// starts the digger once the world is there, respawns and teleports it, and runs the periodic
 /// checks on life, fuel and regeneration.
 /// </summary>

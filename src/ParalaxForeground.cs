@@ -34,6 +34,8 @@ public class ParalaxForeground : MonoBehaviour
 
         // Speed is the negated horizontal velocity, so the layer scrolls against the player's
         // movement.
-        parallax.Speed = -movableObject.GetComponent<Player>().getRigidbody().velocity.x;       
+        // While the digger is gone (destroyed on death, until the respawn) the layer stands still.
+        Rigidbody2D body = movableObject.GetComponent<Player>().getRigidbody();
+        parallax.Speed = body == null ? 0f : -body.velocity.x;
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Free Parallax asset (FreeParallax, FreeParallaxElement; its delegate is in src): the
-// layers it scrolls are art, and there is none here (no view gives the game a foreground), so it keeps the
-// camera and speed the game sets and moves nothing.
+// layers it scrolls are art, and there is none here (the world scene's foreground has no layers), so it
+// keeps the camera and speed the game sets and moves nothing.
 using UnityEngine;
 
 public class FreeParallaxElement
