@@ -148,8 +148,10 @@ public class JobsMineTests
         Assert.Equal(0, PlayerController.get().getCurrentMineralCapacity());
         Assert.Equal(100f, w.activeLife);
         Assert.True(player.isReadyToPlay());
+        // Back at the start base's position: the middle of the base room, on the edge between two
+        // columns, so the position is compared and not the column (float rounding picks either).
         BuildData start = w.baseBuildings[0];
-        Assert.Equal(start.baseTeleportX, player.getPlayerFieldX());
+        Assert.Equal(start.getWorldPosition().x, player.getPlayerPosX(), 2);
         Assert.Equal(-start.baseTeleportY, player.getPlayerFieldY());
     }
 
