@@ -15,14 +15,10 @@ public class ActionTooltip : TORVOROToolTipInterface
     public static ActionTooltip create(GameIds actionId)
     {
         ActionTooltip tooltip = TORVORODialog.CreateViewAsTooltip<ActionTooltip>("Prefab/tooltipForAction");
-        int id = (int)actionId;
-        if (id >= 200)
-        {
-            id -= 200;
-        }
-        tooltip.actionSprite.sprite2D = GlobalSprites.factory().getActionItem(id);
-        tooltip.lTitle.text = TextsUtils.getActionName(id);
-        tooltip.lDesc.text = TextsUtils.showActionTooltipText((GameIds)id);
+        // The sprite and text helpers take off the 200 offset themselves.
+        tooltip.actionSprite.sprite2D = GlobalSprites.factory().getActionItem((int)actionId);
+        tooltip.lTitle.text = TextsUtils.getActionName((int)actionId);
+        tooltip.lDesc.text = TextsUtils.getActionDesc((int)actionId);
         return tooltip;
     }
 }

@@ -15,6 +15,6 @@ public class BuildData {
 	/// World position of the cell, as the bases are placed in the mine.
 	/// </summary>
 	public Vector2 getWorldPosition() {
-		return new Vector2(baseTeleportX * GC.worldBoxSize.x, -baseTeleportY * GC.worldBoxSize.y);
+		return GameWorld.getRecountedFieldPos(baseTeleportX, baseTeleportY);
 	}
 }

@@ -11,7 +11,7 @@ public class CSVDataLoader {
 	private List<string[]> tempData;
 
 	//MAIN
-	protected static string checkAndLoadFileFromLocal(string fileName, byte[] vector) {
+	internal static string checkAndLoadFileFromLocal(string fileName, byte[] vector) {
 		// The bundled Resources/Data copy is the fallback when the saved file is missing, empty or
 		// fails to decrypt.
 		if (!TORVOROFilesUtils.ExistSave (fileName, "data/")) {

@@ -329,7 +329,6 @@ public class DiggerMove : MonoBehaviour
 		}
 		isDigging = false;
 		GameWorldHelper.updateWorld (digType, digField.getFieldX (), digField.getFieldY ());
-		digField.refreshField ();
 		endDigging ();
 	}
 
@@ -358,7 +357,6 @@ public class DiggerMove : MonoBehaviour
 		} else {
 			collectFrom (digType);
 		}
-		digField.refreshField ();
 
 		SaveWorld world = PlayerController.world ();
 		PlayerController.get ().burnFuelForDigging ();

@@ -131,7 +131,7 @@ public class GameGUI : TORVOROGuiPanelInterface
             return;
         }
         GameIds action = PlayerController.get().getActiveUserActionForPos(btnID);
-        if (action == GameIds.ActionNone || PlayerController.get().getNumberOfActionsForActiveUserActionForPos(btnID) <= 0)
+        if (PlayerController.get().getNumberOfActionsForActiveUserActionForPos(btnID) <= 0)
         {
             return;
         }

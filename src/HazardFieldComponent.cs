@@ -29,13 +29,14 @@ public class HazardFieldComponent : BaseFieldComponent
 		return mainParent.thunder;
 	}
 
+	private static readonly int[] dx = { -1, 1, 0, 0 };
+	private static readonly int[] dy = { 0, 0, -1, 1 };
+
 	/// <summary>
 	/// Releases once per dig next to it; a new dig releases it again.
 	/// </summary>
 	protected override void onCheckActions (MineralType minType, int fieldX, int fieldY)
 	{
-		int[] dx = { -1, 1, 0, 0 };
-		int[] dy = { 0, 0, -1, 1 };
 		for (int i = 0; i < 4; i++) {
 			if (GameWorldHelper.getWorld (fieldX + dx [i], fieldY + dy [i]) == MineralType.MineralDigging) {
 				if (!isReleased) {

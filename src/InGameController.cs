@@ -135,22 +135,12 @@ public class InGameController : MonoBehaviour
 	#region player
 
 	/// <summary>
-	/// The digger model is the Player's last child: a replaced model is still there until the end
-	/// of the frame, before the new one.
-	/// </summary>
-	private DiggerMove getDiggerMove ()
-	{
-		Transform t = player.transform;
-		return t.GetChild (t.childCount - 1).GetComponent<DiggerMove> ();
-	}
-
-	/// <summary>
 	/// Recounts the active digger's settings and wires the new model to the Player.
 	/// </summary>
 	public void initDelegatesAndRecountDiggerSettings ()
 	{
 		PlayerController.get ().updateDiggerSettings ();
-		DiggerMove move = getDiggerMove ();
+		DiggerMove move = player.getPlayerMove ();
 		move.GetComponent<PlayerActionChecker> ().setParentPlayer (player);
 		move.recountDiggerSettings ();
 		DiggerInputManager.input ().reset ();

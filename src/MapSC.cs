@@ -59,7 +59,7 @@ public class MapSC : TORVOROGameSceneController
 	{
 		SaveWorld world = PlayerController.world ();
 		PlayerDiggerSettings digger = GC.digger ();
-		int range = GameData.getInt (digger.getData ().level_map_range, digger.getLevelFor (GameIds.Ico_Map_Range));
+		int range = GameData.getInt (digger.getData ().level_map_range, MapWorld.getUserMapLevel ());
 		MAP_MAX_DISTANCE = range * GC.mapBoxSize.x;
 
 		float x = world.diggerPosX / GC.worldBoxSize.x * GC.mapBoxSize.x;

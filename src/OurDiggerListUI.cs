@@ -22,12 +22,11 @@ public class OurDiggerListUI : TORVOROGuiPanelInterface
     }
 
     /// <summary>
-    /// Choosing mode, starting on currentDiggerId.
+    /// Choosing mode on the shown list, starting on currentDiggerId.
     /// </summary>
     public void setAsWithReturn(int currentDiggerId)
     {
         withReturn = true;
-        onShowUpdate();
         shownPosition = Mathf.Max(0, ourDiggers.IndexOf(currentDiggerId));
         refreshDigger();
     }

@@ -676,6 +676,10 @@ public class Player : MonoBehaviour {
 		playerMove.setPlayerPhisicsState(!needToWait);
 	}
 	
+	public DiggerMove getPlayerMove () {
+		return playerMove;
+	}
+
 	public Rigidbody2D getRigidbody () {
 		if (playerMove != null) {
 			return playerMove.getRigidbody();

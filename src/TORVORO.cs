@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using AvoEx;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -208,17 +207,7 @@ public abstract class TORVORO : TORVOROBase
 	/// none or they cannot be decrypted.
 	/// </summary>
 	protected void checkAndLoadTranslationsFromLocal() {
-		string fileName = "Localization - Localization";
-		byte[] downloaded = TORVOROFilesUtils.LoadFastBinary(fileName, "data/");
-		if(downloaded != null) {
-			downloaded = AesEncryptor.DecryptIV(downloaded, TORVOROGameServices.encryptVector);
-		}
-		if(downloaded != null) {
-			TORVOROLocalization.localizationText = Encoding.UTF8.GetString(downloaded);
-			return;
-		}
-		TextAsset bundled = Resources.Load<TextAsset>("Data/" + fileName);
-		TORVOROLocalization.localizationText = bundled != null ? bundled.text : null;
+		TORVOROLocalization.localizationText = CSVDataLoader.checkAndLoadFileFromLocal("Localization - Localization", TORVOROGameServices.encryptVector);
 	}
 
 	/// <summary>The int under key, 0 when it is missing.</summary>
@@ -306,9 +295,6 @@ public abstract class TORVORO : TORVOROBase
 
 	/// <summary>Uploads the game's save to the cloud.</summary>
 	protected void saveOnlineGameState() {
-		if(!isPlayerConnected()) {
-			return;
-		}
 		byte[] save = getNewOnlineSaveArray();
 		if(save == null) {
 			return;

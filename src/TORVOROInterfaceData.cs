@@ -257,13 +257,11 @@ public class ActionData : TORVOROInterfaceData {
 }
 
 /// <summary>
-/// Key/value data of one item read from the data files: ints, floats, strings and their arrays,
-/// each kind under its own keys. Adding a key again replaces its value.
+/// Key/value data of one item read from the data files: ints and the int and float arrays, each
+/// kind under its own keys. Adding a key again replaces its value.
 /// </summary>
 public class TORVOROInterfaceData {
 	private System.Collections.Generic.Dictionary<string, int> ints = new System.Collections.Generic.Dictionary<string, int>();
-	private System.Collections.Generic.Dictionary<string, float> floats = new System.Collections.Generic.Dictionary<string, float>();
-	private System.Collections.Generic.Dictionary<string, string> strings = new System.Collections.Generic.Dictionary<string, string>();
 	private System.Collections.Generic.Dictionary<string, int[]> intArrays = new System.Collections.Generic.Dictionary<string, int[]>();
 	private System.Collections.Generic.Dictionary<string, float[]> floatArrays = new System.Collections.Generic.Dictionary<string, float[]>();
 
@@ -273,12 +271,11 @@ public class TORVOROInterfaceData {
 		ints[key] = value;
 	}
 
+	/// <summary>The loader hands on single floats and strings too; no caller reads them, so none is kept.</summary>
 	public void addFloat(string key, float value) {
-		floats[key] = value;
 	}
 
 	public void addString(string key, string value) {
-		strings[key] = value;
 	}
 
 	public void addIArray(string key, int[] value) {

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -19,20 +18,17 @@ public class TORVOROSyncThread
 			runner = host.AddComponent<Runner>();
 		}
 		TORVOROSyncThread thread = new TORVOROSyncThread();
-		runner.StartCoroutine(thread.runAfter(delayMs, action));
+		TORVOROThread.onPostStart(runner, delayMs, () => {
+			if(!thread.isDestroyed) {
+				action();
+			}
+		});
 		return thread;
 	}
 
 	/// <summary>Cancels the call if it has not run yet.</summary>
 	public void destroy() {
 		isDestroyed = true;
-	}
-
-	private IEnumerator runAfter(int delayMs, Action action) {
-		yield return new WaitForSecondsRealtime(delayMs / 1000f);
-		if(!isDestroyed) {
-			action();
-		}
 	}
 
 	/// <summary>Hidden object whose coroutines carry the posted calls.</summary>
