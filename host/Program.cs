@@ -90,11 +90,9 @@ public static class Program
         var text = new System.Text.StringBuilder();
         foreach (TORVOROGuiPanelInterface panel in UnityEngine.Object.FindObjectsOfType<TORVOROGuiPanelInterface>())
         {
-            if (!panel.gameObject.activeInHierarchy)
-                continue;
             text.Append("[" + panel.gameObject.name + "]");
             foreach (UILabel label in panel.GetComponentsInChildren<UILabel>())
-                if (label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.text) && owner(label.transform) == panel)
+                if (!string.IsNullOrEmpty(label.text) && owner(label.transform) == panel)
                     text.Append(" " + label.gameObject.name + ": " + label.text.Replace("\n", " ") + " |");
             text.Append("\n");
         }

@@ -58,11 +58,10 @@ public class UIButton : UIButtonColor
 {
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
-    /// <summary>Only while the component is enabled and its collider, if it has one, too.</summary>
+    /// <summary>Only while the component is enabled; the host taps no object whose collider is off.</summary>
     void OnClick()
     {
-        Collider c = GetComponent<Collider>();
-        if (enabled && (c == null || c.enabled))
+        if (enabled)
         {
             EventDelegate.Execute(onClick);
         }

@@ -193,15 +193,15 @@ namespace UnityEngine
             Send(c, "OnDisable");
         }
 
-        /// <summary>The objects under g (g included) that follow its active state.</summary>
-        static List<GameObject> Subtree(GameObject g)
+        /// <summary>The objects under g (g included) that follow its active state, or all of them.</summary>
+        static List<GameObject> Subtree(GameObject g, bool activeOnly = true)
         {
             var list = new List<GameObject>();
             void Add(GameObject o)
             {
                 list.Add(o);
                 foreach (Transform t in o.transform.children)
-                    if (t.gameObject.active)
+                    if (!activeOnly || t.gameObject.active)
                         Add(t.gameObject);
             }
             Add(g);
@@ -227,15 +227,12 @@ namespace UnityEngine
         /// <summary>Puts built hierarchies (a clone, a view's scene roots) into the scene, then runs their life cycle.</summary>
         internal static void MakeLive(params GameObject[] roots)
         {
-            void Add(GameObject o)
-            {
-                o.asset = false;
-                objects.Add(o);
-                foreach (Transform t in o.transform.children)
-                    Add(t.gameObject);
-            }
             foreach (GameObject root in roots)
-                Add(root);
+                foreach (GameObject o in Subtree(root, false))
+                {
+                    o.asset = false;
+                    objects.Add(o);
+                }
             foreach (GameObject root in roots)
                 if (root.activeInHierarchy)
                     ActiveChanged(root, true);
@@ -273,14 +270,7 @@ namespace UnityEngine
             {
                 if (g.activeInHierarchy)
                     ActiveChanged(g, false);
-                var all = new List<GameObject>();
-                void Add(GameObject o)
-                {
-                    all.Add(o);
-                    foreach (Transform t in o.transform.children)
-                        Add(t.gameObject);
-                }
-                Add(g);
+                List<GameObject> all = Subtree(g, false);
                 foreach (GameObject o in all)
                     foreach (Component c in o.components.ToArray())
                         if (c.awoken && !c.destroyed)

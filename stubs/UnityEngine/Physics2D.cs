@@ -11,7 +11,6 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         internal static readonly List<Rigidbody2D> all = new List<Rigidbody2D>();
-        internal Vector2 force;
 
         public Vector2 velocity;
         public float gravityScale = 1f;
@@ -26,15 +25,11 @@ namespace UnityEngine
             set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
         }
 
-        /// <summary>Force acts over the next step; Impulse changes the velocity at once (every body has mass 1).</summary>
-        public void AddForce(Vector2 f, ForceMode2D mode = ForceMode2D.Force)
+        /// <summary>An impulse (the only mode the game uses) changes the velocity at once; every body has mass 1.</summary>
+        public void AddForce(Vector2 f, ForceMode2D mode)
         {
-            if (isKinematic)
-                return;
-            if (mode == ForceMode2D.Impulse)
+            if (!isKinematic)
                 velocity += f;
-            else
-                force += f;
         }
     }
 
@@ -190,8 +185,7 @@ namespace UnityEngine
         static void Move(Rigidbody2D rb, float step)
         {
             if (!rb.isKinematic)
-                rb.velocity += (gravity * rb.gravityScale + rb.force) * step;
-            rb.force = Vector2.zero;
+                rb.velocity += gravity * rb.gravityScale * step;
             if (rb.velocity != Vector2.zero)
                 rb.position += rb.velocity * step;
         }
