@@ -10,31 +10,10 @@ public class GameScenesTests
 {
     private static readonly float box = GC.worldBoxSize.x;
 
-    /// <summary>
-    /// "Play" on a new run; before the scene loads, the digger may be put in cell (x, y) with the
-    /// given cells below and beside it. Runs until the digger can be driven.
-    /// </summary>
-    private static SaveWorld play(int worldPart, int x = -1, int y = 0, MineralType below = MineralType.MineralGroundOnly)
-    {
-        SaveWorld w = TestGame.newRun(worldPart);
-        if (x >= 0)
-        {
-            GameWorldHelper.updateWorld(MineralType.MineralEmpty, x, y);
-            GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, x - 1, y);
-            GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, x + 1, y);
-            GameWorldHelper.updateWorld(below, x, y - 1);
-            GameWorldHelper.updateWorld(MineralType.MineralImmortal, x, y - 2);
-            w.diggerPosX = (x + 0.5f) * box;
-            w.diggerPosY = (y - 0.5f) * box;
-        }
-        Engine.RunSeconds(2f);
-        return w;
-    }
-
     [Fact]
     public void playBuildsTheGridAroundTheSavedDigger()
     {
-        SaveWorld w = play(0);
+        SaveWorld w = TestGame.play(0);
 
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
         Player player = InGameController.getPlayer();
@@ -60,12 +39,11 @@ public class GameScenesTests
     public void diggingTheFieldBelowEmptiesItAndFillsTheBackpack()
     {
         MineralType mineral = (MineralType)5;
-        play(0, 50, -10, mineral);
+        TestGame.newRun(0);
+        TestGame.placeDigger(50, -10, mineral);
         int before = PlayerController.get().getMineralCountFor(5);
 
-        DiggerInputManager.input().bottomArrow.onPressMove();
-        Engine.RunSeconds(PlayerController.get().getCountedDigTime(-11, false) + 1f);
-        DiggerInputManager.input().bottomArrow.onReleaseMove();
+        TestGame.digBelow();
 
         Assert.Equal(MineralType.MineralEmpty, GameWorldHelper.getWorld(50, -11));
         Assert.Equal(before + 1, PlayerController.get().getMineralCountFor(5));
@@ -75,7 +53,7 @@ public class GameScenesTests
     [Fact]
     public void noFuelCostsLifeOutsideABaseOnly()
     {
-        SaveWorld w = play(0);
+        SaveWorld w = TestGame.play(0);
         w.activeFuel = 0;
         float life = w.activeLife;
         Engine.RunSeconds(7f);
@@ -93,7 +71,7 @@ public class GameScenesTests
     [Fact]
     public void enteringTheBossCageStartsTheBoss()
     {
-        play(10);
+        TestGame.play(10);
         BossController boss = BossCageController.getBossController();
         Assert.False(BossCageController.isBossMode());
         Assert.False(boss.isFighting());

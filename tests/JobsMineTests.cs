@@ -10,25 +10,22 @@ public class JobsMineTests
     private static readonly float box = GC.worldBoxSize.x;
 
     /// <summary>
-    /// A new run of mission 0 with digger 4, played in the game scene after its tutorials were seen.
-    /// With a cell given, the digger starts in it, with ground around it; else in the start base.
+    /// A new run of mission 0 with digger 4, played in the game scene after its tutorials were seen,
+    /// the digger starting in cell (x, y) with ground around it.
     /// </summary>
-    private static SaveWorld play(int x = -1, int y = 0)
+    private static SaveWorld play(int x, int y)
     {
         SaveWorld w = TestGame.newRun(0);
-        if (x >= 0)
+        for (int dx = -1; dx <= 1; dx++)
         {
-            for (int dx = -1; dx <= 1; dx++)
+            for (int dy = -3; dy <= 3; dy++)
             {
-                for (int dy = -3; dy <= 3; dy++)
-                {
-                    GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, x + dx, y + dy);
-                }
+                GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, x + dx, y + dy);
             }
-            GameWorldHelper.updateWorld(MineralType.MineralEmpty, x, y);
-            w.diggerPosX = (x + 0.5f) * box;
-            w.diggerPosY = (y - 0.5f) * box;
         }
+        GameWorldHelper.updateWorld(MineralType.MineralEmpty, x, y);
+        w.diggerPosX = (x + 0.5f) * box;
+        w.diggerPosY = (y - 0.5f) * box;
         Engine.RunSeconds(2f);
         return w;
     }
@@ -158,7 +155,7 @@ public class JobsMineTests
     [Fact]
     public void inTheStartBaseTheShopSellsRefuelsForCoinsAndRepairsForDiamondsWhenCoinsRunShort()
     {
-        SaveWorld w = play();
+        SaveWorld w = TestGame.play(0);
         Assert.True(GameGUI.create().shopButtonsScript.btnEnterBase.activeInHierarchy);
         PlayerController pc = PlayerController.get();
         for (int i = 0; i < 10; i++)
@@ -195,7 +192,7 @@ public class JobsMineTests
     [Fact]
     public void buildingTheBaseTheDiggerReachedPaysItsCostsAndSavesItBuilt()
     {
-        SaveWorld w = play();
+        SaveWorld w = TestGame.play(0);
         BuildData slot = w.baseBuildings[1];
         InGameController.get().teleportPlayerTo(slot.baseTeleportX, slot.baseTeleportY);
         Engine.RunSeconds(2f);

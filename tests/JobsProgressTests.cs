@@ -11,21 +11,6 @@ using Xunit;
 /// </summary>
 public class JobsProgressTests
 {
-    private static readonly float box = GC.worldBoxSize.x;
-
-    /// <summary>The city scene, as "Play" leaves it, with the day's reward cards put away.</summary>
-    private static void openCity()
-    {
-        TestGame.start();
-        TestGame.skipTutorials();
-        GC.digger(4).unlock();
-        TestGame.loadCity();
-        if (DailyRewardGUI.create().gameObject.activeSelf)
-        {
-            DailyRewardGUI.create().onClickClose();
-        }
-    }
-
     private static string savedRun()
     {
         return File.ReadAllText(Path.Combine(Application.persistentDataPath, "saves", "gameSave.save"));
@@ -214,7 +199,7 @@ public class JobsProgressTests
     [Fact]
     public void ClaimingADailyTaskCreditsThatTasksRewardAndAllClaimedGiveTheDaysReward()
     {
-        openCity();
+        TestGame.openCity();
         DailyTask first = GameData.getDailyTaskFor(0);
         for (int i = 0; i < first.taskNeedValue; i++)
         {
@@ -266,19 +251,8 @@ public class JobsProgressTests
     /// <summary>The new run's digger, put in cell (50, -10), digs the cell below, which holds that type.</summary>
     private static void digBelow(MineralType below)
     {
-        SaveWorld w = PlayerController.world();
-        GameWorldHelper.updateWorld(MineralType.MineralEmpty, 50, -10);
-        GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, 49, -10);
-        GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, 51, -10);
-        GameWorldHelper.updateWorld(below, 50, -11);
-        GameWorldHelper.updateWorld(MineralType.MineralImmortal, 50, -12);
-        w.diggerPosX = 50.5f * box;
-        w.diggerPosY = -10.5f * box;
-        Engine.RunSeconds(2f);
-
-        DiggerInputManager.input().bottomArrow.onPressMove();
-        Engine.RunSeconds(PlayerController.get().getCountedDigTime(-11, false) + 1f);
-        DiggerInputManager.input().bottomArrow.onReleaseMove();
+        TestGame.placeDigger(50, -10, below);
+        TestGame.digBelow();
         Assert.Equal(MineralType.MineralEmpty, GameWorldHelper.getWorld(50, -11));
     }
 
@@ -321,7 +295,7 @@ public class JobsProgressTests
     [Fact]
     public void UpgradesAreBoughtForCoinsUpToTheLevelsLimitThenTheDiggerLevelsUpForDiamonds()
     {
-        openCity();
+        TestGame.openCity();
         PlayerDiggerSettings digger = GC.digger(4);
         CityGUI.create().onClickPlayerCard(4);
         PlayerCardGUI card = PlayerCardGUI.create();
@@ -363,7 +337,7 @@ public class JobsProgressTests
     [Fact]
     public void ActionsUnlockAtTheirPlayerLevelForCoinsAndUpgradeUpToTheirMaximum()
     {
-        openCity();
+        TestGame.openCity();
         CityGUI.create().onClickItems();
         ItemsUI items = ItemsUI.create();
         Assert.True(items.isActiveAndEnabled);

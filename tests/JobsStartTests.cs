@@ -13,16 +13,6 @@ using Xunit;
 /// </summary>
 public class JobsStartTests
 {
-    /// <summary>The city (scene 1) of a started game whose tutorials are done and digger 4 unlocked.</summary>
-    private static void openCity()
-    {
-        TestGame.start();
-        TestGame.skipTutorials();
-        // As the city tutorial's marketplace step does.
-        GC.digger(4).unlock();
-        TestGame.loadCity();
-    }
-
     /// <summary>Launches the whole app again on the same folder as the host does: scene 0 with its start controller.</summary>
     private static void launch()
     {
@@ -96,7 +86,7 @@ public class JobsStartTests
     [Fact]
     public void aBuildingOpensItsPanelOnATapThatStaysPutWhileTheCityShows()
     {
-        openCity();
+        TestGame.openCity();
         GameObject smith = GameObject.Find("Blacksmith");
 
         // Dragged more than 100 px: a camera move, not a tap.
@@ -116,7 +106,7 @@ public class JobsStartTests
     [Fact]
     public void playStartsTheChosenMissionInTheMineAndAsksBeforeReplacingARun()
     {
-        openCity();
+        TestGame.openCity();
         CityGUI.create().onClickNextNewGame();
         ChoosePlayerAndMapGUI gui = ChoosePlayerAndMapGUI.create();
         // Mission 2 is locked until mission 1 is passed: its tap selects nothing.
@@ -152,7 +142,7 @@ public class JobsStartTests
     [Fact]
     public void inAnotherWorldItsFirstMissionIsOpenAndTheNextOnesWaitForTheirPredecessor()
     {
-        openCity();
+        TestGame.openCity();
         GC.game().userLevel = 10;
         GC.game().setLevelAsPassed(20);
         CityGUI.create().onClickNextNewGame();
@@ -178,7 +168,7 @@ public class JobsStartTests
     [Fact]
     public void continueAfterTheMainMenuOrAQuitPutsTheDiggerWhereItWasInTheDugMine()
     {
-        openCity();
+        TestGame.openCity();
         GC.get().startNewGame((World)0, 0, MapWorldType.single_normal, 4);
         // The digger in a cell with ground to its right, in rock.
         SaveWorld w = PlayerController.world();
@@ -221,7 +211,7 @@ public class JobsStartTests
     [Fact]
     public void restartAbandonsTheRunOnlyWhenConfirmed()
     {
-        openCity();
+        TestGame.openCity();
         PlayerController.get().newGame((World)0, 0, MapWorldType.single_normal, 4);
         PlayerController.get().save(true);
         CitySC.get().openFromCity(BuildingInMapType.BuildingMine);

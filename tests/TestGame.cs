@@ -59,6 +59,41 @@ public static class TestGame
         Engine.RunSeconds(1f);
     }
 
+    /// <summary>The city (scene 1) of a started game whose tutorials are done and digger 4 unlocked,
+    /// as the city tutorial's marketplace step leaves it.</summary>
+    public static void openCity()
+    {
+        start();
+        skipTutorials();
+        GC.digger(4).unlock();
+        loadCity();
+    }
+
+    /// <summary>Before the mine's scene loads, puts the run's digger in cell (x, y) with ground beside
+    /// it, that type below and rock under that; runs until the digger can be driven.</summary>
+    public static SaveWorld placeDigger(int x, int y, MineralType below)
+    {
+        SaveWorld w = PlayerController.world();
+        GameWorldHelper.updateWorld(MineralType.MineralEmpty, x, y);
+        GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, x - 1, y);
+        GameWorldHelper.updateWorld(MineralType.MineralGroundOnly, x + 1, y);
+        GameWorldHelper.updateWorld(below, x, y - 1);
+        GameWorldHelper.updateWorld(MineralType.MineralImmortal, x, y - 2);
+        w.diggerPosX = (x + 0.5f) * GC.worldBoxSize.x;
+        w.diggerPosY = (y - 0.5f) * GC.worldBoxSize.x;
+        Engine.RunSeconds(2f);
+        return w;
+    }
+
+    /// <summary>Holds the bottom arrow until the cell under the digger is dug.</summary>
+    public static void digBelow()
+    {
+        int y = InGameController.getPlayer().getPlayerFieldY() - 1;
+        DiggerInputManager.input().bottomArrow.onPressMove();
+        Engine.RunSeconds(PlayerController.get().getCountedDigTime(y, false) + 1f);
+        DiggerInputManager.input().bottomArrow.onReleaseMove();
+    }
+
     /// <summary>
     /// A started game whose tutorials were seen, with digger 4 (the first digger) owned, and a new run
     /// of world 0's mission part with digger 4, begun as the mission panel's Play does: the game
