@@ -1,12 +1,16 @@
 using System;
 using System.Globalization;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Does the Unity host's part: holds the scene table, loads scene 0, runs frames, and stands in for the
 /// touch screen with commands read from standard input, one a line:
-///   &lt;object name&gt; &lt;method&gt; [argument]   sends that message to the active object of that name (a tap)
+///   &lt;object name&gt; &lt;method&gt; [argument]   sends that message to the active object of that name, as a finger
+///                                      could: a public method or an input or app message, a method that a
+///                                      button wires only through that button, and while the tutorial is
+///                                      up only on the tutorial panel
 ///   wait &lt;seconds&gt;                     runs frames for that long
 ///   show                               prints the active panels with their labels' texts
 /// End of input quits, saving as Unity does on quit.
@@ -59,29 +63,64 @@ public static class Program
         GameObject target = GameObject.Find(words[0]);
         if (target == null)
             return "no active object " + words[0] + "\n";
+        TutorialUI tutorial = UnityEngine.Object.FindObjectOfType<TutorialUI>();
+        if (tutorial != null && words[1] != "OnApplicationPause" && owner(target.transform) != tutorial)
+            return "the tutorial covers the screen\n";
         Collider hit = target.GetComponent<Collider>();
         if (hit != null && !hit.enabled)
             return "not tappable " + words[0] + "\n";
+        MethodInfo method = tappable(target, words[1], words.Length == 3);
+        if (method == null)
+            return "no tap " + words[1] + " on " + words[0] + "\n";
+        foreach (UIButton button in UnityEngine.Object.FindObjectsOfType<UIButton>(true))
+            foreach (EventDelegate call in button.onClick)
+                if (call.target != null && call.target.gameObject == target && call.methodName == words[1])
+                {
+                    Transform parent = button.transform.parent;
+                    string name = (parent != null ? parent.name + "/" : "") + button.name;
+                    return words[1] + " is the button " + name + ": tap " + name + " OnClick\n";
+                }
         if (words.Length == 2)
             target.SendMessage(words[1]);
+        else if (argument(words[2], method.GetParameters()[0].ParameterType) is object value)
+            target.SendMessage(words[1], value);
         else
-            target.SendMessage(words[1], argument(words[2]));
+            return "? " + line + "\n";
         Engine.RunFrames(1);
         return "";
     }
 
-    static object argument(string text)
+    /// <summary>The method of that name that a finger or the OS can reach on the object: a public one, or a
+    /// message that the engine sends for input and for the app.</summary>
+    static MethodInfo tappable(GameObject target, string name, bool withArgument)
     {
-        if (bool.TryParse(text, out bool b))
-            return b;
-        if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i))
-            return i;
-        if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f))
-            return f;
-        string[] xy = text.Trim('(', ')').Split(',');
-        if (text.StartsWith("(") && xy.Length == 2)
-            return new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
-        return text;
+        bool message = name.StartsWith("OnMouse") || Array.IndexOf(engineMessages, name) >= 0;
+        foreach (Component c in target.GetComponents<Component>())
+            for (Type t = c.GetType(); t != null; t = t.BaseType)
+                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (m.Name == name && (m.IsPublic || message) && m.GetParameters().Length == (withArgument ? 1 : 0))
+                        return m;
+        return null;
+    }
+
+    static readonly string[] engineMessages = { "OnPress", "OnClick", "OnDrag", "OnInput", "OnApplicationPause" };
+
+    /// <summary>The typed text as the method's parameter type (a drag is "(x, y)"); null when it doesn't read as one.</summary>
+    static object argument(string text, Type type)
+    {
+        try
+        {
+            if (type == typeof(Vector2))
+            {
+                string[] xy = text.Trim('(', ')').Split(',');
+                return new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+            }
+            return type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+        catch (Exception e) when (e is FormatException || e is InvalidCastException || e is ArgumentException || e is OverflowException || e is IndexOutOfRangeException)
+        {
+            return null;
+        }
     }
 
     /// <summary>The active panels, each with the texts of its own active labels (a tab's labels go with the tab).</summary>

@@ -162,6 +162,8 @@ public class BossController : MonoBehaviour
 		state = newState;
 		stateTimeLeft = seconds;
 		attackPlace.SetActive (newState == BossState.BossAttack1);
+		// A dead boss's body no longer touches the digger, until restartBoss brings it back.
+		GetComponent<Collider2D> ().enabled = newState != BossState.BossDead;
 		bossAnimator.SetTrigger (newState.ToString ());
 	}
 

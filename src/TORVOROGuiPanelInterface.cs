@@ -183,6 +183,16 @@ public abstract class TORVOROGuiPanelInterface : MonoBehaviour, IButtonToParentN
         }
         shownPanels.Remove(this);
         gameObject.SetActive(false);
+        // An open tab hides with its panel, through its own onHide, and is the open tab again when
+        // the panel shows.
+        for (int i = 0; tabs != null && i < tabs.Length; i++)
+        {
+            if (tabs[i] != this && tabs[i].gameObject.activeSelf)
+            {
+                tabs[i].onHide();
+                tabs[i].gameObject.SetActive(true);
+            }
+        }
         updateActivePanel();
 
         if (destroyOnHide)

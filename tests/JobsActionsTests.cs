@@ -43,19 +43,19 @@ public class JobsActionsTests
         GC.game().unlockActions((GameIds)0);
         GC.game().money = 250;
         GC.game().diamonds = 10;
-        TestGame.tap("GameUI onClickedEnterBase");
+        TestGame.tap("BtnEnterBase OnClick");
         TestGame.tap("GameShopUI openTab 1");
 
         // Dynamite costs 100 coins at level 0, 10% less at level 1.
-        TestGame.tap("BtnBuyAction0 onClickedButton");
+        TestGame.tap("BtnBuyAction0/Buy OnClick");
         Assert.Equal(150, GC.game().money);
         Assert.Equal(1, pc.getActionNumberForId(GameIds.ActionDynamite));
         GC.game().updateActionWithId((GameIds)0);
-        TestGame.tap("BtnBuyAction0 onClickedButton");
+        TestGame.tap("BtnBuyAction0/Buy OnClick");
         Assert.Equal(60, GC.game().money);
 
         // Short of coins: the convert dialog takes every coin and the rest in diamonds.
-        TestGame.tap("BtnBuyAction0 onClickedButton");
+        TestGame.tap("BtnBuyAction0/Buy OnClick");
         Assert.Equal(2, pc.getActionNumberForId(GameIds.ActionDynamite));
         TestGame.tap("DialogConvertUI onClickedBuy");
         Assert.Equal(0, GC.game().money);
@@ -65,7 +65,7 @@ public class JobsActionsTests
         // Four items fill the starting digger: a fifth is refused with a message, and nothing is paid.
         pc.addActionNumberForId(GameIds.ActionRepairTools, 1);
         GC.game().money = 1000;
-        TestGame.tap("BtnBuyAction0 onClickedButton");
+        TestGame.tap("BtnBuyAction0/Buy OnClick");
         Assert.Equal(1000, GC.game().money);
         Assert.Equal(3, pc.getActionNumberForId(GameIds.ActionDynamite));
         Assert.NotNull(GameObject.Find("DialogOK"));
@@ -115,13 +115,19 @@ public class JobsActionsTests
         Assert.True(teleportButton.activeSelf);
 
         // To base 0, then back onto the teleport.
-        TestGame.tap("GameUI onClickedTeleport");
+        // To base 0, where the teleport button doesn't show; from a second teleport back to the first.
+        TestGame.tap("BtnTeleport OnClick");
         TestGame.tap("Base0 onClickedButton");
         Engine.RunSeconds(1f);
         Assert.Equal(w.baseBuildings[0].baseTeleportX, digger().getPlayerFieldX());
         Assert.Equal(-w.baseBuildings[0].baseTeleportY, digger().getPlayerFieldY());
+        Assert.False(teleportButton.activeSelf);
 
-        TestGame.tap("GameUI onClickedTeleport");
+        moveDiggerTo(60, -10);
+        putInSlot(GameIds.ActionStationTeleport, 1);
+        TestGame.tap("Slot0 onClickedRemoveButton");
+        Engine.RunSeconds(0.5f);
+        TestGame.tap("BtnTeleport OnClick");
         TestGame.tap("Teleport0 onClickedButton");
         Engine.RunSeconds(1f);
         Assert.Equal(50, digger().getPlayerFieldX());
@@ -129,7 +135,7 @@ public class JobsActionsTests
         Assert.True(teleportButton.activeSelf);
 
         // An unbuilt base is listed but goes nowhere.
-        TestGame.tap("GameUI onClickedTeleport");
+        TestGame.tap("BtnTeleport OnClick");
         TestGame.tap("Base1 onClickedButton");
         Engine.RunSeconds(1f);
         Assert.Equal(50, digger().getPlayerFieldX());
@@ -187,6 +193,12 @@ public class JobsActionsTests
         Assert.False(boss.isFighting());
         Assert.True(w.getBossData().wasBossKilled);
         Assert.Equal(1, w.getGoalValueFor(GameIds.Goal_Beat_Boss - GameIds.Goal_Dig_Deep));
+
+        // Dead, its body doesn't hurt the digger that stands against it.
+        float life = w.activeLife;
+        boss.transform.position = new Vector3(digger().getPlayerPosX() + 1.2f, digger().getPlayerPosY(), 0);
+        Engine.RunSeconds(5f);
+        Assert.Equal(life, w.activeLife);
 
         // With the boss dead a bomb has nothing to hit and the cage floor takes none.
         TestGame.tap("Slot0 onClickedRemoveButton");

@@ -55,6 +55,8 @@ public class JobsMineTests
         GameWorldHelper.updateWorld(MineralType.MineralImmortal, 52, -10);
         long treasures = GC.game().foundTreasures;
         Player player = InGameController.getPlayer();
+        // Away from the bases the HUD offers no shop.
+        Assert.False(GameGUI.create().shopButtonsScript.btnEnterBase.activeInHierarchy);
 
         hold("Right", PlayerController.get().getCountedDigTime(-10, false) + 0.6f);
         Assert.Equal(MineralType.MineralEmpty, GameWorldHelper.getWorld(51, -10));
@@ -169,7 +171,7 @@ public class JobsMineTests
         w.activeLife = 50;
         long fuelPrice = GUtils.recountFuelPrice(30);
 
-        TestGame.tap("GameUI onClickedEnterBase");
+        TestGame.tap("BtnEnterBase OnClick");
         TestGame.tap("RepairFuelSell onClickedSellAllMinerals");
         Assert.Equal(value, GC.game().money);
         Assert.Equal(0, pc.getCurrentMineralCapacity());
@@ -206,7 +208,7 @@ public class JobsMineTests
 
         GC.get().saveConfig();
 
-        TestGame.tap("GameUI onClickedBuildBase");
+        TestGame.tap("BtnBuildBase OnClick");
         TestGame.tap("DialogBuildBaseUI onClickedBuild");
         Assert.True(slot.isBuild);
         Assert.Equal(0, GC.game().money);

@@ -27,7 +27,7 @@ public class JobsProgressTests
         Assert.True(stats.isActiveAndEnabled);
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal("0 / 2", stats.lFinishedGoalsAllGoals.text);
-        Assert.False(stats.btnFinishWorld.GetComponent<UIButton>().enabled);
+        Assert.Equal("not tappable BtnFinishWorld\n", Program.run("BtnFinishWorld OnClick"));
 
         // Cancelling the choice goes back to the goals.
         stats.onClickedChangeDigger();
@@ -59,12 +59,10 @@ public class JobsProgressTests
         PhoneSC.get().getGameUI().onClickedUserPanel();
         PlayerStatsGUI stats = (PlayerStatsGUI)GameUserUI.create().getTab(0);
         Assert.Equal("2 / 2", stats.lFinishedGoalsAllGoals.text);
-        Assert.True(stats.btnFinishWorld.GetComponent<UIButton>().enabled);
 
-        stats.onClickedNewWorlds();
+        TestGame.tap("BtnFinishWorld OnClick");
         FinishWorldGUI finish = FinishWorldGUI.create();
-        Assert.True(finish.btnFinish.activeSelf);
-        finish.onClickedFinish();
+        TestGame.tap("Finish OnClick");
         int mission = GUtils.getWorldDataFor(0).ID;
         Assert.True(GC.game().isLevelPassed(mission));
         // The goals' experience raised the level: its popup is up.

@@ -153,12 +153,16 @@ public class JobsServicesTests
     public void FeedbackNeedsAValidEmailAndAServerToArrive()
     {
         openCity();
-        SettingsGUI settings = CitySC.get().openSettings();
-        settings.openTab(1);
-        FeedbackGUI feedback = (FeedbackGUI)settings.getTab(1);
-        // Typed as the host types: OnInput on each field.
-        feedback.inputEmail.gameObject.SendMessage("OnInput", "not an e-mail");
-        feedback.inputFeedback.gameObject.SendMessage("OnInput", "More worlds, please!");
+        TestGame.tap("CityUI onClickSettings");
+        TestGame.tap("SettingsGUI openTab 1");
+        FeedbackGUI feedback = (FeedbackGUI)SettingsGUI.create().getTab(1);
+        TestGame.tap("inputEmail OnInput not an e-mail");
+        TestGame.tap("inputFeedback OnInput 12345");
+        // Closing the settings keeps the draft for the next time.
+        TestGame.tap("SettingsGUI onClickClose");
+        TestGame.tap("CityUI onClickSettings");
+        TestGame.tap("SettingsGUI openTab 1");
+        Assert.Equal("12345", feedback.tvFeedback.text);
         feedback.onClickedFeedback();
         Assert.Equal(TORVOROLoc.Get("settingsui_wrong_email_format"), lastDialog().lMessage.text);
 
@@ -171,7 +175,7 @@ public class JobsServicesTests
         string sent = Path.Combine(TestGame.useServer(), "GAME_DATA", "feedback", GC.get().gameName);
         feedback.onClickedFeedback();
         Assert.Equal(TORVOROLoc.Get("dialog_send_feedback_success"), lastDialog().lMessage.text);
-        Assert.Contains("More worlds, please!", File.ReadAllText(Directory.GetFiles(sent)[0]));
+        Assert.Contains("12345", File.ReadAllText(Directory.GetFiles(sent)[0]));
         Assert.Equal(TORVOROLoc.Get("settingsui_your_email"), feedback.tvEmail.text);
     }
 

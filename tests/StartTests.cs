@@ -45,4 +45,29 @@ public class StartTests
             Directory.Delete(folder, true);
         }
     }
+
+    [Fact]
+    public void aTapReachesWhatAFingerCouldOnly()
+    {
+        // The city tutorial covers the screen: only its own buttons take a tap; Skip is offered
+        // once its fifth step has unlocked the first digger.
+        TestGame.start();
+        TestGame.loadCity();
+        Assert.Equal("the tutorial covers the screen\n", Program.run("CityUI onClickSettings"));
+        Assert.Equal("onClickedNext is the button TutorialUI: tap TutorialUI OnClick\n", Program.run("TutorialUI onClickedNext"));
+        for (int step = 0; step < 5; step++)
+        {
+            Assert.Equal("no active object BtnSkip\n", Program.run("BtnSkip OnClick"));
+            TestGame.tap("TutorialUI OnClick");
+            UnityEngine.Engine.RunSeconds(3f);
+        }
+        TestGame.tap("BtnSkip OnClick");
+        Assert.True(GC.digger(4).isUnlocked());
+
+        // No private method; a method that a button wires only through the button, and not while it is hidden.
+        TestGame.openCity();
+        Assert.Equal("no tap updateValuesAfterBuy on GC\n", Program.run("GC updateValuesAfterBuy 2"));
+        Assert.Equal("onClickContinue is the button Buttons/LoadGame: tap Buttons/LoadGame OnClick\n", Program.run("CityUI onClickContinue"));
+        Assert.Equal("no active object Buttons/LoadGame\n", Program.run("Buttons/LoadGame OnClick"));
+    }
 }

@@ -19,6 +19,9 @@ public class EventDelegate
         mMethodName = methodName;
     }
 
+    public MonoBehaviour target => mTarget;
+    public string methodName => mMethodName;
+
     /// <summary>Calls the method; false when the target is gone or has no such method.</summary>
     public bool Execute()
     {

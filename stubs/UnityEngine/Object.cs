@@ -66,13 +66,14 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : null;
         }
 
-        /// <summary>Every active object of type T in the scene (components of active objects, or active GameObjects).</summary>
-        public static T[] FindObjectsOfType<T>() where T : Object
+        /// <summary>Every active object of type T in the scene (components of active objects, or active GameObjects);
+        /// with includeInactive, those of inactive objects too.</summary>
+        public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Object
         {
             var found = new List<T>();
             foreach (GameObject g in Engine.objects)
             {
-                if (g.destroyed || !g.activeInHierarchy)
+                if (g.destroyed || !g.activeInHierarchy && !includeInactive)
                     continue;
                 if (g is T tg)
                     found.Add(tg);

@@ -3,7 +3,8 @@
 //   Name[: Component, Component ...]     an object line (a leading ~ : the object starts inactive)
 //     Component.field = value            a field line, for the object line above it
 // Values: numbers, true/false, "text", enum names, (x, y[, z[, w]]), #rrggbb[aa], @path/of/names (from
-// the root; @ = the root), view:Prefab/X (another view, as a prefab), [a, b] (array or list), [n] (n blank
+// the root; @ = the root), @path.method (an NGUI EventDelegate: that object's public method, as a button's
+// onClick list wires it), view:Prefab/X (another view, as a prefab), [a, b] (array or list), [n] (n blank
 // placeholders), null. A public or [SerializeField] field of the game's components that the view leaves
 // unset gets a blank placeholder: a child named after the field (with that component), a blank asset, an
 // empty array or list; the placeholders are filled the same way, with a guard against cycles.
@@ -229,6 +230,16 @@ namespace UnityEngine
             }
             if (s.StartsWith("\""))
                 return Regex.Unescape(s.Substring(1, s.Length - 2));
+            if (s.StartsWith("@") && type == typeof(EventDelegate))
+            {
+                int dot = s.LastIndexOf('.');
+                string method = s.Substring(dot + 1);
+                var on = (GameObject)Value(s.Substring(0, dot), typeof(GameObject), field, self, roots, root, where);
+                foreach (MonoBehaviour m in on.GetComponents<MonoBehaviour>())
+                    if (m.GetType().GetMethod(method, Type.EmptyTypes) != null)
+                        return new EventDelegate(m, method);
+                throw new FormatException(where + on.name + " has no public method " + method + "()");
+            }
             if (s.StartsWith("@"))
             {
                 Transform t = root.built.transform;
