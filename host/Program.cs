@@ -8,9 +8,10 @@ using UnityEngine.SceneManagement;
 /// Does the Unity host's part: holds the scene table, loads scene 0, runs frames, and stands in for the
 /// touch screen with commands read from standard input, one a line:
 ///   &lt;object name&gt; &lt;method&gt; [argument]   sends that message to the active object of that name, as a finger
-///                                      could: a public method or an input or app message, a method that a
-///                                      button wires only through that button, and while the tutorial is
-///                                      up only on the tutorial panel
+///                                      could: an input or app message, or on a shown panel's object a
+///                                      public method, a method that a button wires only through that
+///                                      button, and while a panel whose root has a collider is up (the one
+///                                      shown last) only OnClick on that panel
 ///   wait &lt;seconds&gt;                     runs frames for that long
 ///   show                               prints the active panels with their labels' texts
 /// End of input quits, saving as Unity does on quit.
@@ -63,13 +64,19 @@ public static class Program
         GameObject target = GameObject.Find(words[0]);
         if (target == null)
             return "no active object " + words[0] + "\n";
-        TutorialUI tutorial = UnityEngine.Object.FindObjectOfType<TutorialUI>();
-        if (tutorial != null && words[1] != "OnApplicationPause" && owner(target.transform) != tutorial)
-            return "the tutorial covers the screen\n";
+        TORVOROGuiPanelInterface panel = owner(target.transform);
+        TORVOROGuiPanelInterface cover = TORVOROGuiPanelInterface.getShownPanels().FindLast(p => p.gameObject.activeInHierarchy && p.GetComponent<Collider>() is Collider c && c.enabled);
+        if (cover != null && words[1] != "OnApplicationPause")
+        {
+            if (panel != cover)
+                return cover.name + " covers the screen\n";
+            if (words[1] != "OnClick")
+                return "no tap " + words[1] + " on " + words[0] + "\n";
+        }
         Collider hit = target.GetComponent<Collider>();
         if (hit != null && !hit.enabled)
             return "not tappable " + words[0] + "\n";
-        MethodInfo method = tappable(target, words[1], words.Length == 3);
+        MethodInfo method = tappable(target, panel != null, words[1], words.Length == 3);
         if (method == null)
             return "no tap " + words[1] + " on " + words[0] + "\n";
         foreach (UIButton button in UnityEngine.Object.FindObjectsOfType<UIButton>(true))
@@ -90,15 +97,15 @@ public static class Program
         return "";
     }
 
-    /// <summary>The method of that name that a finger or the OS can reach on the object: a public one, or a
-    /// message that the engine sends for input and for the app.</summary>
-    static MethodInfo tappable(GameObject target, string name, bool withArgument)
+    /// <summary>The method of that name that a finger or the OS can reach on the object: a message that the
+    /// engine sends for input and for the app, or on a shown panel's object a public one.</summary>
+    static MethodInfo tappable(GameObject target, bool onPanel, string name, bool withArgument)
     {
         bool message = name.StartsWith("OnMouse") || Array.IndexOf(engineMessages, name) >= 0;
         foreach (Component c in target.GetComponents<Component>())
             for (Type t = c.GetType(); t != null; t = t.BaseType)
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (m.Name == name && (m.IsPublic || message) && m.GetParameters().Length == (withArgument ? 1 : 0))
+                    if (m.Name == name && (m.IsPublic && onPanel || message) && m.GetParameters().Length == (withArgument ? 1 : 0))
                         return m;
         return null;
     }

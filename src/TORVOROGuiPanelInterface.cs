@@ -100,6 +100,15 @@ public abstract class TORVOROGuiPanelInterface : MonoBehaviour, IButtonToParentN
     }
 
     /// <summary>
+    /// The shown panels, in the order they were shown; one hidden by SetActive alone stays listed.
+    /// </summary>
+    public static List<TORVOROGuiPanelInterface> getShownPanels()
+    {
+        shownPanels.RemoveAll(p => p == null);
+        return shownPanels;
+    }
+
+    /// <summary>
     /// Tells the controller the panel shown last that is still up, or null.
     /// </summary>
     private static void updateActivePanel()
@@ -158,6 +167,14 @@ public abstract class TORVOROGuiPanelInterface : MonoBehaviour, IButtonToParentN
 
         shownPanels.Remove(this);
         shownPanels.Add(this);
+        // The open tab shows with its panel, through its own onShow, as onHide hides it.
+        for (int i = 0; tabs != null && i < tabs.Length; i++)
+        {
+            if (tabs[i] != this && tabs[i].gameObject.activeSelf)
+            {
+                tabs[i].onShow();
+            }
+        }
         updateActivePanel();
 
         onShowUpdate();

@@ -231,13 +231,17 @@ public class FrameworkGuiTests
     [Fact]
     public void ExportedSavesComeBackOnImportAndTheSettingsReopen()
     {
+        // The settings show as the city shows them, with their open tab: the button waits for the gift.
         TestGame.start();
+        SettingsGUI.create().onShow();
+        Assert.Equal("no active object Main/ExportImport\n", Program.run("Main/ExportImport OnClick"));
+        SettingsGUI.create().onHide();
         PlayerPrefs.SetInt("showExportImportSaves", 1);
         GC.game().diamonds = 321;
         GC.get().saveConfig();
-        SettingsGUI.create().onShow().openTab(0);
+        SettingsGUI.create().onShow();
 
-        ((SettingsMainGUI)SettingsGUI.create().getTab(0)).onClickedExportImportSaves();
+        TestGame.tap("Main/ExportImport OnClick");
         RGSExportImportScript exportImport = RGSExportImportScript.create();
         Assert.True(exportImport.gameObject.activeSelf);
         Assert.False(SettingsGUI.create().gameObject.activeSelf);

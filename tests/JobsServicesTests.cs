@@ -245,8 +245,8 @@ public class JobsServicesTests
         Assert.False(city.btnOurGames.activeSelf);
         long diamonds = GC.game().diamonds;
 
-        city.onClickFacebook();
-        city.onClickFacebook();
+        TestGame.tap("Buttons/Facebook OnClick");
+        TestGame.tap("Buttons/Facebook OnClick");
         Assert.Equal(diamonds + 20, GC.game().diamonds);
         Engine.RunFrames(1);
         Assert.Equal(GUtils.formatMoney(diamonds + 20), counterText(city, GameIds.Ico_Diamonds));

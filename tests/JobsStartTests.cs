@@ -62,6 +62,14 @@ public class JobsStartTests
         Assert.Equal(1, PlayerPrefs.GetInt("userDeathToday"));
         Assert.Equal(TORVOROUtils.getTodaysDay(), PlayerPrefs.GetInt("userDeathTodayDay"));
 
+        // The cards cover the city, which runs again once one is taken and they close.
+        Assert.Equal("DailyRewardGUI covers the screen\n", Program.run("CityUI onClickSettings"));
+        TestGame.tap("Card0 OnClick");
+        Engine.RunSeconds(2f);
+        Assert.False(DailyRewardGUI.create().isActiveAndEnabled);
+        Assert.Equal(1f, Time.timeScale);
+        TestGame.tap("CityUI onClickSettings");
+
         // The next start the same day has no cards: it asks for an interstitial, shown once two
         // sessions and the time between ads have passed since the last one.
         Engine.Quit();

@@ -53,8 +53,8 @@ public class StartTests
         // once its fifth step has unlocked the first digger.
         TestGame.start();
         TestGame.loadCity();
-        Assert.Equal("the tutorial covers the screen\n", Program.run("CityUI onClickSettings"));
-        Assert.Equal("onClickedNext is the button TutorialUI: tap TutorialUI OnClick\n", Program.run("TutorialUI onClickedNext"));
+        Assert.Equal("TutorialUI covers the screen\n", Program.run("CityUI onClickSettings"));
+        Assert.Equal("no tap onClickClose on TutorialUI\n", Program.run("TutorialUI onClickClose"));
         for (int step = 0; step < 5; step++)
         {
             Assert.Equal("no active object BtnSkip\n", Program.run("BtnSkip OnClick"));
@@ -64,9 +64,13 @@ public class StartTests
         TestGame.tap("BtnSkip OnClick");
         Assert.True(GC.digger(4).isUnlocked());
 
-        // No private method; a method that a button wires only through the button, and not while it is hidden.
+        // A scene controller takes no method; a panel no private one; a method that a button wires
+        // only through the button, and not while it is hidden.
         TestGame.openCity();
-        Assert.Equal("no tap updateValuesAfterBuy on GC\n", Program.run("GC updateValuesAfterBuy 2"));
+        Assert.Equal("no tap loadOurGame on GC\n", Program.run("GC loadOurGame"));
+        TestGame.tap("CityUI onClickItems");
+        Assert.Equal("no tap unlock on ItemsUI\n", Program.run("ItemsUI unlock 0"));
+        TestGame.tap("ItemsUI onClickClose");
         Assert.Equal("onClickContinue is the button Buttons/LoadGame: tap Buttons/LoadGame OnClick\n", Program.run("CityUI onClickContinue"));
         Assert.Equal("no active object Buttons/LoadGame\n", Program.run("Buttons/LoadGame OnClick"));
     }
