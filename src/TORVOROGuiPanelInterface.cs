@@ -113,16 +113,7 @@ public abstract class TORVOROGuiPanelInterface : MonoBehaviour, IButtonToParentN
     /// </summary>
     private static void updateActivePanel()
     {
-        shownPanels.RemoveAll(p => p == null);
-        TORVOROGuiPanelInterface active = null;
-        for (int i = shownPanels.Count - 1; i >= 0 && active == null; i--)
-        {
-            if (shownPanels[i].gameObject.activeInHierarchy)
-            {
-                active = shownPanels[i];
-            }
-        }
-        TORVORO.setActivePanel(active);
+        TORVORO.setActivePanel(getShownPanels().FindLast(p => p.gameObject.activeInHierarchy));
     }
     #endregion
 
