@@ -51,7 +51,7 @@ public class AchievementsGUI : TORVOROHorizontalGridGuiPanelInterface
             if (newType == MineralType.MineralDeath)
             {/// OMMIT DEATH STONE
                 // Step past the death stone, so the next lookup continues after it.
-                actualAchievementType = (MineralType)(((byte)actualAchievementType) + 1);
+                actualAchievementType = newType;
                 continue;
             }
             else
@@ -64,6 +64,7 @@ public class AchievementsGUI : TORVOROHorizontalGridGuiPanelInterface
         // This comparison moves claimable entries after the others, and List.Sort is not stable,
         // so the order within each group may change.
         idsList.Sort((int x, int y) => {
+            if (canClaim((MineralType)x) == canClaim((MineralType)y)) return 0;
             if (canClaim((MineralType)x)) return 1;
             else if(canClaim((MineralType)y)) return -1;
             return 0;

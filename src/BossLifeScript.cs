@@ -17,11 +17,12 @@ public class BossLifeScript : MonoBehaviour
 
 	public void showBossLife()
 	{
-		// Acts only on the first call after a hide: it refills the bar and replays the show
-		// animation.
+		// Acts only on the first call after a hide: it shows the panel, refills the bar and
+		// replays the show animation.
 		if (!isBossLifeVisible)
 		{
 			isBossLifeVisible = true;
+			base.gameObject.SetActive(true);
 			if (lifeBar != null)
 			{
 				lifeBar.value = 1f;

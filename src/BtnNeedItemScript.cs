@@ -123,12 +123,12 @@ public class BtnNeedItemScript : TORVOROButtonBaseScript
         else
         {
             TORVORO.w("Item doesn't exist - disable");
-            // An unknown resource type is hidden here, but the value0 check below can make it
-            // visible again.
+            // An unknown resource type stays hidden, whatever its cost.
             this.gameObject.SetActive(false);
+            return;
         }
 
-        // This runs last and decides visibility: a zero cost hides the button, any other cost
+        // For a known type this decides visibility: a zero cost hides the button, any other cost
         // shows it.
         if(value0 == 0)
         {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Security.Cryptography;
 using System.Linq;
+using System.Globalization;
 using AvoEx;
 
 public class CSVDataLoader {
@@ -94,6 +95,9 @@ public class CSVDataLoader {
 					parseRewards();
 					break;
 				case CSVData.Daily:
+					if (tempData != null) {
+						tempData.Clear ();
+					}
 					break;
 				}
 				data = CSVData.None;
@@ -218,8 +222,8 @@ public class CSVDataLoader {
 			TORVORO.w ("Skiping specyfic: " + key + " is empty");
 			return;
 		}
-		// Type codes: a/ai are int arrays, af float arrays, i int, f float, s string. Parsing uses
-		// the current culture.
+		// Type codes: a/ai are int arrays, af float arrays, i int, f float, s string. Floats are
+		// written with a dot, whatever the device's culture.
 		if (type == "a" || type == "ai") {
 			whereAdd.addIArray (key, toInt(value));
 		} else if (type == "af") {
@@ -227,7 +231,7 @@ public class CSVDataLoader {
 		} else if (type == "i") {
 			whereAdd.addInt (key, Int32.Parse (value));
 		} else if (type == "f") {
-			whereAdd.addFloat (key, float.Parse (value));
+			whereAdd.addFloat (key, float.Parse (value, CultureInfo.InvariantCulture));
 		} else if (type == "s") {
 			whereAdd.addString (key, value);
 		} else {
@@ -245,7 +249,7 @@ public class CSVDataLoader {
 		} else if (type == "i") {
 			TORVORO.data().addInt (key, Int32.Parse (value));
 		} else if (type == "f") {
-			TORVORO.data().addFloat (key, float.Parse (value));
+			TORVORO.data().addFloat (key, float.Parse (value, CultureInfo.InvariantCulture));
 		} else if (type == "af") {
 			TORVORO.data().addFArray (key, toFloat(value));
 		} else if (type == "s") {
@@ -377,7 +381,7 @@ public class CSVDataLoader {
 		float[] result = new float[splitedString.Length];
 		for (int i = 0; i < splitedString.Length; i++) {
 			// A trailing "f" suffix, as in "1.5f", is removed before parsing.
-			result [i] = float.Parse (splitedString[i].Replace("f", TORVOROUtils.emptyString));
+			result [i] = float.Parse (splitedString[i].Replace("f", TORVOROUtils.emptyString), CultureInfo.InvariantCulture);
 		}
 		return result;
 	}

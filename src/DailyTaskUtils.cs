@@ -171,9 +171,10 @@ public class DailyTaskUtils {
 
     private static void clearDailyTask() {
 		TORVORO.d("clearDailyTask");
-        // The list is rebuilt before saving, so the stored string carries today's day and fresh
-        // tasks.
+        // The list is rebuilt and the global reward made takeable before saving, so the stored
+        // string carries today's day and fresh tasks.
         GameData.dailyTasks=getNewDailyTaskList(GC.Data);
+        GameData.updateGlobalDailyTaskTaken(false);
         GC.game().dailyTask=saveDailyTask();
         GC.@get().saveConfig();
     }

@@ -72,7 +72,7 @@ public class DynamiteStoneComponent : BaseTimerComponent {
             GameWorldHelper.updateWorld(MineralType.MineralStone_0, fieldX, fieldY);
             GameWorldHelper.updateWorld(activeMinType, fieldX, fieldY - 1);
         }
-        // The explosion sound also plays in the branch where the stone only moves down.
-        FactorySound.factory().playBombDynamiteExplosion();
+        // The explosion sound plays only when the stone has landed and blasts.
+        if (!isTwoE) { FactorySound.factory().playBombDynamiteExplosion(); }
     }
 }

@@ -320,9 +320,9 @@ public class FactorySound : RGSFactorySound
 	//ENGINE
 	public void playEngine ()
 	{
-		// Uses the Digging volume, not Engine. Engine, driving and digging share static channel 0,
-		// so starting one replaces the other and any stop call silences whichever is playing.
-		RGSSoundManager.sound ().playStatic (0, efxTable [6], Digging, true);
+		// Engine, driving and digging share static channel 0, so starting one replaces the other
+		// and any stop call silences whichever is playing.
+		RGSSoundManager.sound ().playStatic (0, efxTable [6], Engine, true);
 	}
     
 	public void stopEngine ()

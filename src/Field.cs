@@ -208,7 +208,7 @@ public class Field : FieldInterface
             collisionsFallingChecker.enable();
         }
         else {
-            collisionsFallingChecker.enable();
+            collisionsFallingChecker.disable();
         }
     }
 

@@ -548,10 +548,11 @@ public class GC : TORVORO {
 
             if(gameConfig != null) {
                 // Stored versions below startVersionOfData are raised to it; for the data version
-                // the downloaded data folder is also deleted.
+                // the downloaded data folder, where there is one, is also deleted.
                 if(gameConfig.apiSaveVersion < startVersionOfData) {
                     ((GameConfig)gameConfig).apiSaveVersion = (short)startVersionOfData;
-                    Directory.Delete(TORVOROConst.gameSavePath+"data", true);
+                    if(Directory.Exists(TORVOROConst.gameSavePath+"data"))
+                        Directory.Delete(TORVOROConst.gameSavePath+"data", true);
                 }
                 if(gameConfig.apiTranslationVersion < startVersionOfData) {
                     ((GameConfig)gameConfig).apiTranslationVersion = (short)startVersionOfData;

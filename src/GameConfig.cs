@@ -90,7 +90,7 @@ public class GameConfig : ConfigWithStats {
 		
 		long result = (long)userExp - needValue;
 		
-		if(result < 0) {
+		if(result < 0 || getUserLevel() >= 50) {
 			GC.get().saveConfig();
 			return;
 		}
@@ -330,11 +330,11 @@ public class GameConfig : ConfigWithStats {
 	public bool isAvailableRewardForPuzzleAnimal(PuzzleAnimalType puzzleAnimalId) {
 		//Mamut
 		if((byte)puzzleAnimalId == 0 && mamutUnlockedParts[15] == 1) {
-			return true;
+			return !isAvailablePuzzleToUnlock(puzzleAnimalId);
 		}
 
 		int numberOfAnimalsParts = GameData.NumberOfAnimalParts[(int)(byte)puzzleAnimalId];
-		return animalUnlockParts[(byte)puzzleAnimalId].isAvailableForReward(numberOfAnimalsParts-1);
+		return animalUnlockParts[(byte)puzzleAnimalId].isAvailableForReward(numberOfAnimalsParts-1) && animalUnlockParts[(byte)puzzleAnimalId].isAllUnlocked();
 	}
 
 	public void getRewardForPuzzleAnimal(PuzzleAnimalType puzzleAnimalId) {
@@ -479,14 +479,14 @@ public class AnimalPartsData {
 	}
 	
 	/// <summary>
-	/// Only state 1 is counted, so after setAsDone sets every part to 2 this returns false.
+	/// Unlocked (1) and done (2) parts both count, so an animal whose reward was taken stays complete.
 	/// </summary>
 	public bool isAllUnlocked() {
 		int code = GameData.NumberOfAnimalParts[(byte)animalID];
 		int counter = 0;
 		
 		for(int i = 0; i < code; i++) {
-			if(partsToUnlock[i] == 1) {
+			if(partsToUnlock[i] >= 1) {
 				counter++;
 			}
 		}

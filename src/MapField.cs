@@ -47,6 +47,7 @@ public class MapField : FieldInterface
         if ((Mathf.Abs(distMapLengh)) >= (MapSC.get().MAP_MAX_DISTANCE + 1))
         {
             this.shadeSprite.color = new Vector4(0, 0, 0, 1);
+            this.shadeSprite.gameObject.SetActive(true);
             // prevFieldType is reset whenever a tile is blanked, so the next refresh in range
             // always redraws it instead of matching the old type.
             this.prevFieldType = MineralType.MineralUnknown;
@@ -121,6 +122,7 @@ public class MapField : FieldInterface
         {
             this.setGround(false);
             this.setSpecial(true);
+            this.specialMapField.teleport.SetActive(true);
             return;
         }
 

@@ -519,7 +519,7 @@ public class Player : MonoBehaviour {
 	
 	/// <summary>
 	/// Returns the damage that gets past the shield. Damage at or above the shield removes the
-	/// shield entirely, and the full damage still goes through.
+	/// shield entirely, and what is left of the damage goes through.
 	/// </summary>
 	private float absorbeDamageWithShield (GameIds shieldType, float damageIn) {
 		float worldLife = PlayerController.world().activeLife;
@@ -530,8 +530,9 @@ public class Player : MonoBehaviour {
 		if (shield > 0){
 			FactorySound.factory().playAbsorbShield();
 			if (damageIn >= shield) {
-				// Example: shield 30 against damage 50 clears the shield and returns 50.
+				// Example: shield 30 against damage 50 clears the shield and returns 20.
 				ConsoleUtils.onPlayText (TORVOROLoc.Get ("console_absorbed_damage") + " " + (int) shield, Color.white);
+				damageIn -= shield;
 				PlayerController.get().setAura(shieldType, 0);
 			} else {
 				// Example: shield 30 against damage 10 leaves 20, which is stored as an int, and

@@ -36,7 +36,7 @@ public class PlayerCheckCollision : MonoBehaviour {
 			
 			checkHitCollition ((int)Mathf.Abs (veli - 4));
 		} else if (tagCode == bossTag) {
-			parentPlayer.hitToBoss (coll.gameObject);
+			OnCollisionStay2D (coll);
 		} else if (tagCode == bossFieldTag) {
 			parentPlayer.hitToBossField (coll.gameObject);
 		}

@@ -36,7 +36,7 @@ public class PlayerInMap : Player
         {
             // Any failure, such as a missing prefab making player null, lands here and is only
             // logged.
-            TORVORO.e("createPlayerAs for map - Player doesn't exist! - " + playerID);
+            TORVORO.e("createPlayerAs for map - Player doesn't exist! - " + playerIDNew);
         }
     }
 

@@ -25,7 +25,7 @@ public class RewardBottomPopup : MonoBehaviour {
 		rewardColor.alpha = 1;
 		rewardAnimator.Play("tooltipShowToCenterAnim");
 		StopAllCoroutines();
-		TORVOROThread.onPostStart(GC.get(),timeToHide, () => {
+		TORVOROThread.onPostStart(this,timeToHide, () => {
 			rewardAnimator.Play("tooltipHideToBottomAnim");
 		});
 	}

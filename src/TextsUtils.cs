@@ -272,8 +272,7 @@ public class TextsUtils
 
     public static String showActionTooltipText(GameIds update)
     {
-        // No 200 offset is taken off here, so ActionDynamite reads game_action_item_desc_200.
-        return TORVOROLoc.Get("game_action_item_desc_" + (int)update);
+        return getActionDesc((int)update);
     }
 
     /// <summary>

@@ -73,6 +73,7 @@ public class ToolField : FieldInterface
 		{
 			setGround(false);
 			setSpecial(true);
+			specialMapField.teleport.SetActive(true);
 		}
 		else if (fieldType == MineralType.MineralHardToDestroy_1)
 		{

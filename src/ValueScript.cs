@@ -78,12 +78,11 @@ public class ValueScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Every call adds another onShowTooltip click handler, so repeated init stacks handlers on the
-    /// button.
+    /// The onShowTooltip click handler is added to the button once, however often it is called.
     /// </summary>
     protected void create() {
         btnInside = GetComponent<UIButton>();
-        if (btnInside != null && allowShowTooltip) {
+        if (btnInside != null && allowShowTooltip && !btnInside.onClick.Exists(d => d.target == this && d.methodName == "onShowTooltip")) {
             btnInside.onClick.Add(new EventDelegate(this, "onShowTooltip"));
         }
         // Falls back to a UI2DSprite on this object when none is assigned; with neither, only the

@@ -348,7 +348,7 @@ public class WorldRandomizerUtils
 
                 // The loop stops after writing row cageBottom + 6, so rows 107 to 112 are wall
                 // under the cage.
-                if (row > cageBottom + 5)
+                if (row > cageBottom + 5 && column == activeWorld.xSize - 1)
                 {
                     break;
                 }

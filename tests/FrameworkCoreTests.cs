@@ -33,6 +33,12 @@ public class FrameworkCoreTests
         Assert.Equal(3, GC.game().userLevel);
         Assert.Same(GC.game(), TORVORO.conf());
 
+        // Stored versions below the game's start version are raised, with no downloaded data yet.
+        gc.startVersionOfData = 2;
+        gc.loadConfig();
+        Assert.Equal(2, GC.game().apiSaveVersion);
+        Assert.Equal(2, GC.game().apiTranslationVersion);
+
         // A new launch reads the same file.
         TestGame.restart();
         Assert.Equal(1234, GC.game().diamonds);

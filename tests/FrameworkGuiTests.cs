@@ -207,6 +207,7 @@ public class FrameworkGuiTests
         TORVOROToolTipInterface tooltip = (TORVOROToolTipInterface)TORVORO.getActivePanel();
         Assert.True(tooltip.gameObject.activeSelf);
         Assert.Equal(TORVOROLoc.Get("global_lvl"), tooltip.lTitle.text);
+        Assert.Equal(TORVOROLoc.Get("game_action_item_desc_0"), TextsUtils.showActionTooltipText(GameIds.ActionDynamite));
 
         tooltip.onClickClose();
         Engine.RunFrames(1);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -40,6 +41,23 @@ public class GameModelTests
         GC.get().reloadDataForNewWorld(1);
         Assert.Equal(20, GameData.getWorldPartFor(0).ID);
         Assert.Equal(0, GameData.getWorldPartFor(0).getFixedID());
+
+        // Floats are written with a dot, read the same on a device whose decimal separator is a comma.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            TestGame.restart();
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+        Assert.Equal(1.5f, GameData.getFloat(GameData.getDiggerFor(4).level_digging_speed, 0));
+
+        // A DAILY section's rows end with it, so the section after it reads only its own rows.
+        new CSVDataLoader().loadData("DAILY\ndaily_task\ti\t0\n\nDIGGER\nname\ttype\tdigger_9\ndigger_id\ti\t9\n\n");
+        Assert.NotNull(GameData.getDiggerFor(9));
     }
 
     [Fact]

@@ -88,6 +88,10 @@ public class GameScenesTests
         Vector3 at = boss.transform.position;
         GameWorldHelper.updateWorld(MineralType.MineralExplosion, (int)(at.x / box), (int)(at.y / box));
         Assert.True(boss.getCurrentBossLifeValue() < 1f);
+        // The HUD shows the boss's life.
+        BossLifeScript bossLife = GameGUI.create().bossLife;
+        Assert.True(bossLife.gameObject.activeInHierarchy);
+        Assert.Equal(boss.getCurrentBossLifeValue(), bossLife.lifeBar.value);
     }
 
     [Fact]

@@ -103,6 +103,12 @@ public class JobsMineTests
         dig("Bottom", -12);
         Assert.Equal(-12, InGameController.getPlayer().getPlayerFieldY());
         Assert.Equal(73f, w.activeLife, 3);
+
+        // A shield smaller than the hit takes its part, and the rest gets through.
+        PlayerController.get().setAura(GameIds.ActionArmorGas, 20);
+        InGameController.getPlayer().hitToGas();
+        Assert.Equal(66f, w.activeLife, 3);
+        Assert.Equal(0, PlayerController.get().getAura(GameIds.ActionArmorGas));
     }
 
     [Fact]

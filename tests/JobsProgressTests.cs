@@ -244,6 +244,12 @@ public class JobsProgressTests
         TestGame.restart();
         Assert.True(GameData.getDailyTaskFor(0).wasClaimed);
         Assert.True(DailyTaskUtils.wasClaimedGlobalReward());
+
+        // The first task update of a new day starts fresh tasks and a day's reward still to take.
+        GC.game().dailyTask = "0" + GC.game().dailyTask.Substring(GC.game().dailyTask.IndexOf(','));
+        DailyTaskUtils.updateTaskOpenBase();
+        Assert.False(DailyTaskUtils.wasClaimedGlobalReward());
+        Assert.StartsWith(System.DateTime.Today.DayOfYear + ",0|", GC.game().dailyTask);
     }
 
     /// <summary>The new run's digger, put in cell (50, -10), digs the cell below, which holds that type.</summary>
@@ -272,6 +278,9 @@ public class JobsProgressTests
     public void DiggingAPuzzlePieceUnlocksAMammothBoneThatTheBonesTabCounts()
     {
         TestGame.newRun(0);
+        // An animal's last part alone does not make its reward claimable.
+        GC.game().unlockPuzzleAnimalPart(19, (PuzzleAnimalType)2);
+        Assert.False(GC.game().isAvailableRewardForPuzzleAnimal((PuzzleAnimalType)2));
         // The other two animals are complete, so the piece is the mammoth's.
         for (int animal = 1; animal < 3; animal++)
         {
@@ -280,6 +289,9 @@ public class JobsProgressTests
                 GC.game().unlockPuzzleAnimalPart(part, (PuzzleAnimalType)(byte)animal);
             }
         }
+        // An animal whose reward was taken stays complete.
+        GC.game().getRewardForPuzzleAnimal((PuzzleAnimalType)1);
+        Assert.Equal(new[] { 0 }, GC.game().getAnimalsIdsForRandomizing());
         digBelow(MineralType.Mineral_Special_Treasure_6);
 
         PhoneSC.get().getGameUI().onClickedUserPanel();
@@ -312,6 +324,7 @@ public class JobsProgressTests
         upgrades[0].onClickedButton();
         Assert.Equal(1, digger.getLevelFor(first));
         Assert.Equal(100000 - cost, GC.game().money);
+        Assert.Equal("30 KM/H", TextsUtils.showUpdateDependsOn(GameIds.Ico_Engine_Fly_Speed, 0, 4));
         Assert.False(card.btnLevelUp.activeSelf);
 
         foreach (BtnUserItemStatsScript upgrade in TestGame.activeIn<BtnUserItemStatsScript>(card))
