@@ -66,7 +66,7 @@ public abstract class TORVOROBase : MonoBehaviour
 				TORVORO.w("No prefab " + prefabPath);
 				return null;
 			}
-			overlay = (GameObject)Instantiate(prefab);
+			overlay = Instantiate(prefab);
 			DontDestroyOnLoad(overlay);
 		}
 		overlay.SetActive(true);
