@@ -20,9 +20,9 @@ public class RGSSoundManager : MonoBehaviour
     {
         if (manager == null)
         {
-            GameObject obj = new GameObject("RGSSoundManager");
-            DontDestroyOnLoad(obj);
-            manager = obj.AddComponent<RGSSoundManager>();
+            GameObject holder = new GameObject("RGSSoundManager");
+            DontDestroyOnLoad(holder);
+            manager = holder.AddComponent<RGSSoundManager>();
         }
         return manager;
     }
