@@ -28,7 +28,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { }
         public void SetFloat(string name, float value) { }
 
-        // (added for DailyRewardButton.onFlipImage, the "FlipAnim" clip's event)
         /// <summary>Stand-in for the clips' animation events, set in a view: "State:method" pairs. Playing that
         /// state sends the method to the object on the next Update, as the clip's event would during the clip.</summary>
         public string[] events = new string[0];

@@ -25,12 +25,10 @@ namespace UnityEngine
         /// <summary>There is no browser: the URL is printed.</summary>
         public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
 
-        // (added for TORVORO.checkInternetConnection)
         /// <summary>This machine counts as online: the outside services are local stand-ins.</summary>
         public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
     }
 
-    // (added for TORVORO.checkInternetConnection)
     public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Debug
