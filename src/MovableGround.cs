@@ -89,12 +89,12 @@ public class MovableGround : MonoBehaviour
 	/// </summary>
 	public void forceRepositioning(Vector2 newPlayerPosition)
 	{
-		float num = newPlayerPosition.y - objectSize.y / 2f;
-		float num2 = newPlayerPosition.x - objectSize.x / 2f;
-		leftTop.transform.position = new Vector3(num2, num, backgroundObject.transform.position.z);
-		rightTop.transform.position = new Vector3(num2 + objectSize.x, num, backgroundObject.transform.position.z);
-		rightBottom.transform.position = new Vector3(num2 + objectSize.x, num - objectSize.y, backgroundObject.transform.position.z);
-		leftBottom.transform.position = new Vector3(num2, num - objectSize.y, backgroundObject.transform.position.z);
+		float topY = newPlayerPosition.y - objectSize.y / 2f;
+		float leftX = newPlayerPosition.x - objectSize.x / 2f;
+		leftTop.transform.position = new Vector3(leftX, topY, backgroundObject.transform.position.z);
+		rightTop.transform.position = new Vector3(leftX + objectSize.x, topY, backgroundObject.transform.position.z);
+		rightBottom.transform.position = new Vector3(leftX + objectSize.x, topY - objectSize.y, backgroundObject.transform.position.z);
+		leftBottom.transform.position = new Vector3(leftX, topY - objectSize.y, backgroundObject.transform.position.z);
 		LateUpdate();
 	}
 
