@@ -49,32 +49,32 @@ public class MovableGround : MonoBehaviour
 		}
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(backgroundObject);
-			gameObject.transform.localScale = backgroundObject.transform.localScale;
+			GameObject tile = UnityEngine.Object.Instantiate(backgroundObject);
+			tile.transform.localScale = backgroundObject.transform.localScale;
 			if (i == 0)
 			{
 				// Columns always start at x 0 and objectSize.x. LateUpdate then steps them toward
 				// the player, one tile per frame.
-				gameObject.transform.position = new Vector3(0f, y, backgroundObject.transform.position.z);
-				leftTop = gameObject;
+				tile.transform.position = new Vector3(0f, y, backgroundObject.transform.position.z);
+				leftTop = tile;
 			}
 			else if (i == 1)
 			{
-				gameObject.transform.position = new Vector3(objectSize.x, y, backgroundObject.transform.position.z);
-				rightTop = gameObject;
+				tile.transform.position = new Vector3(objectSize.x, y, backgroundObject.transform.position.z);
+				rightTop = tile;
 			}
 			else if (i == 2)
 			{
-				gameObject.transform.position = new Vector3(objectSize.x, y - objectSize.y, backgroundObject.transform.position.z);
-				rightBottom = gameObject;
+				tile.transform.position = new Vector3(objectSize.x, y - objectSize.y, backgroundObject.transform.position.z);
+				rightBottom = tile;
 			}
 			else if (i == 3)
 			{
-				gameObject.transform.position = new Vector3(0f, y - objectSize.y, backgroundObject.transform.position.z);
-				leftBottom = gameObject;
+				tile.transform.position = new Vector3(0f, y - objectSize.y, backgroundObject.transform.position.z);
+				leftBottom = tile;
 			}
-			gameObject.transform.SetParent(base.gameObject.transform);
-			gameObject.SetActive(true);
+			tile.transform.SetParent(base.gameObject.transform);
+			tile.SetActive(true);
 		}
 		// The template is hidden once all four copies exist, but its z is still read for every
 		// later position.
