@@ -16,15 +16,15 @@ public class MovableSky : MonoBehaviour
 
 	private SpriteRenderer mSprite;
 
-	private float distance = 100f;
+	private float darkeningPerUnit = 100f;
 
 	private void Start()
 	{
 		mSprite = GetComponent<SpriteRenderer>();
-		float num = Mathf.Abs(startColor.r - endColor.r);
+		float redRange = Mathf.Abs(startColor.r - endColor.r);
 		// Darkening per unit of height, taken from the red channel only. Example: white to black
 		// with topMaxHeight 100 gives 0.01, so each channel drops by 0.5 at y 50.
-		distance = num / (float)topMaxHeight;
+		darkeningPerUnit = redRange / (float)topMaxHeight;
 	}
 
 	private void LateUpdate()
@@ -47,7 +47,7 @@ public class MovableSky : MonoBehaviour
 			mSprite.color = startColor;
 			return;
 		}
-		float num = distance * position.y;
-		mSprite.color = new Color(startColor.r - num, startColor.g - num, startColor.b - num, 1f);
+		float darkening = darkeningPerUnit * position.y;
+		mSprite.color = new Color(startColor.r - darkening, startColor.g - darkening, startColor.b - darkening, 1f);
 	}
 }
