@@ -24,7 +24,7 @@ public class MovableSky : MonoBehaviour
 		float redRange = Mathf.Abs(startColor.r - endColor.r);
 		// Darkening per unit of height, taken from the red channel only. Example: white to black
 		// with topMaxHeight 100 gives 0.01, so each channel drops by 0.5 at y 50.
-		darkeningPerUnit = redRange / (float)topMaxHeight;
+		darkeningPerUnit = redRange / topMaxHeight;
 	}
 
 	private void LateUpdate()
@@ -42,7 +42,7 @@ public class MovableSky : MonoBehaviour
 		}
 		base.transform.position = position;
 		// Below 10 the colour is exactly startColor. At 10 it jumps to the darkened value.
-		if ((double)position.y < 10.0)
+		if (position.y < 10.0)
 		{
 			mSprite.color = startColor;
 			return;
