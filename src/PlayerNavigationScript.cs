@@ -62,7 +62,7 @@ public class PlayerNavigationScript : MonoBehaviour
     {
         // When no compass is active, the arrow is hidden once and lastDistance is reset so it
         // won't hide again at the next start.
-        if ((byte)PlayerController.world().compasType == (byte)CompasType.compasNone)
+        if (PlayerController.world().compasType == CompasType.compasNone)
         {
             if (childWithArrow.activeSelf)
             {
@@ -187,8 +187,8 @@ public class PlayerNavigationScript : MonoBehaviour
             return nearestPosition;
         }
 
-        int pX = (int)playerObj.getPlayerFieldX();
-        int pY = (int)playerObj.getPlayerFieldY();
+        int pX = playerObj.getPlayerFieldX();
+        int pY = playerObj.getPlayerFieldY();
 
         // Searches outward ring by ring from radius 1 and stops at the first ring with a match, so
         // the result is the nearest one by square ring rather than by true distance.
