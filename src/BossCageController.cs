@@ -24,7 +24,7 @@ public class BossCageController : TORVOROCustomTimeRefreshScript
     bool isBossAlreadyReset;
     int startDeepY;
 
-    public void setAsInCadeMode()
+    public void setAsInCageMode()
     {
         isPlayerInCage = true;
     }

@@ -283,7 +283,7 @@ public class Player : MonoBehaviour {
 			Time.timeScale = 1;
 			UIController.getUI().openRespawn().setDelegate ( delegate( int dialogId, TORVORODialogButtonType dialog ) {
 				if (isPlayerInBossMode) {
-					BossCageController.get().setAsInCadeMode ();
+					BossCageController.get().setAsInCageMode ();
 				}
 				// Ok pays to respawn in place. Any other button sends the player to the nearest
 				// base and announces the loss of shields, minerals and items.
