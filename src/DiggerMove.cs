@@ -118,7 +118,7 @@ public class DiggerMove : MonoBehaviour
 		return isDigging;
 	}
 
-	public bool isUserFlyingOfMoving ()
+	public bool isUserFlyingOrMoving ()
 	{
 		return isPlayerFlying () || body.velocity.magnitude > 0.1f;
 	}

@@ -594,7 +594,7 @@ public class Player : MonoBehaviour {
 		if (playerMove.userIsDigging ()) {
 			return false;
 		}
-		if (playerMove.isUserFlyingOfMoving ()) {
+		if (playerMove.isUserFlyingOrMoving ()) {
 			return false;
 		}
 		return true;
