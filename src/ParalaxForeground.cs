@@ -20,9 +20,9 @@ public class ParalaxForeground : MonoBehaviour
         {
             for (int c = 0; c < movableClouds.Length; c++)
             {
-                Rigidbody2D temRG = movableClouds[c].GetComponent<Rigidbody2D>();
-                if(temRG != null)
-                    temRG.velocity = new Vector2(0.15f, 0);
+                Rigidbody2D cloudBody = movableClouds[c].GetComponent<Rigidbody2D>();
+                if(cloudBody != null)
+                    cloudBody.velocity = new Vector2(0.15f, 0);
             }
         }
     }
