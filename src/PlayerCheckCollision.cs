@@ -27,14 +27,14 @@ public class PlayerCheckCollision : MonoBehaviour {
 			if (isWaiting) {
 				return;
 			}
-			float veli = coll.relativeVelocity.y;
+			float velocityY = coll.relativeVelocity.y;
 			
 			// Impacts below 7 are ignored. Otherwise 4 is subtracted, so 10 becomes a value of 6.
-			if (veli < 7) {
+			if (velocityY < 7) {
 				return;
 			}
 			
-			checkHitCollition ((int)Mathf.Abs (veli - 4));
+			checkHitCollition ((int)Mathf.Abs (velocityY - 4));
 		} else if (tagCode == bossTag) {
 			OnCollisionStay2D (coll);
 		} else if (tagCode == bossFieldTag) {
