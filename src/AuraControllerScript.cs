@@ -40,8 +40,8 @@ public class AuraControllerScript : TORVOROGridGuiPanelInterface {
 		auraList = new ArrayList();
 		// Scans aura ids 200 to 249. An aura counts as active when its value is above zero.
 		for(int a=0; a<50; a++){
-			int tmp = PlayerController.get().getAura((GameIds)(a+200));
-			if(tmp>0){
+			int auraValue = PlayerController.get().getAura((GameIds)(a+200));
+			if(auraValue>0){
 				auraList.Add((GameIds)(a+200));
 			}
 		}
@@ -53,8 +53,8 @@ public class AuraControllerScript : TORVOROGridGuiPanelInterface {
 	public void forceUpdate(){
 		for(int a=0; a<auraList.Count;a ++){
 			GameIds item = (GameIds)auraList[a];
-			int tmp = PlayerController.get().getAura(item);
-			if(tmp<=0){
+			int auraValue = PlayerController.get().getAura(item);
+			if(auraValue<=0){
 				// Steps back after removing, so the element that moved into this index is still
 				// checked.
 				auraList.RemoveAt(a);
