@@ -232,7 +232,7 @@ public class PhoneSC : UIBaseController {
     {/// ON SCREEN DESTROY 
     }
 
-    // (added for PlayerStatsGUI's change of digger in the game)
+    // For PlayerStatsGUI's change of digger in the game.
     public OurDiggerListUI openOurDiggers() {
         hideAllUI();
         return (OurDiggerListUI) OurDiggerListUI.create().onShow();
