@@ -21,22 +21,22 @@ public class BaseControllerScript : MonoBehaviour {
 	/// If the prefab fails to load, startBase stays null and later calls on it will throw.
 	/// </summary>
 	private void loadDefaultBase() {
-		var o = Instantiate(Resources.Load("Bases/defaultBase", typeof (GameObject))) as GameObject;
-		if (o == null) {
+		var baseObject = Instantiate(Resources.Load("Bases/defaultBase", typeof (GameObject))) as GameObject;
+		if (baseObject == null) {
 			return;
 		}
-		startBase = o.GetComponent<BaseScript>();
+		startBase = baseObject.GetComponent<BaseScript>();
 		startBase.transform.position = Vector3.zero;
 		startBase.transform.SetParent(gameObject.transform);
 	}
 	
 	private void loadBaseToBuild() {
-		var w = PlayerController.world().world;
-		var o = Instantiate(Resources.Load("Bases/base_" + w, typeof (GameObject))) as GameObject;
-		if (o == null) {
+		var worldNumber = PlayerController.world().world;
+		var baseObject = Instantiate(Resources.Load("Bases/base_" + worldNumber, typeof (GameObject))) as GameObject;
+		if (baseObject == null) {
 			return;
 		}
-		baseToBuild = o.GetComponent<BaseScript>();
+		baseToBuild = baseObject.GetComponent<BaseScript>();
 		baseToBuild.transform.position = Vector3.zero;
 		baseToBuild.transform.SetParent(gameObject.transform);
 		// Kept hidden until updateBaseData finds a slot within range.
@@ -161,8 +161,8 @@ public class BaseControllerScript : MonoBehaviour {
 		// The cost is taken from the world part, so every base in a world costs the same.
 		var world = GameData.getWorldPartFor(PlayerController.world().worldPart);
 		for (int i = 0; i < world.baseBuildCost.Length; i++) {
-			var t = world.baseBuildCost[i];
-			GUtils.changeValueFor(t.type, -t.needValue);
+			var cost = world.baseBuildCost[i];
+			GUtils.changeValueFor(cost.type, -cost.needValue);
 		}
 		var buildData = PlayerController.world().baseBuildings[baseID];
 		buildData.isBuild = true;
