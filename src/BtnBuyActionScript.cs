@@ -58,7 +58,7 @@ public class BtnBuyActionScript : TORVOROButtonBaseScript {
         }
         totalCost = GUtils.getRecountedUpdatePrice(totalCost);
         int lvl = PlayerController.get().getActionLevelFor((GameIds)btnID);
-        totalCost -= (long)(lvl * (long)(0.1f * totalCost));
+        totalCost -= lvl * (long)(0.1f * totalCost);
 
         return totalCost;
     }

@@ -87,7 +87,7 @@ public class BtnNavigationScript : TORVOROButtonBaseScript
 			return;
 		}
 		GameIds gameIds = (GameIds)GC.Data.getIArrayValue("navigationIDofCostType", this.btnID, 0);
-		long iArrayValue = (long)GC.Data.getIArrayValue("navigationCost", this.btnID, 0);
+		long iArrayValue = GC.Data.getIArrayValue("navigationCost", this.btnID, 0);
 		// For diamonds and wood, the refresh runs as soon as the try call returns true. For money,
 		// it also runs from the success callback, so both paths can refresh.
 		if (gameIds == GameIds.Ico_Diamonds)

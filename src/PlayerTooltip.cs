@@ -24,7 +24,7 @@ public class PlayerTooltip : TORVOROToolTipInterface {
 	/// </summary>
 	public static PlayerTooltip showPlayerTooltip(int diggerID, bool showAsMax)
 	{
-		PlayerTooltip toolTip = (PlayerTooltip )PlayerTooltip.CreateViewAsTooltip<PlayerTooltip>("Prefab/tooltipForPlayer");
+		PlayerTooltip toolTip = PlayerTooltip.CreateViewAsTooltip<PlayerTooltip>("Prefab/tooltipForPlayer");
 		toolTip.showAsMaxLvl = showAsMax;
 		toolTip.showForPlayer(diggerID);
 		return toolTip;

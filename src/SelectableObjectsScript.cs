@@ -94,7 +94,7 @@ public class SelectableObjectsScript : MonoBehaviour
 			Vector2 vector = Input.mousePosition;
 			// Leaving the square of mouseOffset around the press point cancels the tap until the
 			// next press. Example: a press at (300,400) dragged to (401,400) cancels.
-			if (!((float)vector.x - mouseOffset <= startClickedPoint.x) || !((float)vector.x + mouseOffset >= startClickedPoint.x) || !((float)vector.y - mouseOffset <= startClickedPoint.y) || !((float)vector.y + mouseOffset >= startClickedPoint.y))
+			if (!(vector.x - mouseOffset <= startClickedPoint.x) || !(vector.x + mouseOffset >= startClickedPoint.x) || !(vector.y - mouseOffset <= startClickedPoint.y) || !(vector.y + mouseOffset >= startClickedPoint.y))
 			{
 				cancel = true;
 				OnMouseUp();
