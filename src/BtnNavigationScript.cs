@@ -48,12 +48,12 @@ public class BtnNavigationScript : TORVOROButtonBaseScript
 
 	public override void refresh()
 	{
-		int iArrayValue = GC.Data.getIArrayValue("navigationRequiredLevel", this.btnID, 0);
+		int requiredLevel = GC.Data.getIArrayValue("navigationRequiredLevel", this.btnID, 0);
 		// Locked while the required level exceeds the user level, so equal levels unlock the tool.
-		if (iArrayValue > GC.game().getUserLevel())
+		if (requiredLevel > GC.game().getUserLevel())
 		{
 			// The stored required level is shown plus one, so a stored 4 displays as level 5.
-			this.lMinLvl.text = "" + (iArrayValue + 1);
+			this.lMinLvl.text = "" + (requiredLevel + 1);
 			this.objLock.SetActive(true);
 			this.objNormal.SetActive(false);
 			this.objWorking.SetActive(false);
@@ -86,29 +86,29 @@ public class BtnNavigationScript : TORVOROButtonBaseScript
 			this.btnClicable.disableBtn();
 			return;
 		}
-		GameIds gameIds = (GameIds)GC.Data.getIArrayValue("navigationIDofCostType", this.btnID, 0);
-		long iArrayValue = GC.Data.getIArrayValue("navigationCost", this.btnID, 0);
+		GameIds costType = (GameIds)GC.Data.getIArrayValue("navigationIDofCostType", this.btnID, 0);
+		long cost = GC.Data.getIArrayValue("navigationCost", this.btnID, 0);
 		// For diamonds and wood, the refresh runs as soon as the try call returns true. For money,
 		// it also runs from the success callback, so both paths can refresh.
-		if (gameIds == GameIds.Ico_Diamonds)
+		if (costType == GameIds.Ico_Diamonds)
 		{
-			if (!GUtils.tryToBuyForDiamonds(iArrayValue, delegate(bool success)
+			if (!GUtils.tryToBuyForDiamonds(cost, delegate(bool success)
 			{
 			}))
 			{
 				return;
 			}
 		}
-		else if (gameIds == GameIds.Ico_Wood)
+		else if (costType == GameIds.Ico_Wood)
 		{
-			if (!GUtils.tryToBuyForWoods(iArrayValue, delegate(bool success)
+			if (!GUtils.tryToBuyForWoods(cost, delegate(bool success)
 			{
 			}))
 			{
 				return;
 			}
 		}
-		else if (!GUtils.tryToBuyForMoney(iArrayValue, delegate(bool success)
+		else if (!GUtils.tryToBuyForMoney(cost, delegate(bool success)
 		{
 			if (success)
 			{
