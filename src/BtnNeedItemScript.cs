@@ -49,59 +49,59 @@ public class BtnNeedItemScript : TORVOROButtonBaseScript
 
     public override void refresh()
     {
-        long value0 = this.typeValueData.needValue;
+        long needValue = this.typeValueData.needValue;
 
         if (typeValueData.type == GameIds.Ico_Diamonds)
         {
-            if (GUtils.isAwailableForPlayerDiamonds(value0))
+            if (GUtils.isAwailableForPlayerDiamonds(needValue))
             {
                 this.isEnought.SetActive(true);
-                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(value0);
+                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(needValue);
             }
             else
             {
                 this.isEnought.SetActive(false);
                 // When the player is short, it shows owned/needed, e.g. "40/100".
-                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(GC.game().diamonds) + "/" + GUtils.formatMoney(value0);
+                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(GC.game().diamonds) + "/" + GUtils.formatMoney(needValue);
             }
         }
         else if (typeValueData.type == GameIds.Ico_Coins)
         {
-            if (GUtils.isAwailableForPlayerMoney(value0))
+            if (GUtils.isAwailableForPlayerMoney(needValue))
             {
                 this.isEnought.SetActive(true);
-                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(value0);
+                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(needValue);
             }
             else
             {
                 this.isEnought.SetActive(false);
-                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(GC.game().money) + "/" + GUtils.formatMoney(value0);
+                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(GC.game().money) + "/" + GUtils.formatMoney(needValue);
             }
         }
         else if (typeValueData.type == GameIds.Ico_Wood)
         {
-            if (GUtils.isAwailableForPlayerWood(value0))
+            if (GUtils.isAwailableForPlayerWood(needValue))
             {
                 this.isEnought.SetActive(true);
-                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(value0);
+                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(needValue);
             }
             else
             {
                 this.isEnought.SetActive(false);
-                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(GC.game().wood) + "/" + GUtils.formatMoney(value0);
+                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(GC.game().wood) + "/" + GUtils.formatMoney(needValue);
             }
         }
         else if (typeValueData.type == GameIds.Ico_Pills)
         {
-            if (GUtils.isAwailableForPlayerPills(value0))
+            if (GUtils.isAwailableForPlayerPills(needValue))
             {
                 this.isEnought.SetActive(true);
-                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(value0);
+                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(needValue);
             }
             else
             {
                 this.isEnought.SetActive(false);
-                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(GC.game().pills) + "/" + GUtils.formatMoney(value0);
+                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(GC.game().pills) + "/" + GUtils.formatMoney(needValue);
             }
         }
         else if ((int)typeValueData.type >= (int)MineralType.Mineral_Empty && (int)typeValueData.type <= (int)MineralType.Mineral_Rock_27)
@@ -109,15 +109,15 @@ public class BtnNeedItemScript : TORVOROButtonBaseScript
             int mineralCount = PlayerController.get().getMineralCountFor((int)typeValueData.type);
             // The mineral count is compared with the long requirement directly, so no conversion
             // is needed.
-            if (mineralCount >= value0)
+            if (mineralCount >= needValue)
             {
                 this.isEnought.SetActive(true);
-                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(value0);
+                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(needValue);
             }
             else
             {
                 this.isEnought.SetActive(false);
-                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(mineralCount) + "/" + GUtils.formatMoney(value0);
+                lValue.text = TORVOROUtils.emptyString + GUtils.formatMoney(mineralCount) + "/" + GUtils.formatMoney(needValue);
             }
         }
         else
@@ -130,7 +130,7 @@ public class BtnNeedItemScript : TORVOROButtonBaseScript
 
         // For a known type this decides visibility: a zero cost hides the button, any other cost
         // shows it.
-        if(value0 == 0)
+        if(needValue == 0)
         {
             this.gameObject.SetActive(false);
         }
