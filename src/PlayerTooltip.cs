@@ -31,14 +31,14 @@ public class PlayerTooltip : TORVOROToolTipInterface {
 	}
 
 	
-	public void showForPlayer(int minType){
+	public void showForPlayer(int diggerID){
 
-		digID = minType;
+		digID = diggerID;
 		diggerSprite.sprite2D = PlayerUILoader.loadPlayerSprite(digID);
 		
-		lTitle.text = TextsUtils.getDiggerName(minType);
+		lTitle.text = TextsUtils.getDiggerName(diggerID);
 		if(showAsMaxLvl){
-			lTitle.text = TextsUtils.getDiggerName(minType) + " ("+TORVOROLoc.Get("tooltip_max_level")+")";
+			lTitle.text = TextsUtils.getDiggerName(diggerID) + " ("+TORVOROLoc.Get("tooltip_max_level")+")";
 			// Levels are stored from zero and shown from one, so a max level of 4 displays "5".
 			lLevel.text = TORVOROLoc.Get("global_lvl") + " "+ (GC.digger(digID).getMaxLevel()+1);
 			lAvailableUpgrades.text = TORVOROUtils.emptyString+ GC.digger(digID).getMaxUpgrades();
