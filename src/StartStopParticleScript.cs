@@ -78,15 +78,15 @@ public class StartStopParticleScript : MonoBehaviour
 		{
 			return;
 		}
-		int num = 0;
+		int aliveCount = 0;
 		for (int i = 0; i < particles.Length; i++)
 		{
 			if (particles[i].IsAlive())
 			{
-				num++;
+				aliveCount++;
 			}
 		}
-		if (num == 0)
+		if (aliveCount == 0)
 		{
 			if (endDelegate != null)
 			{
