@@ -91,10 +91,10 @@ public class SelectableObjectsScript : MonoBehaviour
 	{
 		if (!cancel && CitySC.get().canMoveCamera())
 		{
-			Vector2 vector = Input.mousePosition;
+			Vector2 mousePosition = Input.mousePosition;
 			// Leaving the square of mouseOffset around the press point cancels the tap until the
 			// next press. Example: a press at (300,400) dragged to (401,400) cancels.
-			if (!(vector.x - mouseOffset <= startClickedPoint.x) || !(vector.x + mouseOffset >= startClickedPoint.x) || !(vector.y - mouseOffset <= startClickedPoint.y) || !(vector.y + mouseOffset >= startClickedPoint.y))
+			if (!(mousePosition.x - mouseOffset <= startClickedPoint.x) || !(mousePosition.x + mouseOffset >= startClickedPoint.x) || !(mousePosition.y - mouseOffset <= startClickedPoint.y) || !(mousePosition.y + mouseOffset >= startClickedPoint.y))
 			{
 				cancel = true;
 				OnMouseUp();
