@@ -56,9 +56,9 @@ public class TouchableAreaScript : MonoBehaviour
 	private void Awake()
 	{
 		dragableObject = movableObject.GetComponent<UIDragObject>();
-		BoxCollider component = GetComponent<BoxCollider>();
-		sizeX = component.size.x;
-		sizeY = component.size.y;
+		BoxCollider areaCollider = GetComponent<BoxCollider>();
+		sizeX = areaCollider.size.x;
+		sizeY = areaCollider.size.y;
 		// Example: a collider of 256 by 161.5 gives a scale of (2,2), so local position (100,50)
 		// samples pixel (200,100).
 		float x = texSizeX / sizeX;
@@ -98,22 +98,22 @@ public class TouchableAreaScript : MonoBehaviour
 		{
 			return;
 		}
-		Vector2 vector = movableObject.transform.localPosition;
+		Vector2 position = movableObject.transform.localPosition;
 		// Local position is treated as starting at 0,0 in the area's corner. Anything negative or
 		// at or past the collider size ends the game.
-		if (vector.x < 0f || vector.y < 0f || vector.x >= sizeX || vector.y >= sizeY)
+		if (position.x < 0f || position.y < 0f || position.x >= sizeX || position.y >= sizeY)
 		{
 			onEnd();
 			return;
 		}
-		vector = new Vector2(vector.x * scaleTexture.x, vector.y * scaleTexture.y);
+		position = new Vector2(position.x * scaleTexture.x, position.y * scaleTexture.y);
 		// Catches positions that land on or past the texture edge after scaling.
-		if (vector.x >= texSizeX || vector.y >= texSizeY)
+		if (position.x >= texSizeX || position.y >= texSizeY)
 		{
 			onEnd();
 			return;
 		}
-		Color pixel = mainSprite.GetPixel((int)vector.x, (int)vector.y);
+		Color pixel = mainSprite.GetPixel((int)position.x, (int)position.y);
 		// Red above 0.7 with green or blue of 0.7 or more neither wins nor ends, so dragging goes
 		// on. Red of exactly 0.7 also goes on.
 		if (pixel.r > 0.7f && pixel.g < 0.7 && pixel.b < 0.7)
