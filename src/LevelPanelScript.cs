@@ -38,8 +38,8 @@ public class LevelPanelScript : MonoBehaviour {
 
 		// Build index 1 takes the digger sprite from FactorySprite; any other scene loads it
 		// through PlayerUILoader.
-		int level = SceneManager.GetActiveScene().buildIndex;
-		if (level == 1) {
+		int sceneIndex = SceneManager.GetActiveScene().buildIndex;
+		if (sceneIndex == 1) {
 			diggerIco.sprite2D = FactorySprite.factory().getDigger(showingDiggerID);
 			return;
 		}
