@@ -103,13 +103,13 @@ public class BtnBuyActionScript : TORVOROButtonBaseScript {
     /// </summary>
     public bool isActiveInBottomBar() {
         for (int i = 0; i < 4; ++i) {
-            GameIds pos = PlayerController.get().getActiveUserActionForPos(i);
-            if (pos == GameIds.ActionNone) {
+            GameIds slotAction = PlayerController.get().getActiveUserActionForPos(i);
+            if (slotAction == GameIds.ActionNone) {
                 continue;
             }
 
             // Slot ids are offset from button ids by GameIds.ActionMine.
-            if ((int)pos == btnID + (int)GameIds.ActionMine) {
+            if ((int)slotAction == btnID + (int)GameIds.ActionMine) {
                 return true;
             }
         }
