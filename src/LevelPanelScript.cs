@@ -29,8 +29,7 @@ public class LevelPanelScript : MonoBehaviour {
 			lDiggerName.text = TextsUtils.getDiggerName(showingDiggerID);
 		}
 
-		DiggerData d = GC.diggerData(diggID);
-		showStars(d.getStars());
+		showStars(GC.diggerData(diggID).getStars());
 		
 		if (diggerIco == null) {
 			return;

@@ -61,9 +61,7 @@ public class TouchableAreaScript : MonoBehaviour
 		sizeY = areaCollider.size.y;
 		// Example: a collider of 256 by 161.5 gives a scale of (2,2), so local position (100,50)
 		// samples pixel (200,100).
-		float x = texSizeX / sizeX;
-		float y = texSizeY / sizeY;
-		scaleTexture = new Vector2(x, y);
+		scaleTexture = new Vector2(texSizeX / sizeX, texSizeY / sizeY);
 	}
 
 	public void onStartMiniGame()
