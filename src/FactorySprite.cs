@@ -49,11 +49,11 @@ public class FactorySprite : TORVOROFactorySprites
 
 		// IDs 46 and 48 come from the global sprite factory in every world; any other ID outside
 		// worlds 0 and 1 returns null.
-		if (spritePos == 46) {
+		if (spritePos == (int)MineralType.Mineral_Special_Treasure_1) {
 			//DIAMOND
 			return GlobalSprites.factory ().getDiamond ();
 
-		} else if (spritePos == 48) {
+		} else if (spritePos == (int)MineralType.Mineral_Special_Treasure_3) {
 			//WOOD
 			return GlobalSprites.factory ().getWood ();
 

@@ -9,12 +9,12 @@ public class GemsFoundAnimScript : MonoBehaviour
 	public void playAnimation(GameIds idGame)
 	{
 		this.idForAnim = 0;
-		if (idGame == GameIds.Ico_Diamonds || idGame == (GameIds)46)
+		if (idGame == GameIds.Ico_Diamonds || idGame == (GameIds)MineralType.Mineral_Special_Treasure_1)
 		{
 			this.animaterSprite.sprite2D = GlobalSprites.factory().getDiamond();
 			this.idForAnim = 0;
 		}
-		else if (idGame == GameIds.Ico_Pills || idGame == (GameIds)47)
+		else if (idGame == GameIds.Ico_Pills || idGame == (GameIds)MineralType.Mineral_Special_Treasure_2)
 		{
 			this.animaterSprite.sprite2D = GlobalSprites.factory().getPills();
 			this.idForAnim = 1;
@@ -24,7 +24,7 @@ public class GemsFoundAnimScript : MonoBehaviour
 			this.animaterSprite.sprite2D = GlobalSprites.factory().getMoney();
 			this.idForAnim = 2;
 		}
-		else if (idGame == GameIds.Ico_Wood || idGame == (GameIds)48)
+		else if (idGame == GameIds.Ico_Wood || idGame == (GameIds)MineralType.Mineral_Special_Treasure_3)
 		{
 			this.animaterSprite.sprite2D = GlobalSprites.factory().getWood();
 			this.idForAnim = 3;

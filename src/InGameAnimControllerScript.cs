@@ -93,15 +93,15 @@ public class InGameAnimControllerScript : TORVOROCustomRealTimeRefreshScript
 		{
 			if (!this.treasureAnim[i].isActiveAndEnabled)
 			{
-				if (gemID == GameIds.Ico_Diamonds || gemID == (GameIds)46)
+				if (gemID == GameIds.Ico_Diamonds || gemID == (GameIds)MineralType.Mineral_Special_Treasure_1)
 				{
 					this.treasureAnim[i].playAnimationSpecial(MineralType.Mineral_Special_Treasure_1, TORVOROLoc.Get("console_found_gems"));
 				}
-				else if (gemID == GameIds.Ico_Wood || gemID == (GameIds)48)
+				else if (gemID == GameIds.Ico_Wood || gemID == (GameIds)MineralType.Mineral_Special_Treasure_3)
 				{
 					this.treasureAnim[i].playAnimationSpecial(MineralType.Mineral_Special_Treasure_3, TORVOROLoc.Get("console_found_wood"));
 				}
-				else if (gemID == GameIds.Ico_Pills || gemID == (GameIds)47)
+				else if (gemID == GameIds.Ico_Pills || gemID == (GameIds)MineralType.Mineral_Special_Treasure_2)
 				{
 					this.treasureAnim[i].playAnimationSpecial(MineralType.Mineral_Special_Treasure_2, TORVOROLoc.Get("console_found_pills"));
 				}
