@@ -20,9 +20,9 @@ public class BtnBackpackActionsChoose : TORVOROButtonBaseScript
             return;
         }
         // Counts and icons are stored under the action id plus 200.
-        int actionCount = PlayerController.get().getActionNumberForId((GameIds)(this.btnID + 200));
+        int actionCount = PlayerController.get().getActionNumberForId((GameIds)(this.btnID + (int)GameIds.ActionMine));
         tvCount.text = TORVOROUtils.emptyString + actionCount;
-        icoSprite.sprite2D = GlobalSprites.factory().getActionItem(this.btnID + 200);
+        icoSprite.sprite2D = GlobalSprites.factory().getActionItem(this.btnID + (int)GameIds.ActionMine);
 
         // An action already assigned to a slot can't be picked twice, so its button is disabled.
         if (PlayerController.get().isActionAlreadySelected((GameIds)btnID))

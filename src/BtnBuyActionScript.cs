@@ -53,7 +53,7 @@ public class BtnBuyActionScript : TORVOROButtonBaseScript {
     /// </summary>
     long recountTotalCost() {
         long totalCost = GameData.getActionFor(btnID).actions_cost_in_game;
-        if (btnID + 200 == (int)GameIds.ActionGrind) {
+        if (btnID + (int)GameIds.ActionMine == (int)GameIds.ActionGrind) {
             totalCost = GameData.getActionFor(btnID).getTeleportCost();
         }
         totalCost = GUtils.getRecountedUpdatePrice(totalCost);

@@ -121,7 +121,7 @@ public class GlobalSprites : TORVOROFactorySprites {
     /// gameItemActions[5].
     /// </summary>
     public Sprite getActionItem (int id) {
-        if (id >= 200) id-= 200;
+        if (id >= (int)GameIds.ActionMine) id-= (int)GameIds.ActionMine;
         return checkAndReturn (gameItemActions, id);
     }
 
