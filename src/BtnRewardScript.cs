@@ -38,7 +38,7 @@ public class BtnRewardScript : TORVOROButtonBaseScript {
 		RewardTypes rState = GC.game().getRewardsState(btnID);
 
 		// fix when offset is old.
-		if(btnID==0 && (byte)rState==0){
+		if(btnID==0 && rState==RewardTypes.RewardLocked){
 			rState = RewardTypes.RewardAvailable;
 		}
 		
