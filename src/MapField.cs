@@ -19,7 +19,7 @@ public class MapField : FieldInterface
     private MineralType prevFieldType = MineralType.MineralUnknown;
     public SpriteRenderer fieldSprite;
 
-    public override void initAsField(int x, int y, bool tst)
+    public override void initAsField(int x, int y, bool canFinish)
     {
         this.specialMapField.parentField = this;
         fieldX = x;
