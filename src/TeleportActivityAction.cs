@@ -41,8 +41,8 @@ public class TeleportActivityAction : MonoBehaviour {
     }
 
     void OnTriggerEnter2D(Collider2D coll) {
-        int tHS = coll.gameObject.tag.GetHashCode();
-        if (tHS == playerTag) {
+        int tagHash = coll.gameObject.tag.GetHashCode();
+        if (tagHash == playerTag) {
             startAnimation();
         }
     }
@@ -51,8 +51,8 @@ public class TeleportActivityAction : MonoBehaviour {
     /// Stay starts the glow again if the object was enabled while the player was already inside.
     /// </summary>
     private void OnTriggerStay2D(Collider2D coll) {
-        int tHS = coll.gameObject.tag.GetHashCode();
-        if (tHS == playerTag) {
+        int tagHash = coll.gameObject.tag.GetHashCode();
+        if (tagHash == playerTag) {
             startAnimation();
         }
     }
