@@ -6,7 +6,7 @@ using UnityEngine;
 public class TeleportActivityAction : MonoBehaviour {
     private Animator mainAnimator;
     public SpriteRenderer teleportSprite;
-    private bool areParticlePlaying = false;
+    private bool isAnimationPlaying = false;
     /// <summary>
     /// Tags are matched by their string hash. Two different tags with the same hash would also
     /// match.
@@ -26,17 +26,17 @@ public class TeleportActivityAction : MonoBehaviour {
     }
 
     private void stopAnimation() {
-        areParticlePlaying = false;
+        isAnimationPlaying = false;
         teleportSprite.gameObject.SetActive(false);
     }
 
     private void startAnimation() {
         // The guard keeps the Stay callback from restarting the animation every physics step.
-        if (areParticlePlaying) {
+        if (isAnimationPlaying) {
             return;
         }
         teleportSprite.gameObject.SetActive(true);
-        areParticlePlaying = true;
+        isAnimationPlaying = true;
         mainAnimator.Play("TeleportAnim", 0, 0);
     }
 
