@@ -35,8 +35,8 @@ public abstract class IMapXYReplaceable : TORVOROCustomTimeRefreshScript
 	/// </summary>
 	protected void createObjects (IReplacebleXYObject template, GameObject parent)
 	{
-		int num = mapX * mapY;
-		for (int i = 0; i < num; i++) {
+		int count = mapX * mapY;
+		for (int i = 0; i < count; i++) {
 			GameObject fieldObj = Instantiate (template.gameObject);
 			fieldObj.transform.SetParent (parent.transform);
 			fieldObj.transform.localScale = new Vector3 (1f, 1f, 1f);

@@ -24,16 +24,16 @@ public abstract class ToolsWorldXY : IMapXYReplaceable
 		prevPositionY = 0L;
 		// One ToolField per visible cell. Each starts at 0,0, which hides all its layers, until
 		// positions are assigned.
-		int num = mapX * mapY;
-		for (int i = 0; i < num; i++)
+		int count = mapX * mapY;
+		for (int i = 0; i < count; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(oneLineXObj.gameObject);
-			ToolField component = gameObject.GetComponent<ToolField>();
-			component.initAsField(0, 0, false);
-			addObject(component);
-			gameObject.transform.SetParent(worldParentObj.transform);
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject.SetActive(true);
+			GameObject fieldObj = UnityEngine.Object.Instantiate(oneLineXObj.gameObject);
+			ToolField toolField = fieldObj.GetComponent<ToolField>();
+			toolField.initAsField(0, 0, false);
+			addObject(toolField);
+			fieldObj.transform.SetParent(worldParentObj.transform);
+			fieldObj.transform.localScale = new Vector3(1f, 1f, 1f);
+			fieldObj.SetActive(true);
 		}
 		oneLineXObj.gameObject.SetActive(false);
 		initReplacebleList();
