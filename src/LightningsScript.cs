@@ -22,12 +22,12 @@ public class LightningsScript : MonoBehaviour {
                 previous = points[i - 1];
             }
 
-            DigitalRuby.ThunderAndLightning.LightningBoltParameters parameterD = new DigitalRuby.ThunderAndLightning.LightningBoltParameters();
-            parameterD.Start = previous.transform.position;
-            parameterD.End = current.transform.position;
+            DigitalRuby.ThunderAndLightning.LightningBoltParameters boltParameters = new DigitalRuby.ThunderAndLightning.LightningBoltParameters();
+            boltParameters.Start = previous.transform.position;
+            boltParameters.End = current.transform.position;
 
             points[i].SetActive(true);
-            list.Add(parameterD);
+            list.Add(boltParameters);
         }
 
         boldScript.ManualMode = true;
