@@ -84,14 +84,14 @@ public class MineComponent : BaseTimerComponent {
             return;
         }
 
-        int playerFixX = player.getPlayerFieldX();
-        playerFixX = Mathf.Abs(playerFixX - fieldX);
+        int distanceX = player.getPlayerFieldX();
+        distanceX = Mathf.Abs(distanceX - fieldX);
         // The check uses a square, not a circle: with distanceToKabum 2, a player at dx=2, dy=2
         // still arms the mine.
-        if (playerFixX <= distanceToKabum) {
-            int playerFixY = player.getPlayerFieldY();
-            playerFixY = Mathf.Abs(playerFixY - fieldY);
-            if (playerFixY <= distanceToKabum) {
+        if (distanceX <= distanceToKabum) {
+            int distanceY = player.getPlayerFieldY();
+            distanceY = Mathf.Abs(distanceY - fieldY);
+            if (distanceY <= distanceToKabum) {
                 // The type is read from the world only once, so a later change of the field does
                 // not change the blast shape.
                 if (activeMinType == MineralType.MineralUnknown) {
