@@ -201,9 +201,9 @@ public class Field : FieldInterface
         backgroundField.enable();
     }
 
-    private void updateCollisionForFalling(int fieldXX, int fieldYY)
+    private void updateCollisionForFalling(int x, int y)
     {
-        if(GameWorldHelper.isEmptyInWorld(fieldXX, fieldYY+1))
+        if(GameWorldHelper.isEmptyInWorld(x, y+1))
         {
             collisionsFallingChecker.enable();
         }
