@@ -46,8 +46,8 @@ public abstract class BaseTimerComponent : BaseFieldComponent {
 
         // Y - 1 is taken as the field below. If it becomes filled again while shaking, the block
         // resets instead of falling.
-        bool isOneE = GameWorldHelper.isEmptyForStones(fieldX, fieldY - 1);
-        if (!isOneE) {
+        bool isEmptyBelow = GameWorldHelper.isEmptyForStones(fieldX, fieldY - 1);
+        if (!isEmptyBelow) {
             if (isActivated || isFalling) {
                 onCreateAs(activeMinType, null);
             }
@@ -60,8 +60,8 @@ public abstract class BaseTimerComponent : BaseFieldComponent {
         int maxTimeS = 3000;
 
         // With two empty fields below, the block shakes for only 0.2 to 0.6 s instead of 1 to 3 s.
-        bool isTwoE = GameWorldHelper.isEmptyForStones(fieldX, fieldY - 2);
-        if (isTwoE) {
+        bool isEmptyTwoBelow = GameWorldHelper.isEmptyForStones(fieldX, fieldY - 2);
+        if (isEmptyTwoBelow) {
             minTimeS = 200;
             maxTimeS = 600;
         }

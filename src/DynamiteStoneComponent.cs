@@ -56,8 +56,8 @@ public class DynamiteStoneComponent : BaseTimerComponent {
         // Something two fields below means the stone has landed, so it blasts a 3x3 area made of
         // rows y-2..y. Otherwise it keeps falling: this field turns to plain stone ground and the
         // bomb moves one field down.
-        bool isTwoE = GameWorldHelper.isEmptyForStones(fieldX, fieldY - 2);
-        if (!isTwoE) {
+        bool isEmptyTwoBelow = GameWorldHelper.isEmptyForStones(fieldX, fieldY - 2);
+        if (!isEmptyTwoBelow) {
             InGameController.get().shakeCameraFor(0.05f, gameObject.transform.position);
             GameWorldHelper.updateWorldIfNotImmortal(MineralType.MineralExplosion, fieldX - 1, fieldY - 2);
             GameWorldHelper.updateWorldIfNotImmortal(MineralType.MineralExplosion, fieldX - 1, fieldY);
@@ -73,6 +73,6 @@ public class DynamiteStoneComponent : BaseTimerComponent {
             GameWorldHelper.updateWorld(activeMinType, fieldX, fieldY - 1);
         }
         // The explosion sound plays only when the stone has landed and blasts.
-        if (!isTwoE) { FactorySound.factory().playBombDynamiteExplosion(); }
+        if (!isEmptyTwoBelow) { FactorySound.factory().playBombDynamiteExplosion(); }
     }
 }

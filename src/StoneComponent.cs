@@ -38,8 +38,8 @@ public class StoneComponent : BaseTimerComponent {
     }
 
     protected override void finishAction(int value) {
-        bool isTwoE = GameWorldHelper.isEmptyForStones(getFieldX(), getFieldY() - 2);
-        if (!isTwoE) {
+        bool isEmptyTwoBelow = GameWorldHelper.isEmptyForStones(getFieldX(), getFieldY() - 2);
+        if (!isEmptyTwoBelow) {
             InGameController.get().shakeCameraFor(0.05f, gameObject.transform.position);
         }
 
