@@ -56,26 +56,26 @@ public abstract class BaseTimerComponent : BaseFieldComponent {
         if (isActivated) {
             return;
         }
-        int minTimeS = 1000;
-        int maxTimeS = 3000;
+        int minTimeMs = 1000;
+        int maxTimeMs = 3000;
 
         // With two empty fields below, the block shakes for only 0.2 to 0.6 s instead of 1 to 3 s.
         bool isEmptyTwoBelow = GameWorldHelper.isEmptyForStones(fieldX, fieldY - 2);
         if (isEmptyTwoBelow) {
-            minTimeS = 200;
-            maxTimeS = 600;
+            minTimeMs = 200;
+            maxTimeMs = 600;
         }
         if (activeMinType == MineralType.MineralUnknown) {
             activeMinType = GameWorldHelper.getWorld(fieldX, fieldY);
         }
-        startShakingStone(minTimeS, maxTimeS);
+        startShakingStone(minTimeMs, maxTimeMs);
     }
 
     /// <summary>
     /// Any running timers are cancelled first, so a restart replaces the old schedule rather than
     /// adding a second one.
     /// </summary>
-    protected void startShakingStone(int minTimeS, int maxTimeS) {
+    protected void startShakingStone(int minTimeMs, int maxTimeMs) {
         if (shakeThread != null) {
             shakeThread.destroy();
             shakeThread = null;
@@ -87,7 +87,7 @@ public abstract class BaseTimerComponent : BaseFieldComponent {
         isActivated = true;
         isFalling = false;
         createShaking();
-        startFallingPost(minTimeS, maxTimeS);
+        startFallingPost(minTimeMs, maxTimeMs);
     }
 
     protected void startFallingPost(int timeToFallMin, int timeToFallMax) {
