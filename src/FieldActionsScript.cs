@@ -82,12 +82,12 @@ public class FieldActionsScript : MonoBehaviour
 
         try
         {
-            int mtype = (int)GameData.FieldClassComponentsIds[minType];
+            int slot = (int)GameData.FieldClassComponentsIds[minType];
             // A bad index from GameData.FieldClassComponentsIds yields false rather than an
             // exception.
-            if (allComponents == null || mtype < 0 || mtype >= allComponents.Length) { return false; }
+            if (allComponents == null || slot < 0 || slot >= allComponents.Length) { return false; }
 
-            this.activeComponent = this.allComponents[mtype];
+            this.activeComponent = this.allComponents[slot];
             this.activeComponent.createAs(this, minType, prevData); 
         }
         catch (Exception e)
