@@ -231,25 +231,25 @@ public class FieldInsideScript : MonoBehaviour
         fieldDigAnim.enabled = false;
     }
 
-    protected void setGround(bool isEnabledd)
+    protected void setGround(bool isEnabled)
     {
-        if (groundObj.activeSelf != isEnabledd) { 	groundObj.SetActive(isEnabledd); }
+        if (groundObj.activeSelf != isEnabled) { 	groundObj.SetActive(isEnabled); }
         // This always resets the sprite to ground 2, so callers that want another ground sprite
         // must set it afterwards.
         fieldSprite.sprite = FactoryWorldEarthSprite.factory().getGround(2);
     }
 
-    protected void setMineral(bool isEnabledd)
+    protected void setMineral(bool isEnabled)
     {
-        if (mineralObj.activeSelf != isEnabledd) { mineralObj.SetActive(isEnabledd); }
+        if (mineralObj.activeSelf != isEnabled) { mineralObj.SetActive(isEnabled); }
     }
 
-    protected void setSpecial(bool isEnabledd)
+    protected void setSpecial(bool isEnabled)
     {
         // Turning off the special layer also ends the active component, so no behaviour stays on a
         // hidden layer.
-        if (!isEnabledd) { fieldScript.manualDeteach(); }
-        if (specialObj.activeSelf != isEnabledd) { specialObj.SetActive(isEnabledd); }
+        if (!isEnabled) { fieldScript.manualDeteach(); }
+        if (specialObj.activeSelf != isEnabled) { specialObj.SetActive(isEnabled); }
     }
 
     public void digDown(float speed)
