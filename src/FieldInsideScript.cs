@@ -123,7 +123,7 @@ public class FieldInsideScript : MonoBehaviour
     /// </summary>
     protected bool updateFieldAsSpecial(MineralType fieldType)
     {
-        if ((byte)fieldType >= 201 && (byte)fieldType <= 203)
+        if (fieldType >= MineralType.MineralTeleport && fieldType <= MineralType.MineralMetalHolder)
         {
             setSpecial(true);
             fieldScript.setAs(fieldType);
@@ -148,8 +148,8 @@ public class FieldInsideScript : MonoBehaviour
             return true;
         }
 
-        if ((byte)fieldType >= 97 &&
-            (byte)fieldType <= 99)
+        if (fieldType >= MineralType.WootMutation1 &&
+            fieldType <= MineralType.WootMutation3)
         {
             setGround(false);
             setSpecial(true);
@@ -171,16 +171,16 @@ public class FieldInsideScript : MonoBehaviour
             return true;
         }
 
-        if ((byte)fieldType >= 100 &&
-            (byte)fieldType <= 104)
+        if (fieldType >= MineralType.MineralLawa_0 &&
+            fieldType <= MineralType.MineralStone_0)
         {
             setSpecial(true);
             fieldScript.setAs(fieldType);
             return true;
         }
 
-        if ((byte)fieldType >= 111 &&
-            (byte)fieldType <= 114)
+        if (fieldType >= MineralType.MineralHardToDestroy_1 &&
+            fieldType <= MineralType.MineralHardToDestroy_AlmostDestroyed_2)
         {
             setSpecial(true);
             fieldScript.setAs(fieldType);

@@ -70,7 +70,7 @@ public class MapField : FieldInterface
     private void updateMapLevel()
     {
         int lvl = MapWorld.getUserMapLevel();
-        if (lvl < 6 && (byte)fieldType >= 46 && (byte)fieldType <= 51)
+        if (lvl < 6 && fieldType >= MineralType.Mineral_Special_Treasure_1 && fieldType <= MineralType.Mineral_Special_Treasure_6)
         {
             fieldType = MineralType.MineralGroundOnly;
             return;

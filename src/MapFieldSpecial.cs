@@ -30,7 +30,7 @@ public class MapFieldSpecial : MonoBehaviour
         resetFieldSpecial();
         int  lvl = MapWorld.getUserMapLevel();
 
-        if ((byte)fieldType >= 0 && (byte)fieldType <= 30)
+        if (fieldType >= MineralType.MineralHard && fieldType <= MineralType.MineralSilver)
         {
             mineralSprite.gameObject.SetActive(true);
             // Below level 2 minerals show a generic sprite; below level 3 treasures do too.
@@ -48,7 +48,7 @@ public class MapFieldSpecial : MonoBehaviour
             return true;
         }
 
-        if ((byte)fieldType >= 31 && (byte)fieldType <= 45)
+        if (fieldType >= MineralType.MineralCoin && fieldType <= MineralType.MineralPots2)
         {
             mineralSprite.gameObject.SetActive(true);
             if (lvl < 3)
@@ -80,7 +80,7 @@ public class MapFieldSpecial : MonoBehaviour
             return true;
         }
 
-        if ((byte)fieldType >= 100 && (byte)fieldType <= 101)
+        if (fieldType >= MineralType.MineralLava && fieldType <= MineralType.MineralLavaBg)
         {
             if (setAsUnknownObstacle(lvl)) { return true; }
 
@@ -88,7 +88,7 @@ public class MapFieldSpecial : MonoBehaviour
             return true;
         }
 
-        if ((byte)fieldType >= 102 && (byte)fieldType <= 103)
+        if (fieldType >= MineralType.MineralPoisonGas && fieldType <= MineralType.MineralPoisonGasBg)
         {
             if (setAsUnknownObstacle(lvl)) { return true; }
 
