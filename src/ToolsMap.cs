@@ -13,7 +13,7 @@ public class ToolsMap : ToolsWorldXY
 	/// </summary>
 	protected override void refreshReplacableField(IReplacebleXYObject ro)
 	{
-		if (!(ro == null))
+		if (ro != null)
 		{
 			ToolField toolField = (ToolField)ro;
 			toolField.refreshField();

@@ -50,7 +50,7 @@ public abstract class ToolsWorldXY : IMapXYReplaceable
 	public override void updateItem(IReplacebleXYObject objectToUpdate, int newPosX, int newPosY)
 	{
 		// Non-null entries must be ToolField, or the cast throws.
-		if (!(objectToUpdate == null))
+		if (objectToUpdate != null)
 		{
 			ToolField toolField = (ToolField)objectToUpdate;
 			toolField.initAsField(newPosX, newPosY, false);
