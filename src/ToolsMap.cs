@@ -15,8 +15,7 @@ public class ToolsMap : ToolsWorldXY
 	{
 		if (ro != null)
 		{
-			ToolField toolField = (ToolField)ro;
-			toolField.refreshField();
+			((ToolField)ro).refreshField();
 		}
 	}
 

@@ -52,8 +52,7 @@ public abstract class ToolsWorldXY : IMapXYReplaceable
 		// Non-null entries must be ToolField, or the cast throws.
 		if (objectToUpdate != null)
 		{
-			ToolField toolField = (ToolField)objectToUpdate;
-			toolField.initAsField(newPosX, newPosY, false);
+			((ToolField)objectToUpdate).initAsField(newPosX, newPosY, false);
 		}
 	}
 
