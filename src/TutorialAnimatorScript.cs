@@ -2,23 +2,23 @@ using UnityEngine;
 
 public class TutorialAnimatorScript : MonoBehaviour
 {
-	UITweener[] twennAnim;
+	UITweener[] tweens;
 
 	void Awake ()
 	{
-		twennAnim = GetComponents<UITweener> ();
+		tweens = GetComponents<UITweener> ();
 	}
 
 	public void restartTweens ()
 	{
 		// If restartTweens runs before Awake, it does nothing.
-		if (twennAnim == null) {
+		if (tweens == null) {
 			return;
 		}
-		for (int i = 0; i < twennAnim.Length; i++) {
+		for (int i = 0; i < tweens.Length; i++) {
 			// Every tween is rewound before it plays, so it always plays from its start.
-			twennAnim [i].ResetToBeginning ();
-			twennAnim [i].PlayForward ();
+			tweens [i].ResetToBeginning ();
+			tweens [i].PlayForward ();
 		}
 	}
 }
