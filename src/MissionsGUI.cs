@@ -17,13 +17,13 @@ public class MissionsGUI : TORVOROGridGuiPanelInterface
 
     protected override void OnCreateButton(GameObject newButton, int position)
     {
-        BtnMissionsScript mision = newButton.GetComponent<BtnMissionsScript>();
-        mision.initAs(position, this);
+        BtnMissionsScript missionButton = newButton.GetComponent<BtnMissionsScript>();
+        missionButton.initAs(position, this);
     }
 
     protected override void OnUpdateButton(GameObject updateButton, int position)
     {
-        BtnMissionsScript mision = updateButton.GetComponent<BtnMissionsScript>();
-        mision.refresh();
+        BtnMissionsScript missionButton = updateButton.GetComponent<BtnMissionsScript>();
+        missionButton.refresh();
     }
 }
