@@ -16,10 +16,10 @@ public class NewLevelPanelUI : TORVOROGuiPanelInterface
 	public static NewLevelPanelUI create ()
 	{
 		// The panel is destroyed when hidden, so each level-up builds a fresh instance.
-		NewLevelPanelUI n = TORVOROGuiPanelInterface.create<NewLevelPanelUI> (
+		NewLevelPanelUI gui = TORVOROGuiPanelInterface.create<NewLevelPanelUI> (
 			"Panels/NewLevelPanelUI", "NewLevelPanelUI");
-		n.destroyOnHide = true;
-		return n;
+		gui.destroyOnHide = true;
+		return gui;
 	}
 
 	public override void onAwake (TORVOROData data)

@@ -12,9 +12,9 @@ public class UserPlayerGUI : TORVOROGuiPanelInterface
 
 	public static UserPlayerGUI create ()
 	{
-		UserPlayerGUI n = TORVOROGuiPanelInterface.create<UserPlayerGUI> ("Prefab/Dialogs/UserPlayerGUI", "UserPlayerGUI");
-		n.destroyOnHide = true;
-		return n;
+		UserPlayerGUI gui = TORVOROGuiPanelInterface.create<UserPlayerGUI> ("Prefab/Dialogs/UserPlayerGUI", "UserPlayerGUI");
+		gui.destroyOnHide = true;
+		return gui;
 	}
 
 	public override void onShowUpdate ()
