@@ -108,14 +108,14 @@ public class RepairFuelSellGUI : TORVOROGridGuiPanelInterface
         } 
         else
         {
-            BtnMineralSellScript prevButScrip = prevUpdatedButton.GetComponent<BtnMineralSellScript>();
-            id = PlayerController.get().getNonZeroMineralStartingFrom(prevButScrip.getBtnId() + 1);
+            BtnMineralSellScript prevButtonScript = prevUpdatedButton.GetComponent<BtnMineralSellScript>();
+            id = PlayerController.get().getNonZeroMineralStartingFrom(prevButtonScript.getBtnId() + 1);
         }
 
-        BtnMineralSellScript scrip = updateButton.GetComponent<BtnMineralSellScript>();
-        scrip.mineralID = (MineralType)((byte)id);
-        scrip.initAs(id, this);
-        scrip.gameObject.SetActive(true);
+        BtnMineralSellScript buttonScript = updateButton.GetComponent<BtnMineralSellScript>();
+        buttonScript.mineralID = (MineralType)((byte)id);
+        buttonScript.initAs(id, this);
+        buttonScript.gameObject.SetActive(true);
     }
 
     public void onClickedSellAllMinerals()

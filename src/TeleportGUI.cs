@@ -54,8 +54,8 @@ public class TeleportGUI : TORVOROGridGuiPanelInterface
 
     protected override void OnUpdateButton(GameObject updateButton, int position )
     {
-        BtnTeleportScript scrip = updateButton.GetComponent<BtnTeleportScript>();
-        scrip.refresh();
+        BtnTeleportScript buttonScript = updateButton.GetComponent<BtnTeleportScript>();
+        buttonScript.refresh();
     }
 
     private bool checkIfTeleportExist()
