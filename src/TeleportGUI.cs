@@ -49,7 +49,7 @@ public class TeleportGUI : TORVOROGridGuiPanelInterface
     {
         BtnTeleportScript buttonScript = newButton.GetComponent<BtnTeleportScript>();
         // Grid positions are offset by 5 to match teleport indices in baseBuildings.
-        buttonScript.initAs(position + 5, this);
+        buttonScript.initAs(position + SaveWorld.NUMBER_OF_BASES, this);
     }
 
     protected override void OnUpdateButton(GameObject updateButton, int position )
@@ -61,7 +61,7 @@ public class TeleportGUI : TORVOROGridGuiPanelInterface
     private bool checkIfTeleportExist()
     {
         // Only indices from 5 up count as teleports; lower indices are bases.
-        for (int i = 5; i < PlayerController.world().baseBuildings.Length; i++)
+        for (int i = SaveWorld.NUMBER_OF_BASES; i < PlayerController.world().baseBuildings.Length; i++)
         {
             if(PlayerController.world().baseBuildings[i].isBuild)
             {
