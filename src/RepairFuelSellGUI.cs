@@ -151,8 +151,8 @@ public class RepairFuelSellGUI : TORVOROGridGuiPanelInterface
         // charged.
         if (GC.game().money < fuelPrice)
         {
-            RepairRefuelDialog temp = RepairRefuelDialog.showDialog();
-            temp.setDelegate((dialogId, dialog) =>
+            RepairRefuelDialog repairRefuelDialog = RepairRefuelDialog.showDialog();
+            repairRefuelDialog.setDelegate((dialogId, dialog) =>
             {
                 onShowUpdate();
             });
@@ -177,8 +177,8 @@ public class RepairFuelSellGUI : TORVOROGridGuiPanelInterface
 
         if (GC.game().money < lifePrice)
         {
-            RepairRefuelDialog temp = RepairRefuelDialog.showDialog();
-            temp.setDelegate((dialogId, dialog) =>
+            RepairRefuelDialog repairRefuelDialog = RepairRefuelDialog.showDialog();
+            repairRefuelDialog.setDelegate((dialogId, dialog) =>
             {
                 onShowUpdate();
             });
