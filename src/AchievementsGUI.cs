@@ -145,7 +145,7 @@ public class AchievementsGUI : TORVOROHorizontalGridGuiPanelInterface
         long moneyToAdd = GameData.getAchievementRewardFor(PlayerController.world().world, btnID);
         // Diamonds are added at once; experience is added only after the random reward dialog
         // closes.
-        GUtils.changeValueFor(GameIds.Ico_Diamonds,(long)moneyToAdd);
+        GUtils.changeValueFor(GameIds.Ico_Diamonds,moneyToAdd);
 
         ArrayList p = new ArrayList();
         p.Add(GlobalRewardItems.create(expToAdd, GlobalSprites.factory().getExp()));

@@ -187,7 +187,7 @@ public class RepairFuelSellGUI : TORVOROGridGuiPanelInterface
         }
         else
         {
-            GUtils.changeValueFor(GameIds.Ico_Coins, (long)-lifePrice);
+            GUtils.changeValueFor(GameIds.Ico_Coins, -lifePrice);
             GC.get().refreshCounters();
             FactorySound.factory().playShopRepair();
             PlayerController.world().activeLife = PlayerController.get().getMaxLife();
