@@ -147,10 +147,10 @@ public class AchievementsGUI : TORVOROHorizontalGridGuiPanelInterface
         // closes.
         GUtils.changeValueFor(GameIds.Ico_Diamonds,moneyToAdd);
 
-        ArrayList p = new ArrayList();
-        p.Add(GlobalRewardItems.create(expToAdd, GlobalSprites.factory().getExp()));
-        p.Add(GlobalRewardItems.create(moneyToAdd, GlobalSprites.factory().getDiamond()));
-        GlobalRewardAchieveGUI dialog = GlobalRewardAchieveGUI.create().onShowWithItems(p);
+        ArrayList rewards = new ArrayList();
+        rewards.Add(GlobalRewardItems.create(expToAdd, GlobalSprites.factory().getExp()));
+        rewards.Add(GlobalRewardItems.create(moneyToAdd, GlobalSprites.factory().getDiamond()));
+        GlobalRewardAchieveGUI dialog = GlobalRewardAchieveGUI.create().onShowWithItems(rewards);
 
         dialog.setDelegate(delegate (int dialogId, TORVORODialogButtonType dialogReturnType)
         {
