@@ -149,12 +149,12 @@ public class TutorialController
 				waitingTimer = 0;
 				//start Timer and execute custom functions
 
-				TutorialCoords ctNextSetp = getStep (tutorialCoords.nextID);
-				if (ctNextSetp == null) {
+				TutorialCoords nextStep = getStep (tutorialCoords.nextID);
+				if (nextStep == null) {
 					finishTutorial ();
 					return;
 				}
-				lastTutorial.showTutorialFor (ctNextSetp);
+				lastTutorial.showTutorialFor (nextStep);
 			});
 
 			return;
