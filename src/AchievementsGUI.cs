@@ -142,14 +142,14 @@ public class AchievementsGUI : TORVOROHorizontalGridGuiPanelInterface
         onShowUpdate();
 
         long expToAdd = GameData.getAchievementExpFor(PlayerController.world().world, btnID);
-        long moneyToAdd = GameData.getAchievementRewardFor(PlayerController.world().world, btnID);
+        long diamondsToAdd = GameData.getAchievementRewardFor(PlayerController.world().world, btnID);
         // Diamonds are added at once; experience is added only after the random reward dialog
         // closes.
-        GUtils.changeValueFor(GameIds.Ico_Diamonds,moneyToAdd);
+        GUtils.changeValueFor(GameIds.Ico_Diamonds,diamondsToAdd);
 
         ArrayList rewards = new ArrayList();
         rewards.Add(GlobalRewardItems.create(expToAdd, GlobalSprites.factory().getExp()));
-        rewards.Add(GlobalRewardItems.create(moneyToAdd, GlobalSprites.factory().getDiamond()));
+        rewards.Add(GlobalRewardItems.create(diamondsToAdd, GlobalSprites.factory().getDiamond()));
         GlobalRewardAchieveGUI dialog = GlobalRewardAchieveGUI.create().onShowWithItems(rewards);
 
         dialog.setDelegate(delegate (int dialogId, TORVORODialogButtonType dialogReturnType)
