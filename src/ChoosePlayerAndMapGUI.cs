@@ -151,17 +151,17 @@ public class ChoosePlayerAndMapGUI : TORVOROGridGuiPanelInterface
 
         bool isUnlocked = false;
 
-        bool disableTeam = true;
+        bool isPlayingWorld = true;
 
         if (PlayerController.get() != null && PlayerController.world() != null)
         {
             if (GC.get().worldID != PlayerController.world().world)
             {
-                disableTeam = false;
+                isPlayingWorld = false;
             }
         }
 
-        if (activePlayingPart >= 0 && setGoalsFor == activePlayingPart && disableTeam)
+        if (activePlayingPart >= 0 && setGoalsFor == activePlayingPart && isPlayingWorld)
         {
             btnPlay.SetActive(false);
             btnContinue.SetActive(true);
