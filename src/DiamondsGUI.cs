@@ -102,18 +102,18 @@ public class DiamondsGUI : TORVOROGuiPanelInterface
             return;
         }
 
-        bool anyCanTake = false;
+        bool anyTaken = false;
 
         for (int i = 0; i < 3; ++i)
         {
-            // anyCanTake turns true as soon as any slot has already been taken.
+            // anyTaken turns true as soon as any slot has already been taken.
             buttonsState[i] = !isRewardTakenFor(i);
 
-            if (!anyCanTake)
+            if (!anyTaken)
             {
                 if (!buttonsState[i])
                 {
-                    anyCanTake = true;
+                    anyTaken = true;
                 }
             }
         }
@@ -122,7 +122,7 @@ public class DiamondsGUI : TORVOROGuiPanelInterface
 
         // 999999999 is treated as "no countdown". The timer runs only while something is taken and
         // time remains. When it expires, all flags are cleared and the state is recomputed.
-        if (anyCanTake && timeToOpen != 999999999L && timeToOpen > 0)
+        if (anyTaken && timeToOpen != 999999999L && timeToOpen > 0)
         {
             textObj.SetActive(false);
             timeLeftObj.SetActive(true);
