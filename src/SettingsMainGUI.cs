@@ -86,9 +86,7 @@ public class SettingsMainGUI : RGSShareInterface
 	public void onClickedShare ()
 	{
 		// clicked on share button
-		string toShare = TORVOROUtils.emptyString;
-		toShare = TORVOROLoc.Get ("settingsui_share_text_android");
-		shareMediaWithPhoto (toShare, textureToShare);
+		shareMediaWithPhoto (TORVOROLoc.Get ("settingsui_share_text_android"), textureToShare);
 	}
 
 	public void onClickedRemoveAds ()
