@@ -38,8 +38,8 @@ public class RespawnGUI : RapidPanel
         // diamonds.
         costOfLife = GC.Data.getInt("diamondRespawnCost", 10) * deaths;
 
-        bool isAny = GameAds.get().isNormalAdsAvailable();
-        if (isAny && AdvertiseUtils.canShowSaveLifeAds())
+        bool isAdAvailable = GameAds.get().isNormalAdsAvailable();
+        if (isAdAvailable && AdvertiseUtils.canShowSaveLifeAds())
         {
             btnFreeRespawn.SetActive(true);
         } 
