@@ -83,10 +83,10 @@ public class PlayerStatsGUI : TORVOROVerticalGridGuiPanelInterface
 
     public void onClickedChangeDigger()
     {
-        OurDiggerListUI openObj = UIController.getUI().openOurDiggers();
-        openObj.destroyOnHide = true;
-        openObj.setAsWithReturn(PlayerController.world().diggerSettingsId);
-        openObj.setDelegateWithReturn((dialogId, dialog, returnObj) =>
+        OurDiggerListUI ourDiggers = UIController.getUI().openOurDiggers();
+        ourDiggers.destroyOnHide = true;
+        ourDiggers.setAsWithReturn(PlayerController.world().diggerSettingsId);
+        ourDiggers.setDelegateWithReturn((dialogId, dialog, returnObj) =>
         {
             if (dialog == TORVORODialogButtonType.DialogOK)
             {
