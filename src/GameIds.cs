@@ -33,7 +33,7 @@ public enum GameIds
     // ACTIONS - name of actions ids
     ActionDynamite = 200, ActionBomb, ActionMegaBomb = 203, ActionLaser, ActionWoodenHoler, ActionMetalHolder, ActionTeleport, ActionStationTeleport, ActionRepairTools, ActionHugeRepairTools, ActionFuel, ActionHugeFuel, ActionGoldenDrill, ActionParachute, ActionArmorGas, ActionArmorIce, ActionArmorLawa, ActionArmorWater, ActionArmorExplosion, ActionArmorHit, ActionNone = 255,
 
-    // (added for BtnBuyActionScript and DailyTask) the offset of the action ids, the item priced as the station teleport, the daily task kept x10000
+    // The offset of the action ids, the item priced as the station teleport, the daily task kept x10000
     ActionMine = 200, ActionGrind = ActionStationTeleport, DAILY_METERS_DIGGED = 6,
 
     // Rewards ids
