@@ -35,18 +35,18 @@ public class DailyTask {
 	}
 
 	public string getCurrentValue() {
-		if (taskID == (int)GameIds.DAILY_METERS_DIGGED) {
+		if (taskID == (int)GameIds.DAILY_FUEL_BURNED) {
 			if (taskCurrentValue <= 0) {
 				return "0.00";
 			}
-			// Meters are stored scaled by 10000. For example, 25000 displays as "2.50".
+			// Fuel is stored scaled by 10000. For example, 25000 displays as "2.50".
 			return string.Format ("{0:0.00}",(float)taskCurrentValue/10000f);
 		}
 		return TORVOROUtils.emptyString + taskCurrentValue;
 	}
 
 	public string getNeededValue() {
-		if (taskID == (int)GameIds.DAILY_METERS_DIGGED) {
+		if (taskID == (int)GameIds.DAILY_FUEL_BURNED) {
 			return string.Format ("{0:0.00}",(float)taskNeedValue/10000f);
 
 		}

@@ -34,7 +34,7 @@ public enum GameIds
     ActionDynamite = 200, ActionBomb, ActionMegaBomb = 203, ActionLaser, ActionWoodenHoler, ActionMetalHolder, ActionTeleport, ActionStationTeleport, ActionRepairTools, ActionHugeRepairTools, ActionFuel, ActionHugeFuel, ActionGoldenDrill, ActionParachute, ActionArmorGas, ActionArmorIce, ActionArmorLawa, ActionArmorWater, ActionArmorExplosion, ActionArmorHit, ActionNone = 255,
 
     // The offset of the action ids, the item priced as the station teleport, the daily task kept x10000
-    ActionMine = 200, ActionGrind = ActionStationTeleport, DAILY_METERS_DIGGED = 6,
+    ActionMine = 200, ActionGrind = ActionStationTeleport, DAILY_FUEL_BURNED = 6,
 
     // Rewards ids
     RewardsDynamite = 200, RewardsBomb, RewardsMegaBomb = 203, RewardsLaser, RewardsWoodenHoler, RewardsMetalHolder, RewardsTeleport, RewardsStationTeleport, RewardsRepairTools, RewardsHugeRepairTools, RewardsFuel, RewardsHugeFuel, RewardsGoldenDrill, RewardsParachute, RewardsArmorGas, RewardsArmorIce, RewardsArmorLawa, RewardsArmorWater, RewardsArmorExplosion, RewardsArmorHit,
