@@ -155,8 +155,8 @@ public class TextsUtils
         }
         else if (update == GameIds.Ico_Engine_Fly_Speed)
         {
-            float notVaIt = GameData.getFloat(dData.level_engine_fly_speed, level) * 10f;
-            resText = TORVOROUtils.emptyString + ((int)notVaIt) + " KM/H";
+            float flySpeed = GameData.getFloat(dData.level_engine_fly_speed, level) * 10f;
+            resText = TORVOROUtils.emptyString + ((int)flySpeed) + " KM/H";
         }
         else if (update == GameIds.Ico_Fuel_Max)
         {
