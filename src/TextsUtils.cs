@@ -125,15 +125,13 @@ public class TextsUtils
         else if (update == GameIds.Ico_Digging_Consumption)
         {
             // This value comes from the digger object and the level, not from a table in dData.
-            int cValue = PlayerController.getDrillFieldConsumptionFor(GC.digger(diggerID), level);
-            resText = TORVOROUtils.emptyString + cValue + " FLDS";
+            resText = TORVOROUtils.emptyString + PlayerController.getDrillFieldConsumptionFor(GC.digger(diggerID), level) + " FLDS";
         }
         else if (update == GameIds.Ico_Digging_Power)
         {
             // Table values are stored tenfold, so 250 shows as 25 HP; integer division drops the
             // remainder.
-            int sV = GameData.getInt(dData.level_digging_power, level) / 10;
-            resText = TORVOROUtils.emptyString + sV + " HP";
+            resText = TORVOROUtils.emptyString + GameData.getInt(dData.level_digging_power, level) / 10 + " HP";
         }
         else if (update == GameIds.Ico_Digging_Speed)
         {
@@ -144,8 +142,7 @@ public class TextsUtils
         }
         else if (update == GameIds.Ico_Engine_Consumption)
         {
-            float etVal = PlayerController.getEngineConsumptionPerMinuteFor(GC.digger(diggerID), level);
-            resText = TORVOROUtils.emptyString + etVal.ToString("0.0") + " MIN";
+            resText = TORVOROUtils.emptyString + PlayerController.getEngineConsumptionPerMinuteFor(GC.digger(diggerID), level).ToString("0.0") + " MIN";
         }
         else if (update == GameIds.Ico_Engine_Drive_Speed)
         {
@@ -168,8 +165,7 @@ public class TextsUtils
         }
         else if (update == GameIds.Ico_Other_Refresh_Time)
         {
-            int rVal = GameData.getInt(dData.level_other_refresh_time, level);
-            resText = TORVOROUtils.emptyString + rVal + "%";
+            resText = TORVOROUtils.emptyString + GameData.getInt(dData.level_other_refresh_time, level) + "%";
         }
         else if (update == GameIds.Ico_Better_Prices)
         {
