@@ -138,8 +138,7 @@ public class AchievementsUtils : MonoBehaviour {
 			if (statusOfUnlock == WAS_CALIMED || statusOfUnlock < 1) {
 				continue;
 			}
-			MineralType mineralID = (MineralType) (i - worldID * WORLD_OFFSET);
-			return mineralID;
+			return (MineralType) (i - worldID * WORLD_OFFSET);
 		}
 		// MineralDeath is returned as the sentinel when nothing remains.
 		return MineralType.MineralDeath;

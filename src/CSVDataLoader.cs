@@ -38,15 +38,13 @@ public class CSVDataLoader {
 	public static void testLoadCSVData(byte[] vector, int world) {
 		CSVDataLoader loaderForWorld = new CSVDataLoader ();
 		// This always passes world id 0 to loadWorldData, whatever world file is read.
-		string loadingString = checkAndLoadFileFromLocal ("Digger2 - World"+world, vector);
-		loaderForWorld.loadWorldData (loadingString, 0);
+		loaderForWorld.loadWorldData (checkAndLoadFileFromLocal ("Digger2 - World"+world, vector), 0);
 	}
 
 	public static void loadCSVData(byte[] vector) {
 		CSVDataLoader loaderMain = new CSVDataLoader ();
 		GameData.clearLoadedData ();
-		string loadingString = checkAndLoadFileFromLocal ("Digger2 - Diggers", vector);
-		loaderMain.loadData (loadingString);
+		loaderMain.loadData (checkAndLoadFileFromLocal ("Digger2 - Diggers", vector));
 		int world = 0;
 		// The world file follows the saved player's world, falling back to world 0.
 		if (PlayerController.get () != null && PlayerController.world() != null) {
@@ -54,14 +52,12 @@ public class CSVDataLoader {
 		}
 		//load world0 data or saved world data
 		CSVDataLoader loaderForWorld = new CSVDataLoader ();
-		string loadingString2 = checkAndLoadFileFromLocal ("Digger2 - World"+world, vector);
-		loaderForWorld.loadWorldData (loadingString2, world);
+		loaderForWorld.loadWorldData (checkAndLoadFileFromLocal ("Digger2 - World"+world, vector), world);
 	}
 
 	public static void reloadCSVDataForWorld(byte[] vector, int newWorld) {
 		CSVDataLoader loaderForWorld = new CSVDataLoader ();
-		string loadingString2 = checkAndLoadFileFromLocal ("Digger2 - World"+newWorld, vector);
-		loaderForWorld.loadWorldData (loadingString2, newWorld);
+		loaderForWorld.loadWorldData (checkAndLoadFileFromLocal ("Digger2 - World"+newWorld, vector), newWorld);
 	}
 		
 	public void loadData(string loadedAsset) {

@@ -44,8 +44,7 @@ public class DailyTaskUtils {
     public static void updateTaskBurnFuel(float burnFuel) {
         // Fuel is a fraction, so it is scaled by 10000 and truncated to an int; burning 0.0305
         // adds 305 toward the 300000 default target.
-        int taskBurnFuel=(int) (burnFuel*10000d);
-        updateTask(6,taskBurnFuel);
+        updateTask(6,(int) (burnFuel*10000d));
     }
     
     public static void setAsWasClaimedGlobalReward() {

@@ -244,8 +244,7 @@ public class GoalData {
 			if(str == null || str.Length <= 1) {
 				continue;
 			}
-			GoalData gData = new GoalData(i, int.Parse(str[0].Trim()), long.Parse(str[1].Trim()));
-			temp.Add(gData);
+			temp.Add(new GoalData(i, int.Parse(str[0].Trim()), long.Parse(str[1].Trim())));
 		}
 		return (temp.ToArray(typeof(GoalData)) as GoalData[]);
 	}
