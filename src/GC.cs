@@ -24,7 +24,7 @@ public class GC : TORVORO {
 
     public override void onAwake() {
         TORVOROAnalytics.init();
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         QualitySettings.anisotropicFiltering = AnisotropicFiltering.Disable;
         QualitySettings.vSyncCount = 2;
         BadgeScript.clearAllBadges();
@@ -537,7 +537,7 @@ public class GC : TORVORO {
         bool firstLoad = false;
         try {
             lock(TORVORO.instance().fileLockThis) {
-                gameConfig = (GameConfig)TORVOROFilesUtils.Load<GameConfig>("gameConfigSave");
+                gameConfig = TORVOROFilesUtils.Load<GameConfig>("gameConfigSave");
                 if(gameConfig == null) {
                     firstLoad = true;
                     gameConfig = new GameConfig();
@@ -550,12 +550,12 @@ public class GC : TORVORO {
                 // Stored versions below startVersionOfData are raised to it; for the data version
                 // the downloaded data folder, where there is one, is also deleted.
                 if(gameConfig.apiSaveVersion < startVersionOfData) {
-                    ((GameConfig)gameConfig).apiSaveVersion = (short)startVersionOfData;
+                    gameConfig.apiSaveVersion = (short)startVersionOfData;
                     if(Directory.Exists(TORVOROConst.gameSavePath+"data"))
                         Directory.Delete(TORVOROConst.gameSavePath+"data", true);
                 }
                 if(gameConfig.apiTranslationVersion < startVersionOfData) {
-                    ((GameConfig)gameConfig).apiTranslationVersion = (short)startVersionOfData;
+                    gameConfig.apiTranslationVersion = (short)startVersionOfData;
                 }
             }
         } catch(System.Exception ex) {

@@ -333,7 +333,7 @@ public class GameConfig : ConfigWithStats {
 			return !isAvailablePuzzleToUnlock(puzzleAnimalId);
 		}
 
-		int numberOfAnimalsParts = GameData.NumberOfAnimalParts[(int)(byte)puzzleAnimalId];
+		int numberOfAnimalsParts = GameData.NumberOfAnimalParts[(byte)puzzleAnimalId];
 		return animalUnlockParts[(byte)puzzleAnimalId].isAvailableForReward(numberOfAnimalsParts-1) && animalUnlockParts[(byte)puzzleAnimalId].isAllUnlocked();
 	}
 
@@ -482,7 +482,7 @@ public class AnimalPartsData {
 	/// Unlocked (1) and done (2) parts both count, so an animal whose reward was taken stays complete.
 	/// </summary>
 	public bool isAllUnlocked() {
-		int code = GameData.NumberOfAnimalParts[(byte)animalID];
+		int code = GameData.NumberOfAnimalParts[animalID];
 		int counter = 0;
 		
 		for(int i = 0; i < code; i++) {
