@@ -294,7 +294,7 @@ public class GameConfig : ConfigWithStats {
 
 	public bool isAvailablePuzzleToUnlock(PuzzleAnimalType puzzleAnimalId) {
 		//Mamut
-		if((byte)puzzleAnimalId == 0) {
+		if(puzzleAnimalId == PuzzleAnimalType.PuzzleMamut) {
 			for (int i = 0, len = 16; i < len; i++) {
 				if(!isPuzzleAnimalPartUnlocked(i, puzzleAnimalId)) {
 					return true;
@@ -308,7 +308,7 @@ public class GameConfig : ConfigWithStats {
 
 	public bool isPuzzleAnimalPartUnlocked (int partID, PuzzleAnimalType puzzleAnimalId) {
 		//Mamut
-		if((byte)puzzleAnimalId == 0) {
+		if(puzzleAnimalId == PuzzleAnimalType.PuzzleMamut) {
 
 			// Rebuilds the array as all locked when a save holds none.
 			if(mamutUnlockedParts == null) {
@@ -318,7 +318,7 @@ public class GameConfig : ConfigWithStats {
 				}
 			}
 			// Only values 1..9 count as unlocked. The lock value 200 fails the upper bound.
-			if((byte)puzzleAnimalId == 0 && mamutUnlockedParts[partID] >= 1 && mamutUnlockedParts[partID] < 10) {
+			if(puzzleAnimalId == PuzzleAnimalType.PuzzleMamut && mamutUnlockedParts[partID] >= 1 && mamutUnlockedParts[partID] < 10) {
 				return true;
 			}
 			return false;
@@ -329,7 +329,7 @@ public class GameConfig : ConfigWithStats {
 
 	public bool isAvailableRewardForPuzzleAnimal(PuzzleAnimalType puzzleAnimalId) {
 		//Mamut
-		if((byte)puzzleAnimalId == 0 && mamutUnlockedParts[15] == 1) {
+		if(puzzleAnimalId == PuzzleAnimalType.PuzzleMamut && mamutUnlockedParts[15] == 1) {
 			return !isAvailablePuzzleToUnlock(puzzleAnimalId);
 		}
 
@@ -341,7 +341,7 @@ public class GameConfig : ConfigWithStats {
 		if(!isAvailableRewardForPuzzleAnimal(puzzleAnimalId)) return;
 
 		//Mamut
-		if((byte)puzzleAnimalId == 0) {
+		if(puzzleAnimalId == PuzzleAnimalType.PuzzleMamut) {
 			for(int i = 0; i < 16; i++) {
 				mamutUnlockedParts[i] = 2;
 			}
@@ -358,7 +358,7 @@ public class GameConfig : ConfigWithStats {
 		}
 
 		//Mamut
-		if((byte)puzzleAnimalId == 0) {
+		if(puzzleAnimalId == PuzzleAnimalType.PuzzleMamut) {
 			mamutUnlockedParts[partID] = 1;
 		} else {
 			animalUnlockParts[(byte)puzzleAnimalId].unlock(partID);
