@@ -158,8 +158,8 @@ public class AchievementsUtils : MonoBehaviour {
 			int mineralID = i - offset;
 			// Indexes 31 and above are treasures, looked up as treasure index mineralID - 31.
 			// Anything below 31 is a plain mineral sprite.
-			if (mineralID >= 31) {
-				if (FactoryWorldEarthSprite.factory ().getTreasure(mineralID - 31) == null) {
+			if (mineralID >= (byte)MineralType.MineralChest) {
+				if (FactoryWorldEarthSprite.factory ().getTreasure(mineralID - (byte)MineralType.MineralChest) == null) {
 					// A slot without a sprite is marked 0 (unavailable), so it is never counted or
 					// unlocked.
 					GC.game ().achievementList[i] = 0;

@@ -90,7 +90,7 @@ public class WorldData {
 			RandomizerData obj = availableMinerals[i];
 			// Map types 31 to 45 inclusive count as treasures. Each entry is counted, so the same
 			// type listed twice counts twice.
-			if(obj.typeOfDataForMap >= 31 && obj.typeOfDataForMap <= 45) {
+			if(obj.typeOfDataForMap >= (byte)MineralType.MineralChest && obj.typeOfDataForMap <= (byte)MineralType.MineralBagOfGold2) {
 				toReturn += 1;
 			}
 		}
@@ -204,7 +204,7 @@ public class RandomizerData {
 			}
 			// Types 31 and up are non-minerals, which matches the treasure range used in
 			// WorldData.
-			if(toreturn[i].typeOfDataForMap >= 31) {
+			if(toreturn[i].typeOfDataForMap >= (byte)MineralType.MineralChest) {
 				toreturn[i].isMineral = false;
 			} else {
 				toreturn[i].isMineral = true;
@@ -421,14 +421,14 @@ public static class GameData {
 	/// GLOBAL "achievementExp": [0] for a mineral, [1] for a treasure, times the world number (1..).
 	/// </summary>
 	public static long getAchievementExpFor(int world, int mineralId) {
-		return (long)GC.Data.getIArrayValue("achievementExp", mineralId < 31 ? 0 : 1, 0) * (world + 1);
+		return (long)GC.Data.getIArrayValue("achievementExp", mineralId < (byte)MineralType.MineralChest ? 0 : 1, 0) * (world + 1);
 	}
 
 	/// <summary>
 	/// Diamonds for an achievement, GLOBAL "achievementDiamonds" in the same layout.
 	/// </summary>
 	public static long getAchievementRewardFor(int world, int mineralId) {
-		return (long)GC.Data.getIArrayValue("achievementDiamonds", mineralId < 31 ? 0 : 1, 0) * (world + 1);
+		return (long)GC.Data.getIArrayValue("achievementDiamonds", mineralId < (byte)MineralType.MineralChest ? 0 : 1, 0) * (world + 1);
 	}
 	#endregion
 
