@@ -414,12 +414,12 @@ public class GameConfig : ConfigWithStats {
 
 		//Achievement list update
 		if(oldVersion <= 3) {
-			byte[] achievementList1 = achievementList;
+			byte[] oldAchievementList = achievementList;
 
 			achievementList = new byte[AchievementsUtils.WORLD_OFFSET * GameData.NumberOfWorlds];
 			for(int i = 0; i < achievementList.Length; i++) {
-				if(achievementList1 != null && achievementList1.Length > i) {
-					achievementList[i] = achievementList1[i];
+				if(oldAchievementList != null && oldAchievementList.Length > i) {
+					achievementList[i] = oldAchievementList[i];
 				} else {
 					achievementList[i] = 0x01;
 				}
@@ -482,16 +482,16 @@ public class AnimalPartsData {
 	/// Unlocked (1) and done (2) parts both count, so an animal whose reward was taken stays complete.
 	/// </summary>
 	public bool isAllUnlocked() {
-		int code = GameData.NumberOfAnimalParts[animalID];
+		int numberOfParts = GameData.NumberOfAnimalParts[animalID];
 		int counter = 0;
 		
-		for(int i = 0; i < code; i++) {
+		for(int i = 0; i < numberOfParts; i++) {
 			if(partsToUnlock[i] >= 1) {
 				counter++;
 			}
 		}
 		
-		if(counter == code) {
+		if(counter == numberOfParts) {
 			return true;
 		}
 		return false;
@@ -504,11 +504,11 @@ public class GlobalRewardItems {
 	public long toAdd;
 	public Sprite icoToShow;
 
-	public static GlobalRewardItems create(long text, Sprite ico) {
-		return new GlobalRewardItems() { toAdd = text, icoToShow = ico };
+	public static GlobalRewardItems create(long amount, Sprite ico) {
+		return new GlobalRewardItems() { toAdd = amount, icoToShow = ico };
 	}
 
-	public static GlobalRewardItems create(long text, GameIds type, Sprite ico) {
-		return new GlobalRewardItems() { toAdd = text, icoToShow = ico, rewardType = type };
+	public static GlobalRewardItems create(long amount, GameIds type, Sprite ico) {
+		return new GlobalRewardItems() { toAdd = amount, icoToShow = ico, rewardType = type };
 	}
 }
