@@ -247,12 +247,12 @@ public class GC : TORVORO {
     /// <summary>
     /// Action ids carry an offset of 200, removed here to index the stats array.
     /// </summary>
-    public static void updateBoughtActionsStatsFor(GameIds min) {
-        GC.game().updateBoughtActionFor((int)min-200);
+    public static void updateBoughtActionsStatsFor(GameIds actionId) {
+        GC.game().updateBoughtActionFor((int)actionId-200);
     }
 
-    public static void updateUsedActionsStatsFor(GameIds min) {
-        GC.game().updateUsedActionFor((int)min-200);
+    public static void updateUsedActionsStatsFor(GameIds actionId) {
+        GC.game().updateUsedActionFor((int)actionId-200);
     }
 
     public static void updateStatsFor(MineralType min) {
