@@ -75,11 +75,11 @@ public class CSVDataLoader {
 		}
 		for (int i = 0; i < lines.Length; i++) {
 			string[] splitedLine = lines[i].Split('\t');
-			int cells = splitedLine[0].Length;
+			int firstCellLength = splitedLine[0].Length;
 			// A blank first cell ends the current section, and the rows collected for it are
 			// parsed. Sections are therefore closed by an empty line, and one missing at the end
 			// of the file leaves the last section unparsed.
-			if (cells == 0 && data != CSVData.None) {
+			if (firstCellLength == 0 && data != CSVData.None) {
 				switch(data) {
 				case CSVData.Actions:
 					parseActions();
@@ -97,7 +97,7 @@ public class CSVDataLoader {
 					break;
 				}
 				data = CSVData.None;
-			} else if (cells != 0) {
+			} else if (firstCellLength != 0) {
 				// Outside a section, the first cell names the section that follows. An unknown
 				// name keeps the state at None.
 				if (data == CSVData.None) {
@@ -191,7 +191,7 @@ public class CSVDataLoader {
 	private void parseActions() {
 		int counter = tempData[0].Length;
 		for (int i = 2; i < counter; i++) {
-			ActionData itemDig = new ActionData ();
+			ActionData itemAction = new ActionData ();
 			if (tempData[0][i].Length == 0) {
 				break;
 			}
@@ -203,11 +203,11 @@ public class CSVDataLoader {
 				string key = tempData[j][0];
 				string type = tempData[j][1];
 				string value = tempData[j][i];
-				addFromCSV (key, value, type, itemDig);
+				addFromCSV (key, value, type, itemAction);
 			}
 			//set type
-			itemDig.type = (GameIds) (itemDig.ID + 200);
-			GameData.actionsArray.Add (itemDig);
+			itemAction.type = (GameIds) (itemAction.ID + 200);
+			GameData.actionsArray.Add (itemAction);
 		}
 		tempData.Clear ();
 	}
