@@ -87,10 +87,10 @@ public class WorldData {
 
 		int toReturn = 0;
 		for(int i = 0; i < availableMinerals.Length; i++) {
-			RandomizerData obj = availableMinerals[i];
+			RandomizerData mineral = availableMinerals[i];
 			// Map types 31 to 45 inclusive count as treasures. Each entry is counted, so the same
 			// type listed twice counts twice.
-			if(obj.typeOfDataForMap >= (byte)MineralType.MineralChest && obj.typeOfDataForMap <= (byte)MineralType.MineralBagOfGold2) {
+			if(mineral.typeOfDataForMap >= (byte)MineralType.MineralChest && mineral.typeOfDataForMap <= (byte)MineralType.MineralBagOfGold2) {
 				toReturn += 1;
 			}
 		}
@@ -116,10 +116,10 @@ public class WorldData {
 			// Keeps the first entry of each map type in source order, so positions here differ
 			// from availableMinerals positions.
 			if(!containsMineral(availableMinerals[i])) {
-				RandomizerSmallData obj = new RandomizerSmallData();
-				obj.isMineral = availableMinerals[i].isMineral;
-				obj.typeOfDataForMap = availableMinerals[i].typeOfDataForMap;
-				nonRepeatedMinerals.Add(obj);
+				RandomizerSmallData uniqueMineral = new RandomizerSmallData();
+				uniqueMineral.isMineral = availableMinerals[i].isMineral;
+				uniqueMineral.typeOfDataForMap = availableMinerals[i].typeOfDataForMap;
+				nonRepeatedMinerals.Add(uniqueMineral);
 			}
 		}
 		return nonRepeatedMinerals;
