@@ -225,9 +225,9 @@ public class WorldRandomizerUtils
 
         // One entry is picked uniformly. If its check fails the cell becomes ground, and no other
         // entry is tried.
-        int many = UnityEngine.Random.Range(0, list.Count);
+        int index = UnityEngine.Random.Range(0, list.Count);
         
-        RandomizerData data = (RandomizerData)list[many];
+        RandomizerData data = (RandomizerData)list[index];
 
         if (chance < data.avabilityPercent && data.fromDepth < deep && data.toDepth > deep)
         {
