@@ -40,9 +40,9 @@ public class AuraControllerScript : TORVOROGridGuiPanelInterface {
 		auraList = new ArrayList();
 		// Scans aura ids 200 to 249. An aura counts as active when its value is above zero.
 		for(int a=0; a<50; a++){
-			int auraValue = PlayerController.get().getAura((GameIds)(a+200));
+			int auraValue = PlayerController.get().getAura(GameIds.ActionMine + a);
 			if(auraValue>0){
-				auraList.Add((GameIds)(a+200));
+				auraList.Add(GameIds.ActionMine + a);
 			}
 		}
 		createGridWith(auraList.Count, false);

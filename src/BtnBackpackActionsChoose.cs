@@ -20,7 +20,7 @@ public class BtnBackpackActionsChoose : TORVOROButtonBaseScript
             return;
         }
         // Counts and icons are stored under the action id plus 200.
-        int actionCount = PlayerController.get().getActionNumberForId((GameIds)(this.btnID + (int)GameIds.ActionMine));
+        int actionCount = PlayerController.get().getActionNumberForId(GameIds.ActionMine + this.btnID);
         tvCount.text = TORVOROUtils.emptyString + actionCount;
         icoSprite.sprite2D = GlobalSprites.factory().getActionItem(this.btnID + (int)GameIds.ActionMine);
 

@@ -88,7 +88,7 @@ public class BtnBuyActionScript : TORVOROButtonBaseScript {
     void setActions() {
         FactorySound.factory().playBuyButton();
         PlayerController.get().addActionNumberForId((GameIds)btnID, 1);
-        GC.updateBoughtActionsStatsFor((GameIds)(btnID + (int)GameIds.ActionMine));
+        GC.updateBoughtActionsStatsFor(GameIds.ActionMine + btnID);
         refresh();
         // Tells the parent with id -1 that something was bought.
         notifyParentWithId(-1);

@@ -206,7 +206,7 @@ public class CSVDataLoader {
 				addFromCSV (key, value, type, itemAction);
 			}
 			//set type
-			itemAction.type = (GameIds) (itemAction.ID + 200);
+			itemAction.type = GameIds.ActionMine + itemAction.ID;
 			GameData.actionsArray.Add (itemAction);
 		}
 		tempData.Clear ();

@@ -138,7 +138,7 @@ public class DailyRewardGUI : TORVOROGuiPanelInterface
                 // IDs of 200 and above stand for an action reward, where the action is gameID
                 // minus 200. For example, 205 checks action 5. A locked action is replaced by one
                 // diamond.
-                if((int)data.gameID >= 200 && !GC.game().isUnlockedAction((GameIds)((int)data.gameID - 200)))
+                if(data.gameID >= GameIds.ActionMine && !GC.game().isUnlockedAction((GameIds)(data.gameID - GameIds.ActionMine)))
                 {
                     TORVORO.i("Randomizing data - action is not unlocked! - "+data.gameID);
                     return new RandomRewardsData(GameIds.Ico_Diamonds, 1);

@@ -248,11 +248,11 @@ public class GC : TORVORO {
     /// Action ids carry an offset of 200, removed here to index the stats array.
     /// </summary>
     public static void updateBoughtActionsStatsFor(GameIds actionId) {
-        GC.game().updateBoughtActionFor((int)actionId-200);
+        GC.game().updateBoughtActionFor(actionId - GameIds.ActionMine);
     }
 
     public static void updateUsedActionsStatsFor(GameIds actionId) {
-        GC.game().updateUsedActionFor((int)actionId-200);
+        GC.game().updateUsedActionFor(actionId - GameIds.ActionMine);
     }
 
     public static void updateStatsFor(MineralType min) {

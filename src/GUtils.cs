@@ -53,7 +53,7 @@ public static class GUtils {
 		if(world == null) {
 			return;
 		}
-		if((int)type >= 200) {
+		if(type >= GameIds.ActionMine) {
 			PlayerController.get().addActionNumberForId(type, (int)value);
 		} else if((int)type >= 0 && (int)type < 50) {
 			if(value > 0) {

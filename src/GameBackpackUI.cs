@@ -85,7 +85,7 @@ public class GameBackpackUI : TORVOROGuiPanelInterface
             {
                 if (PlayerController.get().getActiveUserActionForPos(i) == GameIds.ActionNone)
                 {
-                    PlayerController.get().setActiveUserActionForPos(i, (GameIds)(btnID + 200));
+                    PlayerController.get().setActiveUserActionForPos(i, GameIds.ActionMine + btnID);
                     break;
                 }
             }

@@ -202,7 +202,7 @@ public class GameConfig : ConfigWithStats {
 	
 	public bool isMaxActionForId(GameIds actionId) {
 		// These three actions have no levels, so being unlocked counts as maxed.
-		if(actionId + 200 == GameIds.ActionWoodenHoler || actionId + 200 == GameIds.ActionMetalHolder || actionId + 200 == GameIds.ActionTeleport) {
+		if(actionId + (int)GameIds.ActionMine == GameIds.ActionWoodenHoler || actionId + (int)GameIds.ActionMine == GameIds.ActionMetalHolder || actionId + (int)GameIds.ActionMine == GameIds.ActionTeleport) {
 			return isUnlockedAction(actionId);
 		}
 		

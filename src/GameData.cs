@@ -387,8 +387,8 @@ public static class GameData {
 	/// Takes the 0-based action id or the GameIds form (200 + id); null when absent.
 	/// </summary>
 	public static ActionData getActionFor(int actionId) {
-		if(actionId >= 200) {
-			actionId -= 200;
+		if(actionId >= (int)GameIds.ActionMine) {
+			actionId -= (int)GameIds.ActionMine;
 		}
 		for(int i = 0; i < actionsArray.Count; i++) {
 			if(actionsArray[i].ID == actionId) {

@@ -263,7 +263,7 @@ public class PlayerController {
 	/// Action ids come 0-based or as GameIds 200..; -1 for anything else.
 	/// </summary>
 	private static int actionIndex(GameIds id) {
-		int index = (int)id >= 200 ? (int)id - 200 : (int)id;
+		int index = id >= GameIds.ActionMine ? id - GameIds.ActionMine : (int)id;
 		return index >= 0 && index < 50 ? index : -1;
 	}
 
@@ -439,7 +439,7 @@ public class PlayerController {
 	public bool isActionAlreadySelected(GameIds actionId) {
 		int i = actionIndex(actionId);
 		for(int slot = 0; slot < activeWorld.actionSlots.Length; slot++) {
-			if(i >= 0 && activeWorld.actionSlots[slot] == i + 200) {
+			if(i >= 0 && activeWorld.actionSlots[slot] == i + (int)GameIds.ActionMine) {
 				return true;
 			}
 		}
@@ -453,11 +453,11 @@ public class PlayerController {
 	public void setActiveUserActionForPos(int slot, GameIds actionId) {
 		int i = actionIndex(actionId);
 		for(int s = 0; s < activeWorld.actionSlots.Length; s++) {
-			if(i >= 0 && activeWorld.actionSlots[s] == i + 200) {
+			if(i >= 0 && activeWorld.actionSlots[s] == i + (int)GameIds.ActionMine) {
 				activeWorld.actionSlots[s] = (int)GameIds.ActionNone;
 			}
 		}
-		activeWorld.actionSlots[slot] = i < 0 ? (int)GameIds.ActionNone : i + 200;
+		activeWorld.actionSlots[slot] = i < 0 ? (int)GameIds.ActionNone : i + (int)GameIds.ActionMine;
 	}
 
 	/// <summary>
@@ -470,7 +470,7 @@ public class PlayerController {
 		if(getActionNumberForId(actionId) <= 0) {
 			return false;
 		}
-		GameIds action = (GameIds)(i + 200);
+		GameIds action = GameIds.ActionMine + i;
 		activeWorld.actions[i]--;
 
 		ActionData data = GameData.getActionFor(i);

@@ -51,7 +51,7 @@ public class PlayerNavigationScript : MonoBehaviour
             RandomizerData rd = world.availableMinerals[i];
             // Mineral ids 31 to 45 count as treasures. The array is sized by the world's treasure
             // count, so that count has to match the number of ids in this range.
-            if (rd.typeOfDataForMap >= 31 && rd.typeOfDataForMap <= 45)
+            if (rd.typeOfDataForMap >= (byte)MineralType.MineralChest && rd.typeOfDataForMap <= (byte)MineralType.MineralBagOfGold2)
             {
                 TREASURE[j++] = (MineralType)((byte)rd.typeOfDataForMap);
             }

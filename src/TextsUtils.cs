@@ -12,9 +12,9 @@ public class TextsUtils
     {
         // Action IDs from 200 upward share keys with 0-based item IDs, so 203 reads key
         // game_action_item_3.
-        if (ID >= 200)
+        if (ID >= (int)GameIds.ActionMine)
         {
-            ID -= 200;
+            ID -= (int)GameIds.ActionMine;
         }
 
         return TORVOROLoc.Get("game_action_item_" + ID);
@@ -28,9 +28,9 @@ public class TextsUtils
     public static String getActionDesc(int ID)
     {
         // Takes off the same 200 offset as getActionName, so 205 reads game_action_item_desc_5.
-        if (ID >= 200)
+        if (ID >= (int)GameIds.ActionMine)
         {
-            ID -= 200;
+            ID -= (int)GameIds.ActionMine;
         }
 
         return TORVOROLoc.Get("game_action_item_desc_" + ID);
